@@ -1,0 +1,9 @@
+namespace MileLio.SPE.Complementos
+{
+    /// <summary>
+    /// Internal and empty.
+    /// </summary>
+    class Material
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using RalmeRio.Interfaces;
+using MileLio.Topografia;
+using MileLio.Topografia.Formularios;
+using MileLio.Topografia.Geometrias;
+
+namespace RalmeRio.Interfaces.Topografia.Geometrias
+{
+    /// <summary>
+    /// Triangles under a Superficie, linked to the triangulation and its forms.
+    /// </summary>
+    public interface IRepositorioTriangulo : IRepositorioGeometriaBase<Triangulo, Superficie>
+    {
+        FormularioTriangulacion ObtenerFormularioTriangulacion(string Handle);
+        Triangulacion ObtenerTriangulacion(string Handle);
+        FormularioGeografico ObtenerFormularioGeografico(string Handle);
+    }
+}
