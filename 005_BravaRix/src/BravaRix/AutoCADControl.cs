@@ -275,7 +275,7 @@ namespace BravaRix {
         /// install changes only through the scroll bar.
         /// </summary>
         private void DataGridViewAutoCADSMouseWheel(object Object, MouseEventArgs MouseEventArgs) {
-            (MouseEventArgs as HandledMouseEventArgs).Handled = true;
+            if (MouseEventArgs is HandledMouseEventArgs HandledMouseEventArgs) HandledMouseEventArgs.Handled = true;
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace BravaRix {
                         // Paths are compared ordinally, so the same file given with different
                         // letter case counts as a new entry.
                         if ((DataGridViewRow.Tag as DWGFile).Location.Equals(FileInfo.FullName, StringComparison.Ordinal)) {
-                            DWGFile DWGFile = new DWGFile(RegistryKeyGALDANEX, RegistryKeyGALDANEX.CreateSubKey(Location.Replace('\\', '/')));
+                            DWGFile DWGFile = new DWGFile(RegistryKeyGALDANEX, RegistryKeyGALDANEX.CreateSubKey(Location.Replace('\\', '|').Replace('/', '|')));
                             DWGFile.Location = Location;
                             DWGFile.Selected = true;
                             DWGFile.Thumbnail = ShellFile.FromFilePath(Location).Thumbnail.Bitmap;
@@ -381,7 +381,7 @@ namespace BravaRix {
                     }
 
                     if (!Exists) {
-                        DWGFile DWGFile = new DWGFile(RegistryKeyGALDANEX, RegistryKeyGALDANEX.CreateSubKey(Location.Replace('\\', '/')));
+                        DWGFile DWGFile = new DWGFile(RegistryKeyGALDANEX, RegistryKeyGALDANEX.CreateSubKey(Location.Replace('\\', '|').Replace('/', '|')));
                         DWGFile.Location = Location;
                         DWGFile.Selected = true;
                         DWGFile.Thumbnail = ShellFile.FromFilePath(Location).Thumbnail.Bitmap;

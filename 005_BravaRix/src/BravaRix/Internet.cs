@@ -17,6 +17,9 @@ namespace BravaRix
   /// </summary>
   class Internet : GALDANEX.WebService
   {
+    // The address of the session service is a setting (see GALDANEX.WebService.Setting).
+    internal static string Server => Setting("GALDANEX_SERVER", "https://server.example/api/");
+
     public Internet() : base(null)
     {
     }
@@ -73,7 +76,7 @@ namespace BravaRix
       String JsonString = String.Empty;
       try
       {
-        JsonString = Encoding.Default.GetString(new Internet().UploadValues("https://server.example/api/start_session", NameValueCollection));
+        JsonString = Encoding.Default.GetString(new Internet().UploadValues(Server + "start_session", NameValueCollection));
         Console.WriteLine("Start Session: " + JsonString);
         // A reply that is not a JSON object makes the cast null. A reply without "code" makes the
         // lookup null. Either way the next line throws and the catch block handles it.
@@ -116,7 +119,7 @@ namespace BravaRix
       String JsonString = String.Empty;
       try
       {
-        JsonString = Encoding.Default.GetString(Internet.UploadFile("https://server.example/api/update_session", Avatar.FullName));
+        JsonString = Encoding.Default.GetString(Internet.UploadFile(Server + "update_session", Avatar.FullName));
         Console.WriteLine("Update Session: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;
@@ -140,7 +143,7 @@ namespace BravaRix
       String JsonString = String.Empty;
       try
       {
-        JsonString = Encoding.Default.GetString(new Internet().UploadValues("https://server.example/api/finish_session", NameValueCollection));
+        JsonString = Encoding.Default.GetString(new Internet().UploadValues(Server + "finish_session", NameValueCollection));
         Console.WriteLine("Finish Session: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;
@@ -163,7 +166,7 @@ namespace BravaRix
       String JsonString = String.Empty;
       try
       {
-        JsonString = Encoding.Default.GetString(new Internet().UploadValues("https://server.example/api/start_update_session", NameValueCollection));
+        JsonString = Encoding.Default.GetString(new Internet().UploadValues(Server + "start_update_session", NameValueCollection));
         Console.WriteLine("Start Update Session: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;
@@ -190,7 +193,7 @@ namespace BravaRix
       byte[] Response = null;
       try
       {
-        Task<byte[]> Request = new Internet().UploadValuesTaskAsync("https://server.example/api/start_connection", NameValueCollection);
+        Task<byte[]> Request = new Internet().UploadValuesTaskAsync(Server + "start_connection", NameValueCollection);
         Response = await Request;
         return Response;
       }
@@ -208,7 +211,7 @@ namespace BravaRix
       {
         // Result blocks until the upload finishes. Because the helper catches its exceptions, this
         // yields null instead of throwing an AggregateException.
-        JsonString = Encoding.Default.GetString(StartConnection().Result);
+        JsonString = Encoding.Default.GetString(Task.Run(() => StartConnection()).Result);
         Console.WriteLine("Start Connection: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;
@@ -232,7 +235,7 @@ namespace BravaRix
       byte[] Response = null;
       try
       {
-        Task<byte[]> Request = new Internet().UploadValuesTaskAsync("https://server.example/api/continue_connection", NameValueCollection);
+        Task<byte[]> Request = new Internet().UploadValuesTaskAsync(Server + "continue_connection", NameValueCollection);
         Response = await Request;
         return Response;
       }
@@ -248,7 +251,7 @@ namespace BravaRix
       String JsonString = String.Empty;
       try
       {
-        JsonString = Encoding.Default.GetString(ContinueConnection().Result);
+        JsonString = Encoding.Default.GetString(Task.Run(() => ContinueConnection()).Result);
         Console.WriteLine("Continue Connection: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;
@@ -277,7 +280,7 @@ namespace BravaRix
       try
       {
         // Declared inside the try block, so the catch block has no response text to report.
-        String JsonString = Encoding.Default.GetString(new Internet().UploadValues("https://server.example/api/search_update", NameValueCollection));
+        String JsonString = Encoding.Default.GetString(new Internet().UploadValues(Server + "search_update", NameValueCollection));
         Console.WriteLine("Search Update: " + JsonString);
         JsonObjectCollection = new GALDANEX.JsonTextParser().Parse(JsonString) as GALDANEX.JsonObjectCollection;
         return Convert.ToInt32(JsonObjectCollection["code"].GetValue()) == 200;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using GALDANEX;
+using BraroMex;
 using CameraCapturer;
 
 namespace BravaRix

@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Collections.Generic;
 using GALDANEX;
+using BraroMex;
 using System.Globalization;
 
 namespace BravaRix
@@ -63,7 +64,7 @@ namespace BravaRix
 
                 try
                 {
-                    using (Bitmap Bitmap = new Bitmap(Program.InstallLocation + @"\Sessions\" + Email + ".png"))
+                    using (Bitmap Bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(Program.InstallLocation + @"\Sessions\" + Email + ".png"))))
                         return new Bitmap(Bitmap);
                 }
                 catch
@@ -72,7 +73,7 @@ namespace BravaRix
                     Assembly.GetExecutingAssembly().GetManifestResourceStream("BravaRix.Resources.UserIcon.png").CopyTo(FileStream);
                     FileStream.Close();
 
-                    using (Bitmap Bitmap = new Bitmap(Program.InstallLocation + @"\Sessions\" + Email + ".png"))
+                    using (Bitmap Bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(Program.InstallLocation + @"\Sessions\" + Email + ".png"))))
                         return new Bitmap(Bitmap);
                 }
             }
@@ -87,7 +88,7 @@ namespace BravaRix
                     Bitmap.Save(MemoryStream, ImageFormat.Jpeg);
                     Image Image = Image.FromStream(MemoryStream);
 
-                    Image.Save(Program.InstallLocation + @"\Sessions\" + Email + ".png");
+                    using (FileStream FileStream = File.Create(Program.InstallLocation + @"\Sessions\" + Email + ".png")) Image.Save(FileStream, Image.RawFormat);
                 }
             }
         }

@@ -17,8 +17,11 @@ namespace GALDANEX
     class WebService : WebClient
     {
         // API connection
-        internal const string API_WEB_SERVICE = "https://service.example/api/";
-        internal const string API_WEB_SERVICE_V2 = "https://service.example/apiv2/shtp/";
+        // The addresses are settings: an environment variable of that name, or else the value here.
+        internal static string Setting(string Name, string Default) => Environment.GetEnvironmentVariable(Name) ?? Default;
+        internal static string API_WEB_SERVICE => Setting("GALDANEX_API", "https://service.example/api/");
+        internal static string API_WEB_SERVICE_V2 => Setting("GALDANEX_API_V2", "https://service.example/apiv2/shtp/");
+        internal static string ONLINE_PROBE => Setting("GALDANEX_PROBE", "http://www.google.com");
 
         internal const string API_KEY = "YOUR_API_KEY";
         internal const int OK = 200;
@@ -29,7 +32,7 @@ namespace GALDANEX
             {
                 try
                 {
-                    using (new WebService().OpenRead("http://www.google.com"))
+                    using (new WebService().OpenRead(ONLINE_PROBE))
                     return true;
                 }
                 catch
@@ -66,14 +69,14 @@ namespace GALDANEX
         {
             try
             {
-                return new JsonTextParser().Parse(Encoding.Default.GetString(getAsync(Endpoint).Result)) as JsonObjectCollection;
+                return new JsonTextParser().Parse(Encoding.Default.GetString(Task.Run(() => getAsync(Endpoint)).Result)) as JsonObjectCollection;
             }
             catch(Exception Exception)
             {
                 Logger.Write(Exception);
                 SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         internal static JsonObjectCollection Get(string Endpoint)
@@ -87,7 +90,7 @@ namespace GALDANEX
                 Logger.Write(Exception);
                 SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         private static async Task<byte[]> postAsync(string Endpoint, NameValueCollection NameValueCollection)
@@ -105,14 +108,15 @@ namespace GALDANEX
         {
             try
             {
-                return new JsonTextParser().Parse(Encoding.Default.GetString(postAsync(Endpoint, NameValueCollection).Result)) as JsonObjectCollection;
+                return new JsonTextParser().Parse(Encoding.Default.GetString(Task.Run(() => postAsync(Endpoint, NameValueCollection)).Result)) as JsonObjectCollection;
             }
             catch(Exception Exception)
             {
                 Logger.Write(Exception);
-                SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
+                // A report that can't be sent is only logged: reporting it would call this again without end.
+                if (Endpoint != "bugs") SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         internal static JsonObjectCollection Post(string Endpoint, NameValueCollection NameValueCollection)
@@ -126,7 +130,7 @@ namespace GALDANEX
                 Logger.Write(Exception);
                 SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         private static async Task<byte[]> putAsync(string Endpoint, NameValueCollection NameValueCollection)
@@ -144,14 +148,14 @@ namespace GALDANEX
         {
             try
             {
-                return new JsonTextParser().Parse(Encoding.Default.GetString(putAsync(Endpoint, NameValueCollection).Result)) as JsonObjectCollection;
+                return new JsonTextParser().Parse(Encoding.Default.GetString(Task.Run(() => putAsync(Endpoint, NameValueCollection)).Result)) as JsonObjectCollection;
             }
             catch(Exception Exception)
             {
                 Logger.Write(Exception);
                 SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         internal static JsonObjectCollection Put(string Endpoint, NameValueCollection NameValueCollection)
@@ -165,7 +169,7 @@ namespace GALDANEX
                 Logger.Write(Exception);
                 SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception);
             }
-            return new JsonTextParser().Parse(@"[""success"":false]") as JsonObjectCollection;
+            return new JsonTextParser().Parse(@"{""success"":false}") as JsonObjectCollection;
         }
 
         internal static void SendException(System.Reflection.Assembly Assembly, Exception Exception, object Object = null, string Extras = null)

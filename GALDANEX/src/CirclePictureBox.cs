@@ -2,6 +2,8 @@ namespace BraroMex
 {
     internal class CirclePictureBox : System.Windows.Forms.PictureBox
     {
+        internal CirclePictureBox() { }
+
         internal CirclePictureBox(System.Drawing.Image Image)
         {
             BackColor = System.Drawing.Color.Gainsboro;

@@ -1,0 +1,12 @@
+;; acad.lsp that the GALDANEX launcher writes into <AutoCAD>\Support before it starts AutoCAD:
+;; at start-up it loads the plug-in that the launcher copied into <AutoCAD>\Plugins\GALDANEX
+;; (its libraries load from the same folder). The launcher removes that folder when AutoCAD closes.
+(defun-q galdanex-startup (/ galdanex)
+  (setq galdanex (strcat (vl-filename-directory (findfile "acad.exe")) "\\Plugins\\GALDANEX\\"))
+  (if (findfile (strcat galdanex "ZenviTo.dll"))
+    (command "_.NETLOAD" (strcat galdanex "ZenviTo.dll"))
+  )
+  (princ)
+)
+(setq S::STARTUP (append S::STARTUP galdanex-startup))
+(princ)

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using BravaRix;
+using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The launcher against the stand-in web services (started per test on a free loopback port),
+    /// with the uninstall entry written as the installer writes it. Dialogs are answered by a timer.
+    /// </summary>
+    public class Launcher : IDisposable
+    {
+        private const string Uninstall = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\";
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid().ToString("N"));
+        private readonly Process Server;
+
+        private const string Users = @"{ 'update': UPDATE, 'notification': null, 'users': [
+            { 'email': 'ana@example.com', 'password': 'clave', 'seats': 1, 'sessions': [], 'firstname': 'Ana', 'lastname': 'Pérez', 'company': 'Hidráulica',
+              'position': '', 'profession': '', 'phone': '', 'mobile_phone': '', 'state': 13, 'town': 40, 'description': '', 'avatar': '' },
+            { 'email': 'luis@example.com', 'password': 'clave', 'seats': 1, 'sessions': [ 'OTRA-MAQUINA' ], 'firstname': 'Luis', 'lastname': '', 'company': '',
+              'position': '', 'profession': '', 'phone': '', 'mobile_phone': '', 'state': 0, 'town': 0, 'description': '', 'avatar': '' } ] }";
+
+        public Launcher()
+        {
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(Path.Combine(Folder, "users.json"), Users.Replace("UPDATE", "null"));
+            TcpListener Free = new TcpListener(IPAddress.Loopback, 0);
+            Free.Start();
+            int Port = ((IPEndPoint)Free.LocalEndpoint).Port;
+            Free.Stop();
+            Server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GALDANEXWebServices.exe") + "\" " + Port + " \"" + Path.Combine(Folder, "users.json") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Server.StandardOutput.ReadLine();
+            Environment.SetEnvironmentVariable("GALDANEX_SERVER", "http://127.0.0.1:" + Port + "/api/");
+            Environment.SetEnvironmentVariable("GALDANEX_API_V2", "http://127.0.0.1:" + Port + "/apiv2/shtp/");
+            Environment.SetEnvironmentVariable("GALDANEX_PROBE", "http://127.0.0.1:" + Port + "/");
+            Registry.LocalMachine.CreateSubKey(Uninstall + "GALDANEX").SetValue("InstallLocation", Folder);
+            Registry.CurrentUser.CreateSubKey("Software").DeleteSubKeyTree("GALDANEX", false);
+            Program.LoginForm = new LoginForm();
+            Program.MainForm = new MainForm();
+        }
+
+        public void Dispose()
+        {
+            Program.MainForm.Dispose();
+            Program.LoginForm.Dispose();
+            Server.Kill();
+            Registry.LocalMachine.DeleteSubKeyTree(Uninstall + "Autodesk AutoCAD 2024 - English", false);
+            Registry.CurrentUser.CreateSubKey("Software").DeleteSubKeyTree("GALDANEX", false);
+        }
+
+        private JObject Account(string Email) => (JObject)JObject.Parse(File.ReadAllText(Path.Combine(Folder, "users.json")))["users"].First(U => (string)U["email"] == Email);
+
+        private static object Call(object Object, string Method, params object[] Arguments) =>
+            Object.GetType().GetMethod(Method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Object, Arguments);
+
+        private static T Field<T>(object Object, string Name) => (T)Object.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object);
+
+        /// <summary>
+        /// Runs Action while a timer answers each modal dialog with Answer (a file dialog gets the
+        /// file File); returns the dialogs' texts.
+        /// </summary>
+        private static List<string> Answering(Action Action, DialogResult Answer = DialogResult.OK, string File = null)
+        {
+            List<string> Texts = new List<string>();
+            Timer Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Object, EventArgs) =>
+            {
+                foreach (Form Form in Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToList())
+                {
+                    IEnumerable<Control> Controls = Form.Controls.Cast<Control>().SelectMany(C => new[] { C }.Concat(C.Controls.Cast<Control>()));
+                    ComboBox FileName = Controls.OfType<ComboBox>().FirstOrDefault(C => C.GetType() == typeof(ComboBox) && C.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (File != null && FileName != null)
+                    {
+                        FileName.Text = File;
+                        Controls.OfType<Button>().First(B => B.Text.Contains("Open")).PerformClick();
+                        continue;
+                    }
+                    Texts.Add(Form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(Form) as string ?? string.Join(" ", Controls.Select(C => C.Text)));
+                    Form.DialogResult = Answer;
+                }
+            };
+            Timer.Start();
+            try { Action(); }
+            finally { Timer.Stop(); }
+            return Texts;
+        }
+
+        private List<string> SignIn(string Email, string Password, DialogResult Answer = DialogResult.OK)
+        {
+            Field<TextBox>(Program.LoginForm, "TextBoxEmail").Text = Email;
+            Field<TextBox>(Program.LoginForm, "TextBoxPassword").Text = Password;
+            return Answering(() => Call(Program.LoginForm, "ButtonStartSessionClick", null, EventArgs.Empty), Answer);
+        }
+
+        [Fact]
+        public void SignInOpensTheMainWindowAndBindsTheSessionToThisMachine()
+        {
+            Assert.Empty(SignIn("ana@example.com", "clave"));
+            Assert.True(Program.MainForm.Visible);
+            Assert.Equal("Hidráulica", Session.Company);
+            Assert.Equal("Jalisco", Session.State);
+            Assert.True(Session.Exists());
+            Assert.Contains(Session.Code, Account("ana@example.com")["sessions"].Select(S => (string)S));
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            Assert.Equal(new[] { "El correo, o la contraseña son incorrectos." }, SignIn("ana@example.com", "otra"));
+            Assert.False(Program.MainForm.Visible);
+            Assert.False(Session.Exists());
+        }
+
+        [Fact]
+        public void AccountWhoseSeatsAreTakenIsRefused()
+        {
+            Assert.Equal(new[] { "Tu límite de sesiones a sido alcanzado." }, SignIn("luis@example.com", "clave"));
+            Assert.False(Program.MainForm.Visible);
+        }
+
+        [Fact]
+        public void NewerRevisionIsOffered()
+        {
+            File.WriteAllText(Path.Combine(Folder, "users.json"), Users.Replace("UPDATE", "{ 'revision': '3.2.23', 'date': '2026-12-01', 'changes': 'Cambios', 'url': 'https://portal.example/x.exe' }"));
+            List<string> Dialogs = SignIn("ana@example.com", "clave", DialogResult.No);
+            Assert.Single(Dialogs);
+            Assert.Contains("revisión 3.2.23", Dialogs[0]);
+            Assert.True(Program.MainForm.Visible);
+        }
+
+        [Fact]
+        public void ProfileIsSavedToTheServiceWithItsAvatar()
+        {
+            SignIn("ana@example.com", "clave");
+            ProfileControl Profile = Field<ProfileControl>(Program.MainForm, "ProfileControl");
+            Field<TabControl>(Program.MainForm, "TabControl").SelectedIndex = 1;
+            Field<TextBox>(Profile, "TextBoxCompany").Text = "Aguas del Norte";
+            Assert.True(Field<Button>(Profile, "ButtonApply").Enabled);
+            Assert.Equal(new[] { "La actualización se realizo correctamente." }, Answering(() => Call(Profile, "ButtonApplyClick", null, EventArgs.Empty)));
+            JObject Account = this.Account("ana@example.com");
+            Assert.Equal("Aguas del Norte", (string)Account["company"]);
+            Assert.Equal("Aguas del Norte", Session.Company);
+            Assert.True(File.Exists(Path.Combine(Folder, "avatars", "ana@example.com.png")));
+        }
+
+        [Fact]
+        public void SignOutEndsTheSessionAndShowsTheSignInForm()
+        {
+            SignIn("ana@example.com", "clave");
+            ProfileControl Profile = Field<ProfileControl>(Program.MainForm, "ProfileControl");
+            Answering(() => Call(Profile, "ButtonCloseSessionClick", null, EventArgs.Empty), DialogResult.Yes);
+            Assert.False(Program.MainForm.Visible);
+            Assert.True(Program.LoginForm.Visible);
+            Assert.Equal(string.Empty, Session.Email);
+            Assert.Empty(Account("ana@example.com")["sessions"]);
+        }
+
+        [Fact]
+        public void RecentDrawingIsAddedThenRemoved()
+        {
+            string Drawing = Path.Combine(Folder, "Planta.dwg");
+            File.WriteAllBytes(Drawing, System.Text.Encoding.ASCII.GetBytes("AC1027").Concat(new byte[64]).ToArray());
+            AutoCADControl Control = Field<AutoCADControl>(Program.MainForm, "AutoCADControl");
+            DataGridView Files = Field<DataGridView>(Control, "DataGridViewFiles");
+            Answering(() => Call(Control, "ButtonAddFileClick", null, EventArgs.Empty), DialogResult.OK, Drawing);
+            Assert.Equal("Planta", Files.Rows[0].Cells[2].Value);
+            Assert.Equal(2013, Files.Rows[0].Cells[1].Tag);
+            Assert.Single(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
+
+            Answering(() => Call(Control, "DataGridViewFilesCellMouseClick", null, new DataGridViewCellMouseEventArgs(4, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))), DialogResult.Yes);
+            Assert.Equal(0, Files.Rows.Count);
+            Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
+        }
+
+        [Fact]
+        public void AutoCADInstallsAreListedFromTheRegistry()
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, "AutoCAD 2024", "Support"));
+            File.WriteAllText(Path.Combine(Folder, "AutoCAD 2024", "acad.exe"), "");
+            RegistryKey Key = Registry.LocalMachine.CreateSubKey(Uninstall + "Autodesk AutoCAD 2024 - English");
+            Key.SetValue("DisplayName", "Autodesk AutoCAD 2024 - English");
+            Key.SetValue("InstallLocation", Path.Combine(Folder, "AutoCAD 2024") + "/");
+            Key.SetValue("DisplayIcon", Path.Combine(Folder, "AutoCAD 2024", "acad.exe"));
+            AutoCADControl Control = new AutoCADControl(Program.MainForm);
+            DataGridView AutoCADS = Field<DataGridView>(Control, "DataGridViewAutoCADS");
+            Assert.Equal("Autodesk AutoCAD 2024 - English", AutoCADS.Rows[0].Cells[1].Value);
+            Assert.Equal(2018, AutoCADS.Rows[0].Cells[0].Tag);
+            Assert.True(Control.ButtonStart.Enabled);
+        }
+    }
+}
