@@ -87,8 +87,8 @@ namespace SelmeTro
             FolderBrowserDialog FolderBrowserDialog = new FolderBrowserDialog();
                 FolderBrowserDialog.Description = "Selecciona el directorio de instalación";
                 FolderBrowserDialog.ShowNewFolderButton = true;
-                // The dialog opens at the root of the drive that holds the system directory.
-                FolderBrowserDialog.SelectedPath = Path.GetPathRoot(Environment.SystemDirectory);
+                // The dialog opens at the root of the drive that holds the user's profile (Mono has no system directory).
+                FolderBrowserDialog.SelectedPath = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
             if (FolderBrowserDialog.ShowDialog() != DialogResult.OK) return;
             // A drive root such as "C:\" ends in a backslash; trimming it makes the result
             // "C:\GALDANEX" instead of "C:\\GALDANEX".

@@ -22,7 +22,8 @@ get
 try
 {
 using (Internet Cliente = new Internet())
-using (Cliente.OpenRead("http://www.google.com"))
+// The addresses are settings: an environment variable of that name, or else the value here.
+using (Cliente.OpenRead(Environment.GetEnvironmentVariable("GALDANEX_PROBE") ?? "http://www.google.com"))
 {
 return true;
 }
@@ -53,7 +54,7 @@ try
 {
 SmtpClient SmtpClient = new SmtpClient();
 SmtpClient.Port = 587;
-SmtpClient.Host = "smtp.gmail.com";
+SmtpClient.Host = Environment.GetEnvironmentVariable("GALDANEX_SMTP") ?? "smtp.gmail.com";
 SmtpClient.EnableSsl = true;
 // Ten seconds limits how long a failing send can block the caller.
 SmtpClient.Timeout = 10 * 1000;
