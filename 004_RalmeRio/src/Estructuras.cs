@@ -67,9 +67,7 @@ namespace RalmeRio
             #endregion
 
             #region ArmadoPlantillas
-            // The collection name here differs from the type name, unlike the other forms.
-            // Anything that inserts these forms or includes this reference must use the same name.
-            mapper.Entity<CuadroConstruccion>().DbRef(x => x.FormularioCuadro, "CuadroConstruccion");
+            mapper.Entity<CuadroConstruccion>().DbRef(x => x.FormularioCuadro, "FormularioCuadro");
             mapper.Entity<Reticula>().DbRef(x => x.FormularioReticula, "FormularioReticula");
             #endregion
 
@@ -132,14 +130,11 @@ namespace RalmeRio
             mapper.Entity<MileLio.Topografia.Geometrias.Curva>().DbRef(x => x.Etiquetas, "Texto");
 
             mapper.Entity<FormularioEje>().DbRef(x => x.EjePrincipal, "Polilinea");
-            // Forms refer to Perfil documents, and those in turn refer to line, polygon, polyline
-            // and text collections, so loading a full axis requires nested includes at each level.
-            mapper.Entity<FormularioEje>().DbRef(x => x.Perfiles, "Perfil");
+            // Forms refer to PerfilLongitudinal documents, and those in turn refer to forms, profiles,
+            // lines, polygons, polylines and texts, so loading a full axis requires nested includes at each level.
+            mapper.Entity<FormularioEje>().DbRef(x => x.Perfiles, "PerfilLongitudinal");
             mapper.Entity<FormularioEje>().DbRef(x => x.Cadenamientos, "Cadenamiento");
-            // The collection is named Seccionamiento in the singular, while the Seccionamientos
-            // entity is a separate type mapped above. Any insert of these sections must target
-            // this name.
-            mapper.Entity<FormularioEje>().DbRef(x => x.Seccionamientos, "Seccionamiento");
+            mapper.Entity<FormularioEje>().DbRef(x => x.Seccionamientos, "Seccionamientos");
             mapper.Entity<FormularioEje>().DbRef(x => x.Capas, "Capa");
             mapper.Entity<FormularioEje>().DbRef(x => x.Estilos, "EstiloTexto");
 
@@ -147,7 +142,7 @@ namespace RalmeRio
             mapper.Entity<FormularioPerfil>().DbRef(x => x.Capas, "Capa");
             mapper.Entity<FormularioPerfil>().DbRef(x => x.Estilos, "EstiloTexto");
 
-            mapper.Entity<FormularioSecciones>().DbRef(x => x.Secciones, "Seccionamiento");
+            mapper.Entity<FormularioSecciones>().DbRef(x => x.Secciones, "Seccion");
             mapper.Entity<FormularioSecciones>().DbRef(x => x.Capas, "Capa");
             mapper.Entity<FormularioSecciones>().DbRef(x => x.Estilos, "EstiloTexto");
 

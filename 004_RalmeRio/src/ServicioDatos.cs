@@ -77,13 +77,14 @@ namespace RalmeRio
         }
 
         /// <summary>
-        /// Rebuild runs first so the stream is fully written and compacted before it is copied to
+        /// Rebuild compacts and Checkpoint writes the log into the stream before it is copied to
         /// storage.
         /// </summary>
         public void GuardarDB()
         {
             // Escribir en el stream
             DB.Rebuild();
+            DB.Checkpoint();
 
             // Guardar el stream en el dispositivo
             Almacenamiento.Guardar(_connStream, _modulo);

@@ -1,6 +1,4 @@
-using Acad;
 using Autodesk.AutoCAD.DatabaseServices;
-using ZenviTo;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -9,19 +7,6 @@ namespace BraroMex
 {
     internal static partial class Catalogos
     {
-        internal static readonly List<Marca> Marcas;
-        /// <summary>
-        /// Keyed lookup tables. Adding a repeated key through Dictionary.Add throws.
-        /// </summary>
-        internal static readonly Dictionary<string, Material> Materiales;
-        internal static readonly Dictionary<string, Serie> Series;
-        internal static readonly Dictionary<string, Espesor> Espesores;
-        internal static readonly Dictionary<string, Diametro> Diametros;
-        /// <summary>
-        /// Rows are read by BuscaGasto through column 0, which must rise from row to row.
-        /// </summary>
-        internal static readonly double[][] EHSC;
-
         internal class Marca
         {
             internal TreeNode TreeNode;
@@ -642,6 +627,7 @@ namespace BraroMex
 
         internal static class Accesorios
         {
+            static Accesorios() => CrearAccesorios();
             /// <summary>
             /// Collects all three groups in the order CrearAccesorios appends them.
             /// </summary>
@@ -662,6 +648,7 @@ namespace BraroMex
         }
         internal static partial class Camaras
         {
+            static Camaras() => CrearCamaras();
             internal static readonly List<Marca> Marcas = new List<Marca>();
             /// <summary>
             /// Filled by CrearCamaras, keyed by chamber Clave.

@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 
 using GALDANEX;
-using GALDANEX.Estructurador;
 
 namespace BraroMex
 {

@@ -7,7 +7,6 @@ using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 
 using GALDANEX;
-using GALDANEX.Estructurador;
 
 namespace BraroMex
 {

@@ -13,7 +13,7 @@ namespace BraroMex
 internal static partial class Catalogos
 {
     /// <summary>
-    /// It is static readonly and nothing shown sets it, so it keeps its default of false.
+    /// Set by the static constructor (Catalogos.2.cs) when it loads the catalogue.
     /// </summary>
     private static readonly bool Inicializado;
     /// <summary>

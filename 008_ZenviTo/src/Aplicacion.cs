@@ -104,7 +104,7 @@ namespace ZenviTo {
 
     internal static BraroMex.Overrules.EraseProtection EraseProtection = new BraroMex.Overrules.EraseProtection(Nombre);
     internal static WF::Control Synchronizer = new WF::Control();
-    internal static System.Collections.Generic.List<Documento> Documentos = new System.Collections.Generic.List<Documento>();
+    internal static System.Collections.Generic.List<Documento> Documentos = BraroMex.Aplicacion.Registrar(new System.Collections.Generic.List<Documento>());
 
     private FormularioParaCotizarRed FormularioParaCotizarRed = new FormularioParaCotizarRed(null);
 

@@ -17,10 +17,8 @@ namespace MileLio.SPE.ElementosFisicos
         public double CoeficienteDeFlujo { get; set; }//BULK
         public double CoeficienteDePared { get; set; }//WALL
         /// <summary>
-        /// Minor losses are stored as references; FactorPerdidas lacks an Id member, so check how
-        /// these are saved before relying on the reference.
+        /// Minor losses are kept inside the pipe's document: FactorPerdidas has no Id of its own.
         /// </summary>
-        [BsonRef("FactorPerdidas")]
         public List<FactorPerdidas> PerdidasMenores { get; set; }
         public double Caudal { get; set; }//FLOW
         public double Velocidad { get; set; }//VELOCITY

@@ -2,6 +2,8 @@ using RalmeRio.Implementaciones.SistemasPresurizados;
 using MileLio.AutoCAD;
 using MileLio.SPE.ElementosFisicos;
 using LiteDB;
+using System.Collections.Generic;
+using System.Linq;
 
 
 namespace RalmeRio.Implementaciones.AutoCAD
@@ -50,6 +52,14 @@ namespace RalmeRio.Implementaciones.AutoCAD
                 return tub;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Only the listed handles under the given system.
+        /// </summary>
+        public List<Dimension> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Collection.Find(x => Handles.Contains(x.Handle) && x.IdGranPadre.Equals(IdGranPadre), 0, int.MaxValue).ToList();
         }
     }
 }

@@ -1,7 +1,6 @@
 using RalmeRio.Implementaciones.Topografia;
 using RalmeRio.Implementaciones.Topografia.Extra;
 using RalmeRio.Implementaciones.Topografia.Geometrias;
-using RalmeRio.Interfaces.Extra;
 using RalmeRio.Interfaces.Topografia.Geometrias;
 using MileLio.AutoCAD;
 using MileLio.Topografia;

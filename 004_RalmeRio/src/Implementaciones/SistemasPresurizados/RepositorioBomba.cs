@@ -8,6 +8,8 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
     using MileLio.SPE.ElementosFisicos;
     using MileLio.Topografia.Geometrias;
     using LiteDB;
+    using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Repository for pumps, resolved from the handle of any of their drawn parts: a dimension, the
@@ -24,8 +26,8 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         {
             return Collection
                 .Include<Bloque>(x => x.Bloque)
-                .Include<Curva>(x => x.CurvaDeRend)
-                .Include<Curva>(x => x.CurvaCaracteristica)
+                .Include<MileLio.SPE.Complementos.Curva>(x => x.CurvaDeRend)
+                .Include<MileLio.SPE.Complementos.Curva>(x => x.CurvaCaracteristica)
                 .Include<Patron>(x => x.Patron)
                 .Include<Patron>(x => x.PatronDePrecios)
                 .Include<Dimension>(x => x.EtiquetaInferior)
@@ -108,6 +110,15 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         public Bomba ObtenerPorNombre(ObjectId IdPadre, string Nombre)
         {
             return Collection.FindOne(x => x.IdPadre.Equals(IdPadre) && x.Nombre.Equals(Nombre));
+        }
+
+        /// <summary>
+        /// The element has no handle of its own: each handle is resolved through its drawn parts,
+        /// and only the elements of the given system (their IdPadre) are kept, once each.
+        /// </summary>
+        public List<Bomba> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Handles.Select(ObtenerPorHandle).Where(x => x != null && x.IdPadre.Equals(IdGranPadre)).GroupBy(x => x.Id).Select(x => x.First()).ToList();
         }
     }
 }

@@ -6,6 +6,8 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
     using MileLio.SPE.ElementosFisicos;
     using MileLio.Topografia.Geometrias;
     using LiteDB;
+    using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Repository for circles, used to reach the connection, system, label and numbering that own a
@@ -77,6 +79,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         public Circulo ObtenerPorHandle(string Handle)
         {
             return Collection.FindOne(x => x.Handle.Equals(Handle));
+        }
+
+        /// <summary>
+        /// Only the listed handles under the given system.
+        /// </summary>
+        public List<Circulo> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Collection.Find(x => Handles.Contains(x.Handle) && x.IdGranPadre.Equals(IdGranPadre), 0, int.MaxValue).ToList();
         }
     }
 }

@@ -10,6 +10,7 @@ using System;
 using System.Linq;
 
 using MileLio.Topografia.Geometrias;
+using System.Collections.Generic;
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
 {
@@ -97,6 +98,15 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         {
             // Returns the first match only; names are assumed unique within one parent system.
             return Collection.FindOne(x => x.IdPadre.Equals(IdPadre) && x.Nombre.Equals(Nombre));
+        }
+
+        /// <summary>
+        /// The element has no handle of its own: each handle is resolved through its drawn parts,
+        /// and only the elements of the given system (their IdPadre) are kept, once each.
+        /// </summary>
+        public List<Conexion> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Handles.Select(ObtenerPorHandle).Where(x => x != null && x.IdPadre.Equals(IdGranPadre)).GroupBy(x => x.Id).Select(x => x.First()).ToList();
         }
     }
 }

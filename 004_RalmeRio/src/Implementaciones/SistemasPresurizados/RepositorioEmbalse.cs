@@ -9,6 +9,8 @@ using LiteDB;
 using System;
 
 using MileLio.Topografia.Geometrias;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
 {
@@ -118,6 +120,15 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         {
             // Names are matched exactly and only within the given parent system.
             return Collection.FindOne(x => x.IdPadre.Equals(IdPadre) && x.Nombre.Equals(Nombre));
+        }
+
+        /// <summary>
+        /// The element has no handle of its own: each handle is resolved through its drawn parts,
+        /// and only the elements of the given system (their IdPadre) are kept, once each.
+        /// </summary>
+        public List<Embalse> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Handles.Select(ObtenerPorHandle).Where(x => x != null && x.IdPadre.Equals(IdGranPadre)).GroupBy(x => x.Id).Select(x => x.First()).ToList();
         }
     }
 }

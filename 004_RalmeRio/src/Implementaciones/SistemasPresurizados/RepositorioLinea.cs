@@ -6,6 +6,8 @@ using LiteDB;
 using System;
 
 using MileLio.Topografia.Geometrias;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
 {
@@ -61,6 +63,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         {
             // No includes, so referenced members of the returned line are not loaded.
             return Collection.FindOne(x => x.Handle.Equals(Handle));
+        }
+
+        /// <summary>
+        /// Only the listed handles under the given system.
+        /// </summary>
+        public List<Linea> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Collection.Find(x => Handles.Contains(x.Handle) && x.IdGranPadre.Equals(IdGranPadre), 0, int.MaxValue).ToList();
         }
     }
 }

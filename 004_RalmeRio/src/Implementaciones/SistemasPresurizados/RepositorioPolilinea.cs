@@ -4,6 +4,8 @@ using MileLio.SPE.ElementosFisicos;
 using MileLio.Topografia.Geometrias;
 using LiteDB;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
 {
@@ -94,6 +96,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// Only the listed handles under the given system.
+        /// </summary>
+        public List<Polilinea> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Collection.Find(x => Handles.Contains(x.Handle) && x.IdGranPadre.Equals(IdGranPadre), 0, int.MaxValue).ToList();
         }
     }
 }

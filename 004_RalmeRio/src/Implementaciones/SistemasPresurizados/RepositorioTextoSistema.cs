@@ -3,6 +3,8 @@ using RalmeRio.Interfaces.SistemasPresurizados;
 using MileLio.AutoCAD;
 using MileLio.SPE.ElementosFisicos;
 using LiteDB;
+using System.Collections.Generic;
+using System.Linq;
 
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
@@ -103,6 +105,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
                 return tub;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Only the listed handles under the given system.
+        /// </summary>
+        public List<Texto> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Collection.Find(x => Handles.Contains(x.Handle) && x.IdGranPadre.Equals(IdGranPadre), 0, int.MaxValue).ToList();
         }
     }
 }

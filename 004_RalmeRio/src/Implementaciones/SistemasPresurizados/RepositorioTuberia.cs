@@ -1,8 +1,9 @@
 using RalmeRio.Implementaciones.AutoCAD;
 using MileLio.AutoCAD;
-using MileLio.Excepciones;
 using MileLio.SPE.ElementosFisicos;
 using LiteDB;
+using System.Collections.Generic;
+using System.Linq;
 
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
@@ -163,5 +164,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         /// do not clash.
         /// </summary>
         public Tuberia ObtenerPorNombre(ObjectId IdPadre, string Nombre) => Collection.FindOne(x => x.IdPadre.Equals(IdPadre) && x.Nombre.Equals(Nombre));
+
+        /// <summary>
+        /// The element has no handle of its own: each handle is resolved through its drawn parts,
+        /// and only the elements of the given system (their IdPadre) are kept, once each.
+        /// </summary>
+        public List<Tuberia> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Handles.Select(ObtenerPorHandle).Where(x => x != null && x.IdPadre.Equals(IdGranPadre)).GroupBy(x => x.Id).Select(x => x.First()).ToList();
+        }
     }
 }

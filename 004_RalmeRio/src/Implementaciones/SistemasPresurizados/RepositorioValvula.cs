@@ -2,6 +2,8 @@ using RalmeRio.Implementaciones.AutoCAD;
 using MileLio.AutoCAD;
 using MileLio.SPE.ElementosFisicos;
 using LiteDB;
+using System.Collections.Generic;
+using System.Linq;
 
 
 namespace RalmeRio.Implementaciones.SistemasPresurizados
@@ -159,5 +161,14 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
         /// Match is by parent id and exact name together.
         /// </summary>
         public Valvula ObtenerPorNombre(ObjectId IdPadre, string Nombre) => Collection.FindOne(x => x.IdPadre.Equals(IdPadre) && x.Nombre.Equals(Nombre));
+
+        /// <summary>
+        /// The element has no handle of its own: each handle is resolved through its drawn parts,
+        /// and only the elements of the given system (their IdPadre) are kept, once each.
+        /// </summary>
+        public List<Valvula> ObtenerLista(List<string> Handles, ObjectId IdGranPadre)
+        {
+            return Handles.Select(ObtenerPorHandle).Where(x => x != null && x.IdPadre.Equals(IdGranPadre)).GroupBy(x => x.Id).Select(x => x.First()).ToList();
+        }
     }
 }

@@ -49,7 +49,8 @@ namespace RalmeRio.Implementaciones.Topografia
     public ObjectId ObtenerIdGranPadre(CurvasNivel Curvas)
     {
       var repoSuperficie = new RepositorioSuperficie(DB);
-      return repoSuperficie.Collection.FindOne(x => x.FormularioGeografico.Triangulaciones.Exists(y => y.FormularioTriangulacion.CurvasDeNivel.Id.Equals(Curvas.Id))).Id;
+      return repoSuperficie.Collection.Include(x => x.FormularioGeografico).Include(x => x.FormularioGeografico.Triangulaciones).Include(x => x.FormularioGeografico.Triangulaciones.Select(y => y.FormularioTriangulacion))
+        .FindOne(x => x.FormularioGeografico.Triangulaciones.Select(y => y.FormularioTriangulacion.CurvasDeNivel.Id).Contains(Curvas.Id)).Id;
     }
 
     /// <summary>

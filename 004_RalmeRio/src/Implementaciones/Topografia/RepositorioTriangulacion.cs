@@ -57,9 +57,10 @@ namespace RalmeRio.Implementaciones.Topografia
             // A new surface repository is built over the same database on each call, so it reads
             // the same data and opens no separate connection.
             RepositorioSuperficie Rsuperficie = new RepositorioSuperficie(DB);
-            // Matches by reference containment in the surface's geographic form; if no surface
+            // Matches the triangulation's id among the references of the surface's geographic form,
+            // which is included first so that the filter reads it; if no surface
             // holds this triangulation, FindOne returns null and reading Id throws.
-            return Rsuperficie.Collection.FindOne(x => x.FormularioGeografico.Triangulaciones.Contains(Triangulacion)).Id;
+            return Rsuperficie.Collection.Include(x => x.FormularioGeografico).FindOne(x => x.FormularioGeografico.Triangulaciones.Select(y => y.Id).Contains(Triangulacion.Id)).Id;
         }
 
         /// <see cref="IRepositorioTriangulacion.ObtenerSuperficie(string)"/>

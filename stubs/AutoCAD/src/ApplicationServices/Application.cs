@@ -26,6 +26,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
         {
             return formToShow.ShowDialog();
         }
+
+        /// <summary>The alert is printed on the command line, so a run needs no one to close it.</summary>
+        public static void ShowAlertDialog(string message)
+        {
+            CommandLine.WriteMessage(message + "\n");
+        }
     }
 
     /// <summary>The automation object of the application: Path is the folder the host runs from.</summary>

@@ -119,6 +119,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Point2d GetPoint2dAt(int index) { Check(index); return vertices[index].Point; }
         public Point3d GetPoint3dAt(int index) { Check(index); var p = vertices[index].Point; return new Point3d(p.X, p.Y, elevation); }
+        public double GetBulgeAt(int index) { Check(index); return vertices[index].Bulge; }
         public void SetPointAt(int index, Point2d pt) { Check(index); var v = vertices[index]; v.Point = pt; vertices[index] = v; }
 
         public override Point3d StartPoint

@@ -10,6 +10,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum DxfCode
     {
         Start = 0,
+        Text = 1,
         LayerName = 8,
         ExtendedDataAsciiString = 1000,
         ExtendedDataRegAppName = 1001,
@@ -97,5 +98,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public IEnumerator<DBDictionaryEntry> GetEnumerator() => entries.Where(e => !e.m_value.IsErased).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>A named set of entities (kept in the group dictionary).</summary>
+    public class Group : DBObject
+    {
+        private readonly List<ObjectId> entities = new List<ObjectId>();
+
+        public Group(string description, bool selectable) { Description = description; Selectable = selectable; }
+
+        public string Description { get; set; }
+        public bool Selectable { get; set; }
+
+        public void Append(ObjectId id) { if (!entities.Contains(id)) entities.Add(id); }
+
+        public ObjectId[] GetAllEntityIds() => entities.Where(e => !e.IsErased).ToArray();
     }
 }

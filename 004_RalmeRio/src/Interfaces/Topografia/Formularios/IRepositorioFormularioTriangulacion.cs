@@ -1,0 +1,11 @@
+using MileLio.Topografia.Formularios;
+
+namespace RalmeRio.Interfaces.Topografia.Formularios
+{
+    /// <summary>
+    /// FormularioTriangulacion settings, found by id with their layers, styles and the parts they refer to.
+    /// </summary>
+    public interface IRepositorioFormularioTriangulacion : IRepositorioBase<FormularioTriangulacion>
+    {
+    }
+}
