@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Controls;
-using static BraroMex.Ribbon;
+using static GALDANEXCommon.Ribbon;
 
 namespace ZenviTo
 {
@@ -11,7 +11,7 @@ namespace ZenviTo
 	/// Builds the drainage-design ribbon tab. The tab name is the key that decides whether the full
 	/// tab is built or only the courses panel is added.
 	/// </summary>
-	internal class Ribbon : BraroMex.Ribbon
+	internal class Ribbon : GALDANEXCommon.Ribbon
 	{
 		private const string Nombre = "GALDANEX Dren Urba";
 
@@ -114,7 +114,7 @@ namespace ZenviTo
 				// see it through Exists and take the courses path instead of building a second
 				// tab.
 				Tab = CreateTab( Nombre );
-				BraroMex.Ribbon.RibbonControl.Tabs.Add( Tab );
+				GALDANEXCommon.Ribbon.RibbonControl.Tabs.Add( Tab );
 				// The tab is selected only when the caller asks. Otherwise it is added in the
 				// background.
 				Tab.IsActive = Active;

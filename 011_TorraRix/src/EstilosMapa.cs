@@ -1,4 +1,3 @@
-using TorraRix.Componentes;
 using Mapsui.Styles;
 using System;
 using System.Collections.Generic;

@@ -129,7 +129,7 @@ namespace TorraRix
                     Id = ObjectId.NewObjectId(),
                     IdPadre = Id,
                     Contenido = FormatoN(LineaM + DistanciaInicial),
-                    Anclaje = Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
+                    Anclaje = (int)Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
                     Angulo = AnguloTexto,
                     Posicion = Tuple.Create(Linea.StartPoint.X, Linea.StartPoint.Y, Linea.StartPoint.Z),
                     FechaCreacion = DateTime.Now
@@ -160,7 +160,7 @@ namespace TorraRix
                     {
                         Id = ObjectId.NewObjectId(),
                         IdPadre = Id,
-                        Anclaje = Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
+                        Anclaje = (int)Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
                         Angulo = AnguloTexto,
                         Contenido = FormatoN(LineaM + DistanciaInicial),
                         Posicion = Tuple.Create(Linea.StartPoint.X, Linea.StartPoint.Y, Linea.StartPoint.Z),
@@ -192,7 +192,7 @@ namespace TorraRix
                     Id = ObjectId.NewObjectId(),
                     IdPadre = Id,
                     Contenido = LineaM.ToString("F"),
-                    Anclaje = Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
+                    Anclaje = (int)Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
                     Angulo = AnguloTexto,
                     Posicion = Tuple.Create(Linea.StartPoint.X, Linea.StartPoint.Y, Linea.StartPoint.Z),
                     FechaCreacion = DateTime.Now
@@ -223,7 +223,7 @@ namespace TorraRix
                         Id = ObjectId.NewObjectId(),
                         IdPadre = Id,
                         Contenido = LineaM.ToString("F"),
-                        Anclaje = Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
+                        Anclaje = (int)Autodesk.AutoCAD.DatabaseServices.AttachmentPoint.MiddleRight,
                         Angulo = AnguloTexto,
                         Posicion = Tuple.Create(Linea.StartPoint.X, Linea.StartPoint.Y, Linea.StartPoint.Z),
                         FechaCreacion = DateTime.Now

@@ -5,8 +5,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using Dreambuild.AutoCAD;
-using BraroMex;
-using BraroMex.Utilidades;
 using RalmeRio;
 using RalmeRio.Interfaces;
 using MileLio.BaseDatos;

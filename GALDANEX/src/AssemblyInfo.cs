@@ -4,4 +4,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("SelmeTro")]
 [assembly: InternalsVisibleTo("BraroMex")]
 [assembly: InternalsVisibleTo("ZenviTo")]
+[assembly: InternalsVisibleTo("VelviLia")]
 [assembly: InternalsVisibleTo("tests")]

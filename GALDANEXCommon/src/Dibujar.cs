@@ -101,7 +101,12 @@ namespace GALDANEXCommon
             }
         }
 
-        private static List<T> Cada<T>(List<T> Lista, Func<T, T> Accion) => Lista?.Select(Accion).ToList();
+        /// <summary>Runs the step on every item of the list (none when null) and gives the list back.</summary>
+        private static List<T> Cada<T>(List<T> Lista, Func<T, T> Accion)
+        {
+            foreach (var x in Lista ?? new List<T>()) Accion(x);
+            return Lista;
+        }
 
         private static Polyline3d NuevaPolilinea(Tuple<double, double, double>[] Vertices, bool Cerrada) => new Polyline3d(Poly3dType.SimplePoly, P(Vertices), Cerrada);
 
@@ -110,7 +115,12 @@ namespace GALDANEXCommon
         {
             var Tr = E.Database.TransactionManager.TopTransaction;
             foreach (ObjectId v in E.Cast<ObjectId>().ToList()) Tr.GetObject(v, OpenMode.ForWrite).Erase();
-            foreach (var v in Vertices) E.AppendVertex(new PolylineVertex3d(P(v)));
+            foreach (var v in Vertices)
+            {
+                var Vertice = new PolylineVertex3d(P(v));
+                E.AppendVertex(Vertice);
+                Tr.AddNewlyCreatedDBObject(Vertice, true);
+            }
         }
         #endregion
 
@@ -184,13 +194,17 @@ namespace GALDANEXCommon
         }
 
         /// <summary>Draws the text at its own position, anchor and angle with the given style.</summary>
-        public static Texto DibujarTexto(Texto Texto, Capa Capa, EstiloTexto Estilo, string NombreCapa, IdDB IdGranPadre)
+        private static Texto DibujarTexto(Texto Texto, Capa Capa, EstiloTexto Estilo, string NombreCapa, IdDB IdGranPadre)
         {
             Texto.IdGranPadre = IdGranPadre;
             return DibujarTexto(Texto, Texto.Posicion, Capa, NombreCapa, (AttachmentPoint)Texto.Anclaje, CrearOActualizarEstiloTexto(Estilo), Estilo);
         }
 
-        public static List<Texto> DibujarTextos(List<Texto> Textos, Capa Capa, EstiloTexto Estilo, string NombreCapa, IdDB IdGranPadre) => Cada(Textos, x => DibujarTexto(x, Capa, Estilo, NombreCapa, IdGranPadre));
+        public static List<Texto> DibujarTextos(List<Texto> Textos, Capa Capa, EstiloTexto Estilo, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Textos ?? new List<Texto>()) DibujarTexto(x, Capa, Estilo, NombreCapa, IdGranPadre);
+            return Textos;
+        }
 
         public static Texto ActualizarDibujoTexto(Texto Texto, Capa Capa, string NombreCapa, ObjectId textStyle)
         {
@@ -207,7 +221,8 @@ namespace GALDANEXCommon
         public static List<Texto> ActualizarDibujoTextos(List<Texto> Textos, Capa Capa, EstiloTexto Estilo)
         {
             ObjectId Id = CrearOActualizarEstiloTexto(Estilo);
-            return Cada(Textos, x => ActualizarDibujoTexto(x, Capa, null, Id));
+            foreach (var x in Textos ?? new List<Texto>()) ActualizarDibujoTexto(x, Capa, null, Id);
+            return Textos;
         }
 
         /// <summary>Writes the text's content into its drawn MText inside the caller's transaction.</summary>
@@ -257,7 +272,11 @@ namespace GALDANEXCommon
             return Punto;
         }
 
-        public static List<Punto> DibujarPuntos(List<Punto> Puntos, Capa CapaPunto, Capa CapaIdentificador, Capa CapaDescripcion, EstiloTexto EstiloIdentificador, EstiloTexto EstiloDescripcion, string NombreCapa, bool[] PintarEtiquetas, IdDB IdGranPadre) => Cada(Puntos, x => DibujarPunto(x, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificador, EstiloDescripcion, NombreCapa, PintarEtiquetas, IdGranPadre));
+        public static List<Punto> DibujarPuntos(List<Punto> Puntos, Capa CapaPunto, Capa CapaIdentificador, Capa CapaDescripcion, EstiloTexto EstiloIdentificador, EstiloTexto EstiloDescripcion, string NombreCapa, bool[] PintarEtiquetas, IdDB IdGranPadre)
+        {
+            foreach (var x in Puntos ?? new List<Punto>()) DibujarPunto(x, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificador, EstiloDescripcion, NombreCapa, PintarEtiquetas, IdGranPadre);
+            return Puntos;
+        }
 
         /// <summary>Moves the drawn point and draws its labels again.</summary>
         public static Punto ActualizarDibujoPuntoFeature(Punto Punto, Capa CapaPunto, Capa CapaIdentificador, Capa CapaDescripcion, EstiloTexto EstiloIdentificador, EstiloTexto EstiloDescripcion, string NombreCapa, bool[] PintarEtiquetas)
@@ -267,7 +286,11 @@ namespace GALDANEXCommon
             return DibujarPunto(Punto, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificador, EstiloDescripcion, NombreCapa, PintarEtiquetas, Punto.IdGranPadre);
         }
 
-        public static List<Punto> ActualizarDibujoPuntosFeature(List<Punto> Puntos, Capa CapaPunto, Capa CapaIdentificador, Capa CapaDescripcion, EstiloTexto EstiloIdentificador, EstiloTexto EstiloDescripcion, string NombreCapa, bool[] PintarEtiquetas) => Cada(Puntos, x => ActualizarDibujoPuntoFeature(x, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificador, EstiloDescripcion, NombreCapa, PintarEtiquetas));
+        public static List<Punto> ActualizarDibujoPuntosFeature(List<Punto> Puntos, Capa CapaPunto, Capa CapaIdentificador, Capa CapaDescripcion, EstiloTexto EstiloIdentificador, EstiloTexto EstiloDescripcion, string NombreCapa, bool[] PintarEtiquetas)
+        {
+            foreach (var x in Puntos ?? new List<Punto>()) ActualizarDibujoPuntoFeature(x, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificador, EstiloDescripcion, NombreCapa, PintarEtiquetas);
+            return Puntos;
+        }
 
         /// <summary>Erases the drawn point and its labels.</summary>
         public static Punto EliminarDibujoPunto(Punto Punto)
@@ -293,7 +316,11 @@ namespace GALDANEXCommon
             return DibujarPolilinea(Polilinea, Capa, NombreCapa);
         }
 
-        public static List<Polilinea> DibujarPolilineas(List<Polilinea> Polilineas, Capa Capa, string NombreCapa, IdDB IdGranPadre) => Cada(Polilineas, x => DibujarPolilinea(x, Capa, NombreCapa, IdGranPadre));
+        public static List<Polilinea> DibujarPolilineas(List<Polilinea> Polilineas, Capa Capa, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Polilineas ?? new List<Polilinea>()) DibujarPolilinea(x, Capa, NombreCapa, IdGranPadre);
+            return Polilineas;
+        }
 
         public static Polilinea ActualizarDibujoPolilinea(Polilinea Polilinea, Capa Capa, string NombreCapa = null)
         {
@@ -301,7 +328,11 @@ namespace GALDANEXCommon
             return Polilinea;
         }
 
-        public static List<Polilinea> ActualizarDibujoPolilineas(List<Polilinea> Polilineas, Capa Capa) => Cada(Polilineas, x => ActualizarDibujoPolilinea(x, Capa));
+        public static List<Polilinea> ActualizarDibujoPolilineas(List<Polilinea> Polilineas, Capa Capa)
+        {
+            foreach (var x in Polilineas ?? new List<Polilinea>()) ActualizarDibujoPolilinea(x, Capa);
+            return Polilineas;
+        }
 
         public static Polilinea EliminarDibujoPolilinea(Polilinea Polilinea)
         {
@@ -320,7 +351,11 @@ namespace GALDANEXCommon
             return Poligono;
         }
 
-        public static List<Poligono> DibujarPoligonos(List<Poligono> Poligonos, Capa Capa, string NombreCapa, IdDB IdGranPadre) => Cada(Poligonos, x => DibujarPoligono(x, Capa, NombreCapa, IdGranPadre));
+        public static List<Poligono> DibujarPoligonos(List<Poligono> Poligonos, Capa Capa, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Poligonos ?? new List<Poligono>()) DibujarPoligono(x, Capa, NombreCapa, IdGranPadre);
+            return Poligonos;
+        }
 
         public static Poligono ActualizarDibujoPoligono(Poligono Poligono, Capa Capa, string NombreCapa = null)
         {
@@ -328,7 +363,11 @@ namespace GALDANEXCommon
             return Poligono;
         }
 
-        public static List<Poligono> ActualizarDibujoPoligonos(List<Poligono> Poligonos, Capa Capa) => Cada(Poligonos, x => ActualizarDibujoPoligono(x, Capa));
+        public static List<Poligono> ActualizarDibujoPoligonos(List<Poligono> Poligonos, Capa Capa)
+        {
+            foreach (var x in Poligonos ?? new List<Poligono>()) ActualizarDibujoPoligono(x, Capa);
+            return Poligonos;
+        }
 
         public static Poligono EliminarDibujoPoligono(Poligono Poligono)
         {
@@ -360,7 +399,11 @@ namespace GALDANEXCommon
             return E.ObjectId;
         }
 
-        public static List<Linea> DibujarLineas(List<Linea> Lineas, Capa Capa, string NombreCapa, IdDB IdGranPadre) => Cada(Lineas, x => DibujarLinea(x, Capa, NombreCapa, IdGranPadre));
+        public static List<Linea> DibujarLineas(List<Linea> Lineas, Capa Capa, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Lineas ?? new List<Linea>()) DibujarLinea(x, Capa, NombreCapa, IdGranPadre);
+            return Lineas;
+        }
 
         public static Linea ActualizarDibujoLinea(Linea Linea, Capa Capa, string NombreCapa = null)
         {
@@ -368,7 +411,11 @@ namespace GALDANEXCommon
             return Linea;
         }
 
-        public static List<Linea> ActualizarDibujoLineas(List<Linea> Lineas, Capa Capa) => Cada(Lineas, x => ActualizarDibujoLinea(x, Capa));
+        public static List<Linea> ActualizarDibujoLineas(List<Linea> Lineas, Capa Capa)
+        {
+            foreach (var x in Lineas ?? new List<Linea>()) ActualizarDibujoLinea(x, Capa);
+            return Lineas;
+        }
 
         public static Linea EliminarDibujoLinea(Linea Linea)
         {
@@ -392,7 +439,11 @@ namespace GALDANEXCommon
             return DibujarCirculo(Circulo, Capa, NombreCapa);
         }
 
-        public static List<Circulo> DibujarCirculos(List<Circulo> Circulos, Capa Capa, string NombreCapa, IdDB IdGranPadre) => Cada(Circulos, x => DibujarCirculo(x, Capa, NombreCapa, IdGranPadre));
+        public static List<Circulo> DibujarCirculos(List<Circulo> Circulos, Capa Capa, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Circulos ?? new List<Circulo>()) DibujarCirculo(x, Capa, NombreCapa, IdGranPadre);
+            return Circulos;
+        }
 
         public static Circulo ActualizarDibujoCirculo(Circulo Circulo, Capa Capa, string NombreCapa = null)
         {
@@ -408,7 +459,11 @@ namespace GALDANEXCommon
             return ActualizarDibujoCirculo(Circulo, Capa, NombreCapa);
         }
 
-        public static List<Circulo> ActualizarDibujoCirculos(List<Circulo> Circulos, Capa Capa) => Cada(Circulos, x => ActualizarDibujoCirculo(x, Capa));
+        public static List<Circulo> ActualizarDibujoCirculos(List<Circulo> Circulos, Capa Capa)
+        {
+            foreach (var x in Circulos ?? new List<Circulo>()) ActualizarDibujoCirculo(x, Capa);
+            return Circulos;
+        }
 
         public static Circulo EliminarDibujoCirculo(Circulo Circulo)
         {
@@ -429,7 +484,11 @@ namespace GALDANEXCommon
             return Curva;
         }
 
-        public static List<Curva> DibujarCurvas(List<Curva> Curvas, Capa Capa, Capa CapaEtiquetas, EstiloTexto EstiloEtiquetas, string NombreCapa, IdDB IdGranPadre) => Cada(Curvas, x => DibujarCurva(x, Capa, CapaEtiquetas, EstiloEtiquetas, NombreCapa, IdGranPadre));
+        public static List<Curva> DibujarCurvas(List<Curva> Curvas, Capa Capa, Capa CapaEtiquetas, EstiloTexto EstiloEtiquetas, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Curvas ?? new List<Curva>()) DibujarCurva(x, Capa, CapaEtiquetas, EstiloEtiquetas, NombreCapa, IdGranPadre);
+            return Curvas;
+        }
 
         public static Curva ActualizarDibujoCurva(Curva Curva, Capa Capa, EstiloTexto EstiloEtiquetas, string NombreCapa)
         {
@@ -439,7 +498,11 @@ namespace GALDANEXCommon
             return Curva;
         }
 
-        public static List<Curva> ActualizarDibujoCurvas(List<Curva> Curvas, Capa Capa, EstiloTexto EstiloEtiquetas, string NombreCapa) => Cada(Curvas, x => ActualizarDibujoCurva(x, Capa, EstiloEtiquetas, NombreCapa));
+        public static List<Curva> ActualizarDibujoCurvas(List<Curva> Curvas, Capa Capa, EstiloTexto EstiloEtiquetas, string NombreCapa)
+        {
+            foreach (var x in Curvas ?? new List<Curva>()) ActualizarDibujoCurva(x, Capa, EstiloEtiquetas, NombreCapa);
+            return Curvas;
+        }
 
         /// <summary>Erases the drawn curve only; its labels are erased with EliminarDibujoEtiquetasCurvas.</summary>
         public static Curva EliminarDibujoCurva(Curva Curva)
@@ -460,7 +523,11 @@ namespace GALDANEXCommon
             return Triangulo;
         }
 
-        public static List<Triangulo> DibujarTriangulos(List<Triangulo> Triangulos, Capa Capa, string NombreCapa, IdDB IdGranPadre) => Cada(Triangulos, x => DibujarTriangulo(x, Capa, NombreCapa, IdGranPadre));
+        public static List<Triangulo> DibujarTriangulos(List<Triangulo> Triangulos, Capa Capa, string NombreCapa, IdDB IdGranPadre)
+        {
+            foreach (var x in Triangulos ?? new List<Triangulo>()) DibujarTriangulo(x, Capa, NombreCapa, IdGranPadre);
+            return Triangulos;
+        }
 
         /// <summary>The face is drawn anew at the triangle's vertices in place of the old one.</summary>
         public static Triangulo ActualizarDibujoTriangulo(Triangulo Triangulo, Capa Capa, string NombreCapa = null)
@@ -469,7 +536,11 @@ namespace GALDANEXCommon
             return DibujarTriangulo(Triangulo, Capa, NombreCapa, Triangulo.IdGranPadre);
         }
 
-        public static List<Triangulo> ActualizarDibujoTriangulos(List<Triangulo> Triangulos, Capa Capa, string NombreCapa) => Cada(Triangulos, x => ActualizarDibujoTriangulo(x, Capa, NombreCapa));
+        public static List<Triangulo> ActualizarDibujoTriangulos(List<Triangulo> Triangulos, Capa Capa, string NombreCapa)
+        {
+            foreach (var x in Triangulos ?? new List<Triangulo>()) ActualizarDibujoTriangulo(x, Capa, NombreCapa);
+            return Triangulos;
+        }
 
         public static Triangulo EliminarDibujoTriangulo(Triangulo Triangulo)
         {

@@ -37,6 +37,22 @@ namespace GALDANEXCommon
                 new AxisInfo("East", AxisOrientationEnum.East), new AxisInfo("North", AxisOrientationEnum.North));
         }
 
+        /// <summary>
+        /// The coordinate system written in the shapefile's .prj file (beside it, same name), or
+        /// null when there is none or it cannot be read.
+        /// </summary>
+        public static CoordinateSystem ObtenerProjeccionSHP(string Archivo)
+        {
+            try
+            {
+                return new CoordinateSystemFactory().CreateFromWkt(System.IO.File.ReadAllText(System.IO.Path.ChangeExtension(Archivo, ".prj")));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
         private static Func<double, double, double, Tuple<double, double, double>> Transformacion(CoordinateSystem Origen, CoordinateSystem Destino)
         {
             if (Origen == null || Destino == null) return Tuple.Create;

@@ -5,7 +5,7 @@ namespace GALDANEXCommon
     /// <summary>
     /// Fixed values of the pressurized-systems module: the keywords the hydraulic engine takes for
     /// pump and valve states, the values the network review can show (both lists start with
-    /// "Ocultar" at the same position), and the texts of the engine's warning (1-6) and error
+    /// "Ocultar" at the same position; in the order of the review form's lists), and the texts of the engine's warning (1-6) and error
     /// (100 and up) codes.
     /// </summary>
     public static class VariablesSP
@@ -14,9 +14,9 @@ namespace GALDANEXCommon
 
         public static readonly string[] EPA_ESTADOS_VALVULAS = { "OPEN", "CLOSED", "NONE" };
 
-        public static readonly string[] REV_Nodos = { "Ocultar", "Cota", "Demanda", "Demanda Base", "Calidad", "Calidad Inicial", "Altura", "Presión" };
+        public static readonly string[] REV_Nodos = { "Ocultar", "Cota", "Demanda Base", "Calidad Inicial", "Demanda", "Altura", "Presión", "Calidad" };
 
-        public static readonly string[] REV_Tramos = { "Ocultar", "Longitud", "Diametro", "Calidad", "Perdidas Unitarias.", "Velocidad", "Caudal", "Rugosidad" };
+        public static readonly string[] REV_Tramos = { "Ocultar", "Longitud", "Diametro", "Rugosidad", "Caudal", "Velocidad", "Perdidas Unitarias.", "Calidad" };
 
         private static readonly Dictionary<int, string> Advertencias = new Dictionary<int, string>
         {

@@ -65,11 +65,11 @@ namespace TorraRix.Dibujos
 
             // Colores must hold at least five entries in this order: font, header, line, circle,
             // label.
-            System.Windows.Media.Color ColorFuente = Cuadro.FormularioCuadro.Colores[0];
-            System.Windows.Media.Color ColorEncabezado = Cuadro.FormularioCuadro.Colores[1];
-            System.Windows.Media.Color ColorLinea = Cuadro.FormularioCuadro.Colores[2];
-            System.Windows.Media.Color ColorCirculo = Cuadro.FormularioCuadro.Colores[3];
-            System.Windows.Media.Color ColorEtiqueta = Cuadro.FormularioCuadro.Colores[4];
+            System.Drawing.Color ColorFuente = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[0].A, Cuadro.FormularioCuadro.Colores[0].R, Cuadro.FormularioCuadro.Colores[0].G, Cuadro.FormularioCuadro.Colores[0].B);
+            System.Drawing.Color ColorEncabezado = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[1].A, Cuadro.FormularioCuadro.Colores[1].R, Cuadro.FormularioCuadro.Colores[1].G, Cuadro.FormularioCuadro.Colores[1].B);
+            System.Drawing.Color ColorLinea = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[2].A, Cuadro.FormularioCuadro.Colores[2].R, Cuadro.FormularioCuadro.Colores[2].G, Cuadro.FormularioCuadro.Colores[2].B);
+            System.Drawing.Color ColorCirculo = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[3].A, Cuadro.FormularioCuadro.Colores[3].R, Cuadro.FormularioCuadro.Colores[3].G, Cuadro.FormularioCuadro.Colores[3].B);
+            System.Drawing.Color ColorEtiqueta = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[4].A, Cuadro.FormularioCuadro.Colores[4].R, Cuadro.FormularioCuadro.Colores[4].G, Cuadro.FormularioCuadro.Colores[4].B);
 
             var Tramos = Cuadro.FormularioCuadro.Tramos;
             var Distancias = Cuadro.FormularioCuadro.Distancias;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LiteDB;
 using MileLio.Topografia.Formularios;
@@ -118,7 +119,7 @@ namespace TorraRix.Dibujos
             List<Punto> PuntosDibujados = DibujarPuntos(Puntos, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificadores, EstiloDescripciones, NombreCapa, PintarEtiquetas, IdGranPadre);
             // Label texts are stored before their point, so the point is written after the labels
             // it holds.
-            PuntosDibujados.ForEach(x => x.Etiquetas.ForEach(y => SD.RepositorioTextoGeografico.Crear(y)));
+            PuntosDibujados.ForEach(x => Array.ForEach(x.Etiquetas, y => SD.RepositorioTextoGeografico.Crear(y)));
             PuntosDibujados.ForEach(x => SD.RepositorioPunto.Crear(x));
             return PuntosDibujados;
         }
@@ -126,7 +127,7 @@ namespace TorraRix.Dibujos
         public Punto CrearPuntoTopografico(Punto Punto, ObjectId IdGranPadre)
         {
             Punto PuntoDibujado = DibujarPunto(Punto, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificadores, EstiloDescripciones, NombreCapa, PintarEtiquetas, IdGranPadre);
-            PuntoDibujado.Etiquetas.ForEach(x => SD.RepositorioTextoGeografico.Crear(x));
+            Array.ForEach(PuntoDibujado.Etiquetas, x => SD.RepositorioTextoGeografico.Crear(x));
             SD.RepositorioPunto.Crear(PuntoDibujado);
             return PuntoDibujado;
         }
@@ -134,7 +135,7 @@ namespace TorraRix.Dibujos
         public List<Punto> ActualizarPuntosTopograficos(List<Punto> Puntos)
         {
             List<Punto> PuntosDibujados = ActualizarDibujoPuntosFeature(Puntos, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificadores, EstiloDescripciones, NombreCapa, PintarEtiquetas);
-            PuntosDibujados.ForEach(x => x.Etiquetas.ForEach(y => SD.RepositorioTextoGeografico.Actualizar(y)));
+            PuntosDibujados.ForEach(x => Array.ForEach(x.Etiquetas, y => SD.RepositorioTextoGeografico.Actualizar(y)));
             PuntosDibujados.ForEach(x => SD.RepositorioPunto.Actualizar(x));
             // This returns the list that was passed in, not PuntosDibujados. Callers that need the
             // values from the drawing step must not rely on the return value.
@@ -146,7 +147,7 @@ namespace TorraRix.Dibujos
             Punto PuntoDibujado = ActualizarDibujoPuntoFeature(Punto, CapaPunto, CapaIdentificador, CapaDescripcion, EstiloIdentificadores, EstiloDescripciones, NombreCapa, PintarEtiquetas);
             // Labels go through Crear, not Actualizar, on this single-point update path, unlike
             // the list version above.
-            PuntoDibujado.Etiquetas.ForEach(x => SD.RepositorioTextoGeografico.Crear(x));
+            Array.ForEach(PuntoDibujado.Etiquetas, x => SD.RepositorioTextoGeografico.Crear(x));
             SD.RepositorioPunto.Actualizar(PuntoDibujado);
             return PuntoDibujado;
         }
@@ -155,7 +156,7 @@ namespace TorraRix.Dibujos
         {
             EliminarDibujoPuntos(Puntos);
             // Labels are removed from the repository before the points that hold them.
-            Puntos.ForEach(x => x.Etiquetas.ForEach(y => SD.RepositorioTextoGeografico.Eliminar(y.Id)));
+            Puntos.ForEach(x => Array.ForEach(x.Etiquetas, y => SD.RepositorioTextoGeografico.Eliminar(y.Id)));
             Puntos.ForEach(x => SD.RepositorioPunto.Eliminar(x.Id));
             return Puntos;
         }
@@ -170,7 +171,7 @@ namespace TorraRix.Dibujos
         public Punto EliminarPuntoTopografico(Punto Punto)
         {
             EliminarDibujoPunto(Punto);
-            Punto.Etiquetas.ForEach(x => SD.RepositorioTextoGeografico.Eliminar(x.Id));
+            Array.ForEach(Punto.Etiquetas, x => SD.RepositorioTextoGeografico.Eliminar(x.Id));
             SD.RepositorioPunto.Eliminar(Punto.Id);
             return Punto;
         }

@@ -22,6 +22,12 @@ namespace Dreambuild.AutoCAD
             Editor.WriteMessage(message + "\n");
         }
 
+        /// <summary>Without arguments the text is written as it is (braces and all).</summary>
+        public static void WriteLine(string format, params object[] args)
+        {
+            Editor.WriteMessage((args.Length == 0 ? format : string.Format(format, args)) + "\n");
+        }
+
         public static ObjectId GetEntity(string message)
         {
             var result = Editor.GetEntity(new PromptEntityOptions(message));

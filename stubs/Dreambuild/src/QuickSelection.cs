@@ -36,12 +36,12 @@ namespace Dreambuild.AutoCAD
             }
         }
 
-        /// <summary>Runs the action on each object, opened for write, in one transaction.</summary>
+        /// <summary>Runs the action on each object that is a T, opened for write, in one transaction; the others are skipped.</summary>
         public static void QForEach<T>(this IEnumerable<ObjectId> ids, Action<T> action) where T : DBObject
         {
             using (var transaction = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
             {
-                foreach (var id in ids) action(transaction.GetObject(id, OpenMode.ForWrite) as T);
+                foreach (var obj in ids.Select(id => transaction.GetObject(id, OpenMode.ForWrite)).OfType<T>()) action(obj);
                 transaction.Commit();
             }
         }

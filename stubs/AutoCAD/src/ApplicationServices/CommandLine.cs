@@ -37,8 +37,14 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 try { methods = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.DeclaredOnly); }
                 catch (System.Exception) { continue; }
                 foreach (var method in methods)
-                    foreach (var attribute in method.GetCustomAttributes(typeof(CommandMethodAttribute), false).Cast<CommandMethodAttribute>())
+                {
+                    // A method whose signature names a type that can't be loaded here (WPF under Mono) is skipped, as NETLOAD skips what it can't resolve.
+                    object[] attributes;
+                    try { attributes = method.GetCustomAttributes(typeof(CommandMethodAttribute), false); }
+                    catch (System.Exception) { continue; }
+                    foreach (var attribute in attributes.Cast<CommandMethodAttribute>())
                         Commands[attribute.GlobalName] = method;
+                }
             }
             foreach (var type in types.Where(type => type.IsPublic && !type.IsAbstract && typeof(IExtensionApplication).IsAssignableFrom(type)))
                 ((IExtensionApplication)Activator.CreateInstance(type)).Initialize();

@@ -107,7 +107,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>Signed area between the chord A-B and the arc (zero for a line).</summary>
         internal double ArcSegmentArea => IsArc ? 0.5 * R * R * (Sweep - Math.Sin(Sweep)) : 0;
 
-        internal static List<Seg> Of(Entity e) => e is Curve c ? c.Segments() : null;
+        internal static List<Seg> Of(Entity e) => e is Curve c ? c.Segments() : e is Face f ? f.Edges() : null;
 
         /// <summary>Points where pieces of a meet pieces of b in plan; an extended chain has its end pieces unbounded.</summary>
         internal static IEnumerable<Point3d> Intersections(List<Seg> a, bool extendA, List<Seg> b, bool extendB, Plane plane)

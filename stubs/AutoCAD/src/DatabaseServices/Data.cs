@@ -61,7 +61,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private List<DBDictionaryEntry> entries = new List<DBDictionaryEntry>();
 
-        private int Find(string key) => entries.FindIndex(e => string.Equals(e.m_key, key, StringComparison.OrdinalIgnoreCase));
+        // An erased object leaves its dictionary, as in AutoCAD.
+        private int Find(string key) => entries.FindIndex(e => !e.m_value.IsErased && string.Equals(e.m_key, key, StringComparison.OrdinalIgnoreCase));
 
         public bool Contains(string entryName) => Find(entryName) >= 0;
         public bool Contains(ObjectId id) => entries.Any(e => e.m_value == id);

@@ -306,6 +306,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal override IEnumerable<Point3d> ExtentPoints() => vertices;
         public override void TransformBy(Matrix3d transform) { for (int i = 0; i < 4; i++) vertices[i] = vertices[i].TransformBy(transform); }
+
+        /// <summary>The outline: the edges between consecutive distinct vertices, closing on the first.</summary>
+        internal List<Seg> Edges() => Enumerable.Range(0, 4).Where(i => vertices[i] != vertices[(i + 1) % 4]).Select(i => Seg.Line(vertices[i], vertices[(i + 1) % 4])).ToList();
     }
 
     /// <summary>A region; the parts only test for the type.</summary>

@@ -7,9 +7,9 @@ using Sysi = System.Windows.Input;
 using Sysio = System.IO;
 using Sysim = System.Windows.Media.Imaging;
 
-namespace BraroMex
+namespace GALDANEXCommon
 {
-    abstract class Ribbon
+    public abstract class Ribbon
     {
         protected static Atdw.RibbonControl RibbonControl = Atdw.ComponentManager.Ribbon;
 

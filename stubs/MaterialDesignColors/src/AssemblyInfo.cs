@@ -1,0 +1,2 @@
+// Stand-in for MaterialDesignColors (not served by any registry here): VentanaPrincipal.CargarDlls loads this file from the plug-in's folder; no member is used.
+[assembly: System.Reflection.AssemblyTitle("MaterialDesignColors")]
