@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Windows;
 using GALDANEXCommon;
-using RalmeRio.Configuraciones;
 using System;
 using System.Reflection;
 using System.Drawing;

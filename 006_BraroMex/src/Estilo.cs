@@ -115,7 +115,8 @@ namespace BraroMex
             }
             InicializarGALDANEXPropiedades();
         }
-        internal Estilo(Documento Documento, string Handle, bool Visible, DrawingColor Color, int Transparencia) : base(Documento)
+        internal Estilo(Documento Documento, string Handle, bool Visible, DrawingColor Color, LineWeight GrosorDeLinea) : this(Documento, Handle, Visible, Color, 0, ObjectId.Null, GrosorDeLinea) { }
+        internal Estilo(Documento Documento, string Handle, bool Visible, DrawingColor Color, int Transparencia = 0) : base(Documento)
         {
             Documento.Database.DisableUndoRecording(true);
             try

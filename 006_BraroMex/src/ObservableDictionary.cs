@@ -32,10 +32,10 @@ namespace BraroMex
         internal ICollection<TKey> Keys => Dictionary.Keys;
         internal ICollection<TValue> Values => Dictionary.Values;
 
-        internal void Add(TKey Key, TValue Value)
+        internal void Add(TKey key, TValue value)
         {
-            Dictionary.Add(Key, Value);
-            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new KeyValuePair<TKey, TValue>(Key, Value)));
+            Dictionary.Add(key, value);
+            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new KeyValuePair<TKey, TValue>(key, value)));
         }
         internal bool Remove(TKey Key)
         {

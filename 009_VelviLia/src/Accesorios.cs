@@ -1,4 +1,3 @@
-using MileLio.Hidraulica.Presurizados;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

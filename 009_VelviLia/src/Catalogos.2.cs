@@ -14,12 +14,6 @@ namespace VelviLia
     public static partial class Catalogos
     {
         /// <summary>
-        /// Being static readonly, this flag can only be assigned by a field initializer or the
-        /// static constructor of this class.
-        /// </summary>
-        private static readonly bool Inicializado;
-
-        /// <summary>
         /// Returns at once when the flag is set, so repeated calls after initialization do no work.
         /// </summary>
         internal static void Inicializar() { if (Inicializado) return; }

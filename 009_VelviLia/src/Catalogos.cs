@@ -21,16 +21,6 @@ namespace VelviLia
 		internal const int UnidadCentimetro = 1;
 		internal const int UnidadPulgada = 2;
 
-		/// <summary>
-		/// These fields have no initializer here, so they stay null unless another part assigns
-		/// them.
-		/// </summary>
-		internal static readonly List<Marca> Marcas;
-		internal static readonly Dictionary<string, Material> Materiales;
-		internal static readonly Dictionary<string, Serie> Series;
-		internal static readonly Dictionary<string, Espesor> Espesores;
-		internal static readonly Dictionary<string, Diametro> Diametros;
-		internal static readonly double[][] EHSC;
 	}
 
 }

@@ -1,5 +1,4 @@
 using Autodesk.AutoCAD.Runtime;
-using Samples;
 using RalmeRio;
 using Dreambuild.AutoCAD;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -7,9 +6,7 @@ using MileLio.SPE.ElementosFisicos;
 using System;
 using ZennoZa;
 using ZennoZa.Elementos;
-using GALDANEXCommonServices;
 using System.Collections.Generic;
-using ZennoZa.ServiciosCommon;
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using static Autodesk.AutoCAD.EditorInput.Editor;
@@ -27,9 +24,8 @@ using System.Windows;
 
 namespace VelviLia
 {
-    public class Comandos
+    public partial class Comandos
     {
-        private ServicioDatosSP SD = null;
 
         #region Conexion
 

@@ -6,25 +6,16 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Dreambuild.AutoCAD;
 using RalmeRio;
-using MileLio.Elementos;
-using BraroMex.ENElementos;
 using MileLio;
 using VelviLia.Formularios;
 using Autodesk.Windows;
 using MileLio.SPE.ElementosFisicos;
-using MileLio.SPE.Elementos;
 using ZennoZa.Elementos;
 using Autodesk.AutoCAD.Colors;
-using MileLio.SPE.Analisis;
-using ZennoZa.Elementos.Reportes;
-using ZennoZa.Elementos.Analisis;
-using ZennoZa.Nucleo;
 using System.Windows.Forms;
 using GALDANEXCommon;
 using Autodesk.AutoCAD.Windows;
 #region nuevas funciones 8May2025
-using Excel = Microsoft.Office.Interop.Excel;
-using ZennoZa.Reportes;
 #endregion
 
 namespace VelviLia

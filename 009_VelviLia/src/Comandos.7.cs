@@ -15,19 +15,14 @@ using Autodesk.AutoCAD.Runtime;
 
 using Exception = System.Exception;
 
-using GALDANEXHelper;
 
 using RalmeRio;
 using RalmeRio.Implementaciones.SistemasPresurizados;
 using MileLio;
 using MileLio.BaseDatos;
-using MileLio.Interfaces;
 using MileLio.SPE.ElementosFisicos;
 using ZennoZa.Elementos;
-using GALDANEXSistemasPresurizados.Tablas;
 
-using ZennoZa.TuberiasIterativo.Formularios;
-using VelviLia.DatosSistemasPresurizados;
 using VelviLia.Formularios;
 
 using NetTopologySuite.Geometries;

@@ -14,22 +14,17 @@ using NetTopologySuite.Geometries;
 using GALDANEXFormularios = VelviLia.Formularios;
 
 using SDSP = RalmeRio.ServicioDatosSP;
-using SDT = RalmeRio.ServicioDatosTopografia;
 
 using AU = Dreambuild.AutoCAD.Interaction;
 
 using GALDANEXCommon;
 using MileLio;
 using MileLio.AutoCAD;
-using MileLio.AutoCAD.Enums;
 using MileLio.BaseDatos;
 using MileLio.SPE;
 using MileLio.SPE.ElementosFisicos;
-using MileLio.SPE.ElementosLineales;
-using MileLio.TopobordeFisicos;
 
 using RalmeRio.Implementaciones.SistemasPresurizados;
-using Modelador;
 
 using ZennoZa;
 using ZennoZa.Elementos;
@@ -37,13 +32,11 @@ using NetTopologySuite.IO;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Dreambuild.AutoCAD;
-using MileLio.Utiles;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
 using Autodesk.AutoCAD.Windows;
 using System.Windows;
-using GALDANEXTools.Propiedades;
 using System.Drawing;
 using MileLio.Topografia.Geometrias;
 using MileLio.Topografia;
@@ -55,7 +48,7 @@ namespace VelviLia
     /// are reachable from the command line; the rest are plain public methods that take no input
     /// and look the selection up themselves.
     /// </summary>
-    public class Comandos
+    public partial class Comandos
     {
         /// <summary>
         /// One data service per instance, built for the pressurized systems module. Every lookup
@@ -176,7 +169,7 @@ namespace VelviLia
                 {
                     // The color is applied through the pipe's stored polyline record, not the
                     // picked entity, so the picked object must be a pipe known to the repository.
-                    SistemaComandos.ActualizarColorPolilinea(T.Polilinea, clor.Color, transaction: trans);
+                    SistemaComandos.ActualizarColorPolilinea(T.Polilinea, clor.Color, true, trans);
                 }
                 trans.Commit();
             }

@@ -5,9 +5,7 @@ using Autodesk.AutoCAD.Runtime;
 using GALDANEXCommon;
 using MileLio;
 using MileLio.SPE.ElementosFisicos;
-using ZennoZa.Controles;
 using ZennoZa.Elementos;
-using ZennoZa.Entidades;
 using Microsoft.CSharp;
 using System;
 using System.Diagnostics;
@@ -109,7 +107,7 @@ namespace VelviLia
                 T = "21";
                 oExcelApp = null;
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 e.VerError(T);
             }

@@ -7,14 +7,13 @@ using Autodesk.AutoCAD.Colors;
 using MileLio;
 using GALDANEXCommon;
 using ZennoZa.Elementos;
-using Elemento = ZennoZa.Elementos.Elemento;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 
 namespace VelviLia
 {
-    public abstract class Loader : IExtensionApplication
+    public class Loader : IExtensionApplication
     {
         public void Initialize()
         {

@@ -381,7 +381,7 @@ namespace ZennoZa.Dibujos
                 // <-- 4.0 Actualizar - Grupo
                 Dreambuild.AutoCAD.Modify.Group(IdsEtiquetaConexion(EC), "Etiqueta_" + EC.NumeroDeNodo.Contenido);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 EElemento.VerError(ex, origen);
             }

@@ -8,9 +8,7 @@ using MileLio.SPE.ElementosFisicos;
 using ZennoZa.Elementos;
 using System;
 using GALDANEXCommon;
-using MileLio.SPE.ElementosGraficos;
 using System.Windows;
-using GALDANEXCommon.WPFUI;
 using System.Windows.Controls;
 using AcGi = Autodesk.AutoCAD.GraphicsInterface;
 

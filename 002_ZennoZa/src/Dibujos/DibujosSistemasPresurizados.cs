@@ -5,7 +5,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Gile.AutoCAD.Geometry;
 using RalmeRio;
-using MileLio.Topografia.Superficies;
 using MileLio.SPE.ElementosFisicos;
 using GALDANEXCommon;
 using MileLio.AutoCAD;

@@ -10,9 +10,7 @@ using ZennoZa.Elementos;
 using GALDANEXCommon;
 
 using MileLio.AutoCAD;
-using MileLio.SPE.ElementosGraficos;
 using System.Windows;
-using GALDANEXCommon.WPFUI;
 using System.Windows.Controls;
 using AcGi = Autodesk.AutoCAD.GraphicsInterface;
 

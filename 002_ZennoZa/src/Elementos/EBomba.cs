@@ -7,6 +7,7 @@ using MileLio.AutoCAD;
 using MileLio.SPE.ElementosFisicos;
 using MileLio.Topografia.Geometrias;
 using LiteDB;
+using ObjectId = LiteDB.ObjectId;
 using NetTopologySuite.Geometries;
 using System;
 using System.Collections.Generic;
@@ -97,7 +98,7 @@ namespace ZennoZa.Elementos
                     // Both dimensions span the same two node centres. They differ only in style,
                     // and the style's Dimtad value is reused as the text gap, so each label sits
                     // at its own offset above or below the line.
-                    var DTB = new Dimension
+                    var DTB = new MileLio.AutoCAD.Dimension
                     {
                         Id = ObjectId.NewObjectId(),
                         IdPadre = idP,
@@ -111,7 +112,7 @@ namespace ZennoZa.Elementos
                         EstiloDimension = Sistema.EstiloDimension_Superior
                     };
 
-                    var DT = new Dimension
+                    var DT = new MileLio.AutoCAD.Dimension
                     {
                         Id = ObjectId.NewObjectId(),
                         IdPadre = idP,
@@ -237,7 +238,7 @@ namespace ZennoZa.Elementos
                     IdGranPadre = Sistema.Id,
                     IdPadre = idT
                 };
-                var DTB = new Dimension
+                var DTB = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idT,
@@ -251,7 +252,7 @@ namespace ZennoZa.Elementos
                     EstiloDimension = Sistema.EstiloDimension_Superior
                 };
 
-                var DT = new Dimension
+                var DT = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idT,
@@ -459,7 +460,7 @@ namespace ZennoZa.Elementos
                     IdGranPadre = Sistema.Id,
                     IdPadre = idP
                 };
-                var DTB = new Dimension
+                var DTB = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idP,
@@ -473,7 +474,7 @@ namespace ZennoZa.Elementos
                     EstiloDimension = Sistema.EstiloDimension_Superior
                 };
 
-                var DT = new Dimension
+                var DT = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idP,
@@ -620,7 +621,7 @@ namespace ZennoZa.Elementos
                     IdGranPadre = Sistema.Id,
                     IdPadre = idP
                 };
-                var DTB = new Dimension
+                var DTB = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idP,
@@ -634,7 +635,7 @@ namespace ZennoZa.Elementos
                     EstiloDimension = Sistema.EstiloDimension_Superior
                 };
 
-                var DT = new Dimension
+                var DT = new MileLio.AutoCAD.Dimension
                 {
                     Id = ObjectId.NewObjectId(),
                     IdPadre = idP,

@@ -20,6 +20,7 @@ namespace ZennoZa.Elementos
     using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
     using Autodesk.AutoCAD.Colors;
     using ObjectId = LiteDB.ObjectId;
+    using Extra = TorraRix.FuncionesPerfiles;
 
     /// <summary>
     /// Clase con métodos CRUD para los objetos del tipo Conexion.

@@ -5,7 +5,6 @@ using MileLio.SPE.ElementosFisicos;
 using MileLio.Topografia.Geometrias;
 using LiteDB;
 using MileLio.AutoCAD;
-using MileLio.Extensometros;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.ApplicationServices;
 using ZennoZa.Dibujos;

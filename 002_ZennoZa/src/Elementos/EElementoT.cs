@@ -76,7 +76,7 @@ namespace ZennoZa.Elementos
 
 				// Both dimensions run between the two node centres, not along the polyline, so a
 				// bent pipe is still labelled centre to centre.
-				var etiquetaSuperior = new Dimension
+				var etiquetaSuperior = new MileLio.AutoCAD.Dimension
 				{
 					Id = ObjectId.NewObjectId(),
 					IdPadre = idRef,
@@ -90,7 +90,7 @@ namespace ZennoZa.Elementos
 					Texto = textoCaudal
 				};
 
-				var etiquetaInferior = new Dimension
+				var etiquetaInferior = new MileLio.AutoCAD.Dimension
 				{
 					Id = ObjectId.NewObjectId(),
 					IdPadre = idRef,

@@ -47,7 +47,7 @@ namespace ZennoZa.Elementos
             Sistema.Embalses = new List<Embalse>();
             Sistema.Depositos = new List<Deposito>();
             Sistema.Patrones = new List<Patron>();
-            Sistema.Curvas = new List<Curva>();
+            Sistema.Curvas = new List<MileLio.SPE.Complementos.Curva>();
             Sistema.Opciones = new Opciones();
             Sistema.Tuberias = new List<Tuberia>();
             Sistema.Valvulas = new List<Valvula>();
@@ -87,7 +87,7 @@ namespace ZennoZa.Elementos
             // The placeholder pattern has one multiplier, 2.2; it is stored but never written to
             // PATTERNS because it is not in Patrones.
             Sistema.PatronPorDefecto = new Patron() { Descripcion = "_N/A", FechaCreacion = DateTime.Now, Id = ObjectId.NewObjectId(), IdPadre = IdPadre, Multiplicadores = new List<double>() { 2.2 }, Nombre = "_N/A", };
-            Sistema.CurvaPorDefecto = new Curva() { Descripcion = "_N/A", FechaCreacion = DateTime.Now, Id = ObjectId.NewObjectId(), IdPadre = IdPadre, Nombre = "_N/A", Puntos = new List<Tuple<double, double>>(), Tipo = "_N/A" };
+            Sistema.CurvaPorDefecto = new MileLio.SPE.Complementos.Curva() { Descripcion = "_N/A", FechaCreacion = DateTime.Now, Id = ObjectId.NewObjectId(), IdPadre = IdPadre, Nombre = "_N/A", Puntos = new List<Tuple<double, double>>(), Tipo = "_N/A" };
             Sistema.DemandaPorDefecto = new Demanda() { Categoria = "_N/A", DemandaBase = 0, FechaCreacion = DateTime.Now, Id = ObjectId.NewObjectId(), IdPadre = IdPadre, Nombre = "_N/A", Act = 0, Patron = Sistema.PatronPorDefecto };
             var Conexion = new Conexion();
             Conexion.Id = ObjectId.NewObjectId();
@@ -1788,7 +1788,7 @@ namespace ZennoZa.Elementos
             return Sistema.PatronPorDefecto;
         }
 
-        public static Curva BuscarCurva(Sistema Sistema, string Nombre)
+        public static MileLio.SPE.Complementos.Curva BuscarCurva(Sistema Sistema, string Nombre)
         {
             foreach (var item in Sistema.Curvas)
             {
@@ -2318,7 +2318,7 @@ namespace ZennoZa.Elementos
                 lineas.Add(";ID              \tX-Value     \tY-Value");
                 for (int i = 0; i < Sistema.Curvas.Count; i++)
                 {
-                    Curva Curva = Sistema.Curvas[i];
+                    MileLio.SPE.Complementos.Curva Curva = Sistema.Curvas[i];
                     for (int j = 0; j < Curva.Puntos.Count; j++)
                     {
                         // The type and description comment is repeated before every point of the

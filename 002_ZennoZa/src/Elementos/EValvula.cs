@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Bloque = MileLio.AutoCAD.Bloque;
 using LiteDB;
+using ObjectId = LiteDB.ObjectId;
 using NetTopologySuite.Geometries;
 using LineString = NetTopologySuite.Geometries.LineString;
 using Polilinea = MileLio.Topografia.Geometrias.Polilinea;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RalmeRio.Repositorios;
 using MileLio.SPE.ElementosFisicos;
 
 namespace ZennoZa.Elementos

@@ -2,6 +2,7 @@
 
 using Dreambuild.AutoCAD;
 using ZennoZa;
+using GALDANEX;
 using System;
 using System.ComponentModel;
 using System.Drawing;

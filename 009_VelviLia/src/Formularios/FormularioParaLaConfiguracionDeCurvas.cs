@@ -1,4 +1,3 @@
-using ZennoZa.Cadenas;
 using RalmeRio;
 using System;
 using System.Collections.Generic;

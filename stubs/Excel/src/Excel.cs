@@ -41,6 +41,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range Rows => ((Worksheet)ActiveSheet).Rows;
         public RangeAccessor Range => ((Worksheet)ActiveSheet).Range;
         public Range get_Range(object Cell1, object Cell2 = null) => ((Worksheet)ActiveSheet).get_Range(Cell1, Cell2);
+        public Range this[object Cell1, object Cell2 = null] => get_Range(Cell1, Cell2);
         internal Range Portapapeles;
         public void Quit() => Workbooks.Close();
     }
