@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using CoordenadasProj.Comandos;
 using Dreambuild.AutoCAD;
 using GALDANEXCommon;
 using MileLio.BaseDatos;
@@ -21,7 +20,7 @@ using System.Windows.Forms;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using WindowsForms = System.Windows.Forms;
-using static NortaVia.Comandos.Validaciones;
+using static NortaVia.Validaciones;
 namespace NortaVia.Comandos
 {
     public class SuperficieComandos

@@ -216,7 +216,20 @@ namespace Microsoft.Office.Interop.Excel
         public object Formula { get => Value; set => Value = value; }
         public Borders Borders => new Borders();
         public AddressAccessor Address => new AddressAccessor(this);
-        public void Copy() => Hoja.Libro.Aplicacion.Portapapeles = this;
+        public Range EntireColumn => new Range(Hoja, 1, Columna, 1048576, UltimaColumna);
+        /// <summary>Copies to the clipboard, or straight to Destination when one is given.</summary>
+        public void Copy(object Destination = null)
+        {
+            Hoja.Libro.Aplicacion.Portapapeles = this;
+            if (Destination is Range Destino) Destino.PasteSpecial();
+        }
+        public void Clear()
+        {
+            foreach (var K in Hoja.Celdas.Keys.Where(Dentro).ToList()) Hoja.Celdas.Remove(K);
+        }
+        /// <summary>Formats are not kept by this workbook.</summary>
+        public void BorderAround(object LineStyle = null, XlBorderWeight Weight = XlBorderWeight.xlThin, XlColorIndex ColorIndex = XlColorIndex.xlColorIndexAutomatic, object Color = null) { }
+        bool Dentro(Tuple<int, int> K) => K.Item1 >= Fila && K.Item1 <= UltimaFila && K.Item2 >= Columna && K.Item2 <= UltimaColumna;
         /// <summary>Copies the values of the last copied range here (formats are not kept).</summary>
         public void PasteSpecial(XlPasteType Paste = XlPasteType.xlPasteAll, XlPasteSpecialOperation Operation = XlPasteSpecialOperation.xlPasteSpecialOperationNone, object SkipBlanks = null, object Transpose = null)
         {
@@ -225,9 +238,19 @@ namespace Microsoft.Office.Interop.Excel
             foreach (var Celda in Origen.Hoja.Celdas.Where(K => K.Key.Item1 >= Origen.Fila && K.Key.Item1 <= Origen.UltimaFila && K.Key.Item2 >= Origen.Columna && K.Key.Item2 <= Origen.UltimaColumna).ToList())
                 Hoja.Celdas[Tuple.Create(Fila + Celda.Key.Item1 - Origen.Fila, Columna + Celda.Key.Item2 - Origen.Columna)] = Celda.Value;
         }
-        /// <summary>Inserts empty rows above this range, moving the cells below it down.</summary>
+        /// <summary>Inserts empty rows above this range (or columns to its left, shifting right), moving the cells after it.</summary>
         public object Insert(object Shift = null, object CopyOrigin = null)
         {
+            if (Shift != null && Convert.ToInt32(Shift) == (int)XlInsertShiftDirection.xlShiftToRight)
+            {
+                int C = UltimaColumna - Columna + 1;
+                foreach (var Celda in Hoja.Celdas.Where(K => K.Key.Item2 >= Columna && K.Key.Item1 >= Fila && K.Key.Item1 <= UltimaFila).OrderByDescending(K => K.Key.Item2).ToList())
+                {
+                    Hoja.Celdas.Remove(Celda.Key);
+                    Hoja.Celdas[Tuple.Create(Celda.Key.Item1, Celda.Key.Item2 + C)] = Celda.Value;
+                }
+                return true;
+            }
             int N = UltimaFila - Fila + 1;
             foreach (var Celda in Hoja.Celdas.Where(K => K.Key.Item1 >= Fila).OrderByDescending(K => K.Key.Item1).ToList())
             {

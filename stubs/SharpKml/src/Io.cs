@@ -118,6 +118,13 @@ namespace SharpKml.Engine
 
         public static KmlFile Create(Element root, bool duplicates) => new KmlFile(root);
 
+        public static KmlFile Load(TextReader reader)
+        {
+            var parser = new Base.Parser();
+            parser.Parse(reader, true);
+            return new KmlFile(parser.Root);
+        }
+
         public void Save(Stream stream)
         {
             var documento = new XDocument(new XDeclaration("1.0", "utf-8", null), Base.Serializer.Escribir(Root));
@@ -133,6 +140,13 @@ namespace SharpKml.Engine
         private KmzFile(ZipArchive archivo) { this.archivo = archivo; }
 
         public static KmzFile Open(Stream stream) => new KmzFile(new ZipArchive(stream, ZipArchiveMode.Read, true));
+
+        /// <summary>The archive's KML document, parsed; null when it holds none.</summary>
+        public KmlFile GetDefaultKmlFile()
+        {
+            var texto = ReadKml();
+            return texto == null ? null : KmlFile.Load(new StringReader(texto));
+        }
 
         public string ReadKml()
         {

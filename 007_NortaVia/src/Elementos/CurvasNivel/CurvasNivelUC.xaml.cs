@@ -1,12 +1,8 @@
 using BruTile;
 using BruTile.Predefined;
-using GALDANEXCommon.Convertidores;
-using GALDANEXCommon.Enums;
-using GALDANEXCommon.Helpers;
 using MileLio.AutoCAD;
 using MileLio.BaseDatos;
 using MileLio.Topografia.Formularios;
-using TorraRix.AutoCAD;
 using NortaVia.CapaItem;
 using NortaVia.VentanasPrincipales;
 using System;

@@ -1,8 +1,6 @@
 using MileLio.AutoCAD;
 using MileLio.BaseDatos;
 using MileLio.Topografia.Formularios;
-using NortaVia.Extensions;
-using NortaVia.ViewModel.Elementos.Eje;
 using System;
 using System.Linq;
 using System.Windows;
@@ -32,15 +30,15 @@ namespace NortaVia.Elementos.Eje
             if (Op)
             {
                 this.Formulario = Formulario;
-                Extra.Eje.Inicializadores.ElementosEje(this);
-                CapasUC = Extra.Eje.Inicializadores.ElementosCapa(CapasUC,SPPrincipal,this);
+                Inicializadores.ElementosEje(this);
+                CapasUC = Inicializadores.ElementosCapa(CapasUC,SPPrincipal,this);
             }
             else
             {
                 this.Formulario = Formulario;
                 NombreCapaUnicaTextBox.KeyUp -= NombreEjeTextBox_KeyUp;
-                Extra.Eje.Actualizadores.ElementosEje(this, Formulario);
-                CapasUC = Extra.Eje.Actualizadores.ElementosCapa(CapasUC, SPPrincipal, this, Formulario);
+                Actualizadores.ElementosEje(this, Formulario);
+                CapasUC = Actualizadores.ElementosCapa(CapasUC, SPPrincipal, this, Formulario);
             }
         }
 
@@ -55,7 +53,7 @@ namespace NortaVia.Elementos.Eje
                 {
                     // The dialog closes only when ValidarNombre returns true. Otherwise focus
                     // returns to the name box and the dialog stays open.
-                    Boolean InListaEviroment = Extra.Eje.Validaciones.ValidarNombre(NombreEjeTextBox.Text, Ventana.ObtenerListaEjes());
+                    Boolean InListaEviroment = Validaciones.ValidarNombre(NombreEjeTextBox.Text, Ventana.ObtenerListaEjes());
                     if (InListaEviroment)
                     {
                         window.DialogResult = true;
@@ -87,7 +85,7 @@ namespace NortaVia.Elementos.Eje
         #region Validaciones
         private void NombreEjeTextBox_KeyUp(object sender, KeyEventArgs e)
         {
-            Boolean InListaEvirement = Extra.Eje.Validaciones.ValidarNombre(NombreEjeTextBox.Text, Ventana.ObtenerListaEjes());
+            Boolean InListaEvirement = Validaciones.ValidarNombre(NombreEjeTextBox.Text, Ventana.ObtenerListaEjes());
             if (InListaEvirement) NombreEjeTextBox.BorderBrush = Brushes.Green;
             else NombreEjeTextBox.BorderBrush = Brushes.Red;
             // The layer name follows the axis name only while the box is non-empty; clearing it

@@ -4,10 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using MileLio.Topografia.Formularios;
 using NortaVia.VentanasPrincipales;
-using NortaVia.ComandosAutoCAD.Topografia;
 using MileLio.Topografia.Geometrias;
 using Autodesk.AutoCAD.ApplicationServices;
-using MileLio.BaseDatosClases;
 using MileLio.AutoCAD;
 
 namespace NortaVia.Elementos.Secciones

@@ -3,7 +3,6 @@ using Dreambuild.AutoCAD;
 using GALDANEXCommon;
 using MileLio.BaseDatos;
 using MileLio.Topografia.Formularios;
-using MileLio.VariablesGlobales;
 using TorraRix.Geometrias;
 using NortaVia.CapaItem;
 using NortaVia.VentanasPrincipales;
@@ -20,13 +19,13 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using static GALDANEXCommon.Proyeccion;
-using static MileLio.VariablesGlobales.VariablesUI;
+using static NortaVia.VariablesUI;
 using static TorraRix.Geometrias.FuncionesKML;
 using static TorraRix.Geometrias.FuncionesSHP;
-using static NortaVia.ConstructorControles.FuncionesFormulario;
-using static NortaVia.ConstructorControles.Inicializadores;
-using static NortaVia.ConstructorControles.Actualizadores;
-using static NortaVia.ConstructorControles.Validaciones;
+using static NortaVia.FuncionesFormulario;
+using static NortaVia.Inicializadores;
+using static NortaVia.Actualizadores;
+using static NortaVia.Validaciones;
 
 namespace NortaVia.Elementos.Superficie
 {
