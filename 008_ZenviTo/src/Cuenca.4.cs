@@ -90,8 +90,8 @@ namespace ZenviTo
             internal readonly Cuenca Cuenca;
             internal Documento Documento;
             internal const string HTPDUTipo = "ZenviToCuencaGastoPuntualPluvial";
-            internal List<SuperficieClass> SuperficiesAhora;
-            internal List<SuperficieClass> SuperficiesAntes;
+            internal List<SuperficieClass> SuperficiesAhora = new List<SuperficieClass>();
+            internal List<SuperficieClass> SuperficiesAntes = new List<SuperficieClass>();
             internal GALDANEXLista<Tuple<int, double>> Hidrograma;
             internal override string GALDANEXTipo { get { return HTPDUTipo; } }
             internal override string HandlePadre { get { return Cuenca.Handle; } }

@@ -18,7 +18,7 @@ namespace ZenviTo
                 /// list without clearing it, so calling it twice on the same list would duplicate
                 /// entries.
                 /// </summary>
-                internal List<CauceNaturalClass> CaucesNaturales; internal void RecuperarCaucesNaturales()
+                internal void RecuperarCaucesNaturales()
                 {
                     var Handles = new[] { GALDANEXPropiedades["CaucesNaturales"] };
 
@@ -46,7 +46,6 @@ namespace ZenviTo
                     // watercourses.
                     GALDANEXPropiedades["CaucesNaturales"] = string.Join("_", CaucesNaturales.Select(A => A.Handle));
                 }
-                internal List<CauceEnCanalClass> CaucesEnCanal;
                 /// <summary>
                 /// The property is rewritten after each addition so the drawing always holds the
                 /// full handle list, including the new watercourse, which is appended last and
@@ -113,7 +112,7 @@ namespace ZenviTo
                             using (var Transaction = Superficie.Documento.Database.TransactionManager.StartTransaction())
                             {
                                 var BlockTable = Transaction.GetObject(Superficie.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                                var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                                var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                                 // An empty "EtiquetaDeIdentificacion" means no label exists yet: a
                                 // new MText is created and its handle is stored on the surface.
@@ -380,7 +379,7 @@ namespace ZenviTo
                         using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             DBText = new DBText();
                             DBText.Visible = false;
                             BlockTableRecord.AppendEntity(DBText);
@@ -402,7 +401,7 @@ namespace ZenviTo
                         using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             DBText = new DBText();
                             DBText.Visible = false;
                             BlockTableRecord.AppendEntity(DBText);
@@ -476,9 +475,9 @@ namespace ZenviTo
                 /// curve-number record. Its storage and lifetime mirror those of
                 /// CoeficienteDeEscurrimientoClass.
                 /// </summary>
-                internal class CurvaDeEscurrimientoClass : GALDANEXObjeto
+                internal partial class CurvaDeEscurrimientoClass : GALDANEXObjeto
                 {
-                    readonly DBText DBText;
+                    DBText DBText;
                     internal readonly SuperficieClass Superficie;
                     internal const string HTPDUTipo = "ZenviToTramoGastoPuntualPluvialSuperficieCurvaDeEscurrimiento";
                     internal override string GALDANEXTipo { get => HTPDUTipo; }
@@ -555,7 +554,7 @@ namespace ZenviTo
                         using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             DBText = new DBText();
                             DBText.Visible = false;
                             BlockTableRecord.AppendEntity(DBText);
@@ -573,7 +572,7 @@ namespace ZenviTo
                         using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             DBText = new DBText();
                             DBText.Visible = false;
                             BlockTableRecord.AppendEntity(DBText);

@@ -161,7 +161,7 @@ namespace ZenviTo
                             using (Transaction Transaction = Documento.Database.TransactionManager.StartTransaction())
                             {
                                 var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                                var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                                var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                                 Polyline = new Polyline();
 
@@ -393,7 +393,7 @@ namespace ZenviTo
                             using (Transaction Transaction = Documento.Database.TransactionManager.StartTransaction())
                             {
                                 var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                                var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                                var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                                 Polyline = new Polyline();
 
@@ -609,7 +609,7 @@ namespace ZenviTo
                             using (Transaction Transaction = Documento.Database.TransactionManager.StartTransaction())
                             {
                                 var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                                var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                                var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                                 Polyline = new Polyline();
 

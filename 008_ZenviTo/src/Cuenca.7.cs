@@ -8,20 +8,15 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Windows;
-using Docoptimo;
-using FontAwesome.WPF;
 using BraroMex;
-using KinematicWave;
 using NetTopologySuite;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Index;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
-using Mat = MathNet.Numerics.LinearAlgebra.Double;
 using Point = System.Drawing.Point;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Point2 = NetTopologySuite.Geometries.Point;
-using static BraroMex.InteraccionConElUsuario;
 
 namespace ZenviTo
 {

@@ -3,7 +3,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using BraroMex;
-using BraroMex.Overrules;
+using static BraroMex.Overrules;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
@@ -103,7 +103,7 @@ namespace ZenviTo
                 // Open the Block table for read
                 if (Transaccion.GetObject(Database.BlockTableId, OpenMode.ForRead) is not BlockTable BlockTable) return Circulo;
                 // Open the Block table record Model space for write
-                if (Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) is not BlockTableRecord BlockTableRecord) return Circulo;
+                if (Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) is not BlockTableRecord BlockTableRecord) return Circulo;
 
                 Circulo.Center = Punto;
                 Circulo.Radius = Radio;
@@ -127,7 +127,7 @@ namespace ZenviTo
                 // Open the Block table for read
                 if (Transaccion.GetObject(Database.BlockTableId, OpenMode.ForRead) is not BlockTable BlockTable) return linea;
                 // Open the Block table record Model space for write
-                if (Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) is not BlockTableRecord BlockTableRecord) return linea;
+                if (Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) is not BlockTableRecord BlockTableRecord) return linea;
 
                 linea.Layer = CapaDeLosTrazos.Nombre; //Specifies the layer of where each and every line is going to be added
                 BlockTableRecord.AppendEntity(linea);
@@ -903,7 +903,7 @@ namespace ZenviTo
         /// <summary>
         /// Returns the first storage system whose Contiene accepts the picked entity.
         /// </summary>
-        internal Tuple<SistemaDeRegulacion, PromptEntityResult> SeleccionaSistemaDeRegulacion(string Mensaje, string MensajeDeReintento, string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
+        internal Tuple<SistemaDeRegulacion, PromptEntityResult> SeleccionaSistemaDeRegulacion(string Mensaje = "Seleccione cualquier elemento del Sistema de Regulación:", string MensajeDeReintento = "Debe seleccionar cualquier elemento del Sistema de regulación:", string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
         {
             var PromptEntityOptions = new PromptEntityOptions("\n" + Mensaje);
             PromptEntityOptions.AllowObjectOnLockedLayer = true;
@@ -926,7 +926,7 @@ namespace ZenviTo
         /// <summary>
         /// Searches the wells of every storage system in turn.
         /// </summary>
-        internal Tuple<SistemaDeRegulacion.Pozo, PromptEntityResult> SeleccionaSistemaDeRegulacionPozo(string Mensaje, string MensajeDeReintento, string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
+        internal Tuple<SistemaDeRegulacion.Pozo, PromptEntityResult> SeleccionaSistemaDeRegulacionPozo(string Mensaje = "Seleccione un Pozo del Sistema de Regulación:", string MensajeDeReintento = "Debe seleccionar un Pozo del Sistema de regulación:", string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
         {
             var PromptEntityOptions = new PromptEntityOptions("\n" + Mensaje);
             PromptEntityOptions.AllowObjectOnLockedLayer = true;
@@ -951,7 +951,7 @@ namespace ZenviTo
         /// <summary>
         /// Searches the rows of every storage system in turn.
         /// </summary>
-        internal Tuple<SistemaDeRegulacion.Hilera, PromptEntityResult> SeleccionaSistemaDeRegulacionHilera(string Mensaje, string MensajeDeReintento, string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
+        internal Tuple<SistemaDeRegulacion.Hilera, PromptEntityResult> SeleccionaSistemaDeRegulacionHilera(string Mensaje = "Seleccione una Hilera del Sistema de Regulación:", string MensajeDeReintento = "Debe seleccionar una Hilera del Sistema de regulación:", string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
         {
             var PromptEntityOptions = new PromptEntityOptions("\n" + Mensaje);
             PromptEntityOptions.AllowObjectOnLockedLayer = true;
@@ -977,7 +977,7 @@ namespace ZenviTo
         /// A cover matches only when its ObjectId equals the pick exactly. The second item tells
         /// whether the upper or the lower cover was picked.
         /// </summary>
-        internal Tuple<SistemaDeRegulacion.Hilera, BlockReference, PromptEntityResult> SeleccionaSistemaDeRegulacionTapa(string Mensaje, string MensajeDeReintento, string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
+        internal Tuple<SistemaDeRegulacion.Hilera, BlockReference, PromptEntityResult> SeleccionaSistemaDeRegulacionTapa(string Mensaje = "Seleccione una Tapa del Sistema de Regulación:", string MensajeDeReintento = "Debe seleccionar una Tapa del Sistema de regulación:", string[] PalabrasClave = null, string PalabraClavePredeterminada = "")
         {
             var PromptEntityOptions = new PromptEntityOptions("\n" + Mensaje);
             PromptEntityOptions.AllowObjectOnLockedLayer = true;

@@ -10,25 +10,17 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Windows;
-using Docoptimo;
 using GALDANEX;
 using BraroMex;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
-using Mat = MathNet.Numerics.LinearAlgebra.Double;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
-using MathFunctions.Utils;
 using System.Windows;
-using System.Runtime.Remoting.Channels;
-using FontAwesome.WPF;
 using System.IO;
-using System.Web.UI.WebControls;
-using Spire.Pdf.Graphics;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using DataTable = System.Data.DataTable;
 using Document = iTextSharp.text.Document;
-using MathFunctions;
 using Font = iTextSharp.text.Font;
 using static BraroMex.Hidrologia;
 
@@ -172,7 +164,7 @@ namespace ZenviTo
                 using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                    var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                    var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                     DBText = new DBText();
                     // The text only carries data and is never meant to be seen in the drawing.
                     DBText.Visible = false;

@@ -5,7 +5,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using GALDANEX;
 using BraroMex;
-using static GALDANEX.Miscelaneos;
 
 namespace ZenviTo
 {

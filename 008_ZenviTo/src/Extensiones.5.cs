@@ -26,5 +26,7 @@ namespace ZenviTo
             }
             return false;
         }
+        /// <summary>Tags a drawing object with its application, type and parent handle (see GALDANEXObjeto).</summary>
+        internal static void GuardarGALDANEXPropiedades(this Autodesk.AutoCAD.DatabaseServices.DBObject DBObject, string Aplicacion, string GALDANEXTipo, string HandlePadre) => BraroMex.GALDANEXObjeto.GuardarGALDANEXPropiedades(DBObject, Aplicacion, GALDANEXTipo, HandlePadre);
     }
 }

@@ -817,7 +817,7 @@ namespace ZenviTo
           this.Dibujo.DrawToBitmap(bitm, this.Dibujo.ClientRectangle);
           bitm.Save(ms1, System.Drawing.Imaging.ImageFormat.Bmp);
 
-          var imagen = iTextSharp.text.Image.GetInstance(Image.FromStream(ms1), System.Drawing.Imaging.ImageFormat.Bmp);
+          var imagen = iTextSharp.text.Image.GetInstance(ms1.ToArray());
           imagen.ScaleAbsolute(300, 250);
           imagen.SetAbsolutePosition(45, 100);
           pdfContentByte.AddImage(imagen);
@@ -825,14 +825,14 @@ namespace ZenviTo
       }
 
       iTextSharp.text.pdf.BaseFont bf1 = iTextSharp.text.pdf.BaseFont.CreateFont("Times-Roman", iTextSharp.text.pdf.BaseFont.CP1252, iTextSharp.text.pdf.BaseFont.EMBEDDED);
-      pdfContentByte.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+      pdfContentByte.SetColorFill(new iTextSharp.text.BaseColor(0, 0, 255));
       pdfContentByte.SetFontAndSize(bf1, 12);
       pdfContentByte.BeginText();
       pdfContentByte.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, "--- Tirante Normal", 45, 300, 0);
       pdfContentByte.EndText();
 
       iTextSharp.text.pdf.BaseFont bf2 = iTextSharp.text.pdf.BaseFont.CreateFont("Times-Roman", iTextSharp.text.pdf.BaseFont.CP1252, iTextSharp.text.pdf.BaseFont.EMBEDDED);
-      pdfContentByte.SetColorFill(iTextSharp.text.BaseColor.RED);
+      pdfContentByte.SetColorFill(new iTextSharp.text.BaseColor(255, 0, 0));
       pdfContentByte.SetFontAndSize(bf2, 12);
       pdfContentByte.BeginText();
       pdfContentByte.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, "--- Tirante Crítico", 260, 300, 0);
@@ -905,7 +905,7 @@ namespace ZenviTo
       using (System.IO.MemoryStream jpegStream = new System.IO.MemoryStream())
       {
         this.CGraficaEnergia.SaveImage(jpegStream, ChartImageFormat.Bmp);
-        var img = iTextSharp.text.Image.GetInstance(Image.FromStream(jpegStream), System.Drawing.Imaging.ImageFormat.Bmp);
+        var img = iTextSharp.text.Image.GetInstance(jpegStream.ToArray());
         img.ScaleAbsolute(400, 175);
         img.SetAbsolutePosition(350, 90);
         pdfContentByte.AddImage(img);

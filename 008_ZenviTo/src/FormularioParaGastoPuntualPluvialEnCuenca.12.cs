@@ -1,15 +1,12 @@
 using System.Windows.Forms;
 
-using HDS = HidrologiaDrenaje.Superficies;
 
-using HGT = HidrologiaDrenaje.Superficies.Transformacion;
 
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
 using ApplicationServices = Autodesk.AutoCAD.ApplicationServices.Application;
 
-using static ZenviTo.Drene.Legacy;
 
 namespace ZenviTo
 {

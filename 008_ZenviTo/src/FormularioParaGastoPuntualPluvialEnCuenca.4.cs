@@ -9,19 +9,6 @@ namespace ZenviTo
     internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     {
         /// <summary>
-        /// Tells what a pick from the drawing is for: the sub-area outline, an area for the
-        /// weighted runoff coefficient or curve number, or one of the three travel-time channels.
-        /// </summary>
-        internal enum Seleccion
-        {
-             SeleccionandoSuperficie,
-             SeleccionandoAreaParaCoeficienteDeEscurrimiento,
-             SeleccionandoAreaParaCurvaDeEscurrimiento,
-             SeleccionandoCauceTiempoDeViajeUno,
-             SeleccionandoCauceTiempoDeViajeDos,
-             SeleccionandoCauceTiempoDeViajeTres
-        }
-        /// <summary>
         /// Handles the button columns of the rational-method grid. Column 2 starts a drawing pick,
         /// 4 opens the runoff-coefficient helper, 6, 8 and 10 open the three travel-time helpers,
         /// and 14 deletes the row.

@@ -1,4 +1,3 @@
-using ValraNoApps;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

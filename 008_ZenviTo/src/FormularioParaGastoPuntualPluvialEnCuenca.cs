@@ -1,8 +1,6 @@
 #nullable disable
 namespace ZenviTo;
 
-using HidrologíaTesisPosgrado;
-using StringIO;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -467,18 +465,18 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 
         // These handlers are wired only after the lists exist, so an edit or tab change that
         // reaches ActualizarGastos always finds both lists assigned.
-        DataGridViewRacionalAhora.EditingControlShowing += DataGridViewRacionalAhora_EditingControlShowing!;
-        DataGridViewTR55Ahora.EditingControlShowing += DataGridViewTR55Ahora_EditingControlShowing!;
-        DataGridViewVenTChowAhora.EditingControlShowing += DataGridViewVenTChowAhora_EditingControlShowing!;
-        DataGridViewHUTAhora.EditingControlShowing += DataGridViewHUTAhora_EditingControlShowing!;
+        DataGridViewRacionalAhora.EditingControlShowing += DataGridViewRacionalAhoraEditingControlShowing!;
+        DataGridViewTR55Ahora.EditingControlShowing += DataGridViewTR55AhoraEditingControlShowing!;
+        DataGridViewVenTChowAhora.EditingControlShowing += DataGridViewVenTChowAhoraEditingControlShowing!;
+        DataGridViewHUTAhora.EditingControlShowing += DataGridViewHUTAhoraEditingControlShowing!;
         // A tab change recalculates only the method on the newly visible tab. The other tabs keep
         // whatever values they last showed.
         TabControlAhora.SelectedIndexChanged += TabControlAhora_SelectedIndexChanged!;
 
-        DataGridViewRacionalAntes.EditingControlShowing += DataGridViewRacionalAntes_EditingControlShowing!;
-        DataGridViewTR55Antes.EditingControlShowing += DataGridViewTR55Antes_EditingControlShowing!;
-        DataGridViewVenTChowAntes.EditingControlShowing += DataGridViewVenTChowAntes_EditingControlShowing!;
-        DataGridViewHUTAntes.EditingControlShowing += DataGridViewHUTAntes_EditingControlShowing!;
+        DataGridViewRacionalAntes.EditingControlShowing += DataGridViewRacionalAntesEditingControlShowing!;
+        DataGridViewTR55Antes.EditingControlShowing += DataGridViewTR55AntesEditingControlShowing!;
+        DataGridViewVenTChowAntes.EditingControlShowing += DataGridViewVenTChowAntesEditingControlShowing!;
+        DataGridViewHUTAntes.EditingControlShowing += DataGridViewHUTAntesEditingControlShowing!;
         TabControlAntes.SelectedIndexChanged += TabControlAntes_SelectedIndexChanged!;
     }
 
@@ -514,6 +512,12 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 
     #region Actualización de gastos
 
+    /// <summary>Recalcula un lado (true: ahora, false: antes); sus totales cubren los cuatro métodos.</summary>
+    private void MétodoRacional(bool Ahora) { if (Ahora) ActualizarTotalesAhora(); else ActualizarTotalesAntes(); }
+    private void MétodoTR55(bool Ahora) => MétodoRacional(Ahora);
+    private void MétodoVentTChow(bool Ahora) => MétodoRacional(Ahora);
+    private void MétodoHidrogramaUnitarioTriangular(bool Ahora) => MétodoRacional(Ahora);
+
     /// <summary>Actualiza los datos y el gasto máximo.</summary>
     internal void ActualizarGastos()
     {
@@ -543,19 +547,19 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
         // each method called with false.
         if (SuperficiesAntes.Count >= 0)
         {
-            if (TabControlAntes.SelectedTab == TabPageRacionalAntes)
+            if (TabControlAntes.SelectedTab == tabPage1)
             {
                 MétodoRacional(false);
             }
-            else if (TabControlAntes.SelectedTab == TabPageTR55Antes)
+            else if (TabControlAntes.SelectedTab == tabPage2)
             {
                 MétodoTR55(false);
             }
-            else if (TabControlAntes.SelectedTab == TabPageVenTChowAntes)
+            else if (TabControlAntes.SelectedTab == tabPage3)
             {
                 MétodoVentTChow(false);
             }
-            else if (TabControlAntes.SelectedTab == TabPageHUTAntes)
+            else if (TabControlAntes.SelectedTab == tabPage4)
             {
                 MétodoHidrogramaUnitarioTriangular(false);
             }

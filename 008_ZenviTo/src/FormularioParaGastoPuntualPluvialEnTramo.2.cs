@@ -6,28 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using static BraroMex.Aplicacion;
-using static BraroMex.Utileria;
 using static ZenviTo.MotorParaMetodosDeGastoPico;
 
 namespace ZenviTo
 {
   internal partial class FormularioParaGastoPuntualPluvialEnTramo : Form
   {
-    internal Documento Documento;
-    internal GastoPuntualPluvialEnTramo GastoPuntualPluvialEnTramo;
-    internal NubeDeEstaciones NubeDeEstaciones;
-    internal NubeDeEstaciones.Estacion Estacion;
-    internal Cuenca Cuenca;
-
-    internal DataGridViewRow DataGridViewRow;
-
-    internal FormularioParaCoeficienteDeEscurrimientoEnTramo FormularioParaCoeficienteDeEscurrimientoEnTramo;
-    internal FormularioParaCurvaDeEscurrimientoEnTramo FormularioParaCurvaDeEscurrimientoEnTramo;
-
-    internal FormularioParaGastoPuntualPluvialTiempoDeViajeUnoEnTramo FormularioParaGastoPuntualPluvialTiempoDeViajeUnoEnTramo;
-    internal FormularioParaGastoPuntualPluvialTiempoDeViajeDosEnTramo FormularioParaGastoPuntualPluvialTiempoDeViajeDosEnTramo;
-    internal FormularioParaGastoPuntualPluvialTiempoDeViajeTresEnTramo FormularioParaGastoPuntualPluvialTiempoDeViajeTresEnTramo;
-
     internal Seleccion TipoDeSeleccion = Seleccion.Ninguna;
     internal List<GastoPuntualPluvialEnTramo.Superficie> SuperficiesAhora = new List<GastoPuntualPluvialEnTramo.Superficie>();
     internal List<GastoPuntualPluvialEnTramo.Superficie> SuperficiesAntes = new List<GastoPuntualPluvialEnTramo.Superficie>();

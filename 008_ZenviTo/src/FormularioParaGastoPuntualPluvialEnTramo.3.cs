@@ -1,4 +1,3 @@
-using hec;
 using BraroMex;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -74,13 +73,13 @@ namespace ZenviTo
                     IntensidadDeLluvia(1440D).ToString("N"),
                     MotorParaMetodosDeGastoPico.TR55.NombresTiposDeTormenta[S.IndiceDeTipoDeTormenta],
                     S.FactorDeAjusteParaEstanques.ToString("N"),
-                    (S.GastoTR55 = MotorParaMetodosDeGastoPico.TR55.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeConcentracion, IntensidadDeLluvia(1440D), S.FactorDeAjusteParaEstanques, S.IndiceDeTipoDeTormenta, out S.PrecipitacionEnExcesoTR55)).ToString("N3"),
+                    (S.GastoTR55 = MotorParaMetodosDeGastoPico.TR55.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeConcentracion, IntensidadDeLluvia(1440D), S.FactorDeAjusteParaEstanques, S.IndiceDeTipoDeTormenta, ref S.PrecipitacionEnExcesoTR55)).ToString("N3"),
                     "X"
                 );
                 DataGridViewTR55Antes.Rows[DataGridViewTR55Antes.Rows.Count - 1].Cells[0].Tag = S;
 
                 //Calcular VenTChow.
-                double GastoLocal = MotorParaMetodosDeGastoPico.VenTChow.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeRetardo, PrecipitacionDeLluvia, out S.PrecipitacionEnExcesoVenTChow);
+                double GastoLocal = MotorParaMetodosDeGastoPico.VenTChow.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeRetardo, PrecipitacionDeLluvia, ref S.PrecipitacionEnExcesoVenTChow);
 
                 //Tercero actualizar VenTChow.
                 DataGridViewVenTChowAntes.Rows.Add(
@@ -104,7 +103,7 @@ namespace ZenviTo
                 DataGridViewVenTChowAntes.Rows[DataGridViewVenTChowAntes.Rows.Count - 1].Cells[0].Tag = S;
 
                 //Cuarto calcular la HUT.
-                GastoLocal = MotorParaMetodosDeGastoPico.HUT.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeConcentracion, IntensidadDeLluvia(1440D), out S.TiempoPico, out S.PrecipitacionEnExcesoHUT);
+                GastoLocal = MotorParaMetodosDeGastoPico.HUT.Gasto(S.Area, S.CurvaDeEscurrimiento, S.TiempoDeConcentracion, IntensidadDeLluvia(1440D), ref S.TiempoPico, ref S.PrecipitacionEnExcesoHUT);
 
                 //Cuarto actualizar la HUT.
                 DataGridViewHUTAntes.Rows.Add(
@@ -179,7 +178,7 @@ namespace ZenviTo
                     TextBoxCurvaDeEscurrimientoTR55Antes.Text = CurvaDeEscurrimientoLocal.ToString("N");
                     TextBoxTiempoDeConcentracionTR55Antes.Text = TiempoDeConcentracionLocal.ToString("N");
                     TextBoxIntensidadDeLluviaTR55Antes.Text = IntesidadLocal.ToString("N");
-                    TextBoxGastoTR55Antes.Text = MotorParaMetodosDeGastoPico.TR55.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeConcentracionLocal, IntesidadLocal, FactorDeAjusteParaEstanquesLocal, IndiceDeTipoDeTormentaLocal, out PrecipitacionEnExcesoLocal).ToString("N3");
+                    TextBoxGastoTR55Antes.Text = MotorParaMetodosDeGastoPico.TR55.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeConcentracionLocal, IntesidadLocal, FactorDeAjusteParaEstanquesLocal, IndiceDeTipoDeTormentaLocal, ref PrecipitacionEnExcesoLocal).ToString("N3");
                 }
 
                 // VenTChow also needs a nonzero time, because the lag below is derived from it.
@@ -190,7 +189,7 @@ namespace ZenviTo
                     // use each S.TiempoDeRetardo instead of deriving it this way.
                     double TiempoDeRetardoLocal = TiempoDeConcentracionLocal / 60D * .67D;
                     double PrecipitacionEnExcesoLocal = 0d;
-                    double GastoLocal = MotorParaMetodosDeGastoPico.VenTChow.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeRetardoLocal, PrecipitacionDeLluvia, out PrecipitacionEnExcesoLocal);
+                    double GastoLocal = MotorParaMetodosDeGastoPico.VenTChow.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeRetardoLocal, PrecipitacionDeLluvia, ref PrecipitacionEnExcesoLocal);
 
                     TextBoxAreaTotalVenTChowAntes.Text = AreaLocal.ToString("N");
                     TextBoxCurvaDeEscurrimientoVenTChowAntes.Text = CurvaDeEscurrimientoLocal.ToString("N");
@@ -203,7 +202,7 @@ namespace ZenviTo
                 {
                     double TiempoPicoLocal = double.NaN;
                     double PrecipitacionEnExcesoLocal = double.NaN;
-                    double GastoLocal = MotorParaMetodosDeGastoPico.HUT.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeConcentracionLocal, IntensidadDeLluvia(1440D), out TiempoPicoLocal, out PrecipitacionEnExcesoLocal);
+                    double GastoLocal = MotorParaMetodosDeGastoPico.HUT.Gasto(AreaLocal, CurvaDeEscurrimientoLocal, TiempoDeConcentracionLocal, IntensidadDeLluvia(1440D), ref TiempoPicoLocal, ref PrecipitacionEnExcesoLocal);
 
                     TextBoxAreaTotalHUTAntes.Text = AreaLocal.ToString("N");
                     TextBoxCurvaDeEscurrimientoHUTAntes.Text = CurvaDeEscurrimientoLocal.ToString("N");

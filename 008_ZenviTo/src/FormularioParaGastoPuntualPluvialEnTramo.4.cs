@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MotorParaMetodosDeGastoPico;
+using static ZenviTo.MotorParaMetodosDeGastoPico;
 using BraroMex;
 
 namespace ZenviTo

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using BraroMex;
-using BraroMex.AyudaAnalisisEstadistico;
 
 namespace ZenviTo
 {

@@ -136,7 +136,7 @@ namespace ZenviTo {
 		/// <summary>
 		/// Estructura que representa la estación.
 		/// </summary>
-		internal class MiEstacion : Estacion {
+		internal class MiEstacion : BraroMex.Hidrologia.Estacion {
 			/// <summary>
 			/// Índice del estado.
 			/// </summary>

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using static ZenviTo.Extensores;
 namespace ZenviTo
 {
     internal partial class FormularioParaTipoDePozo : Form

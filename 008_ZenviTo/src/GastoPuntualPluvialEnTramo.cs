@@ -11,7 +11,7 @@ namespace ZenviTo
     /// Aplicar* methods runs, and those methods need the second constructor because the first
     /// leaves GastoPuntualPluvial null.
     /// </summary>
-    internal class GastoPuntualPluvialEnTramo
+    internal partial class GastoPuntualPluvialEnTramo
     {
 
         internal readonly Tramo                                     Tramo                                      ;
@@ -555,7 +555,7 @@ namespace ZenviTo
         /// One drained surface with its runoff parameters and its three kinds of flow path. Its
         /// concentration time is the sum of the travel times along all paths.
         /// </summary>
-        internal class Superficie
+        internal partial class Superficie
         {
             internal         readonly GastoPuntualPluvialEnTramo                     GastoPuntualPluvialEnTramo                                 ;
             internal         string                                                  Id                                                        ;

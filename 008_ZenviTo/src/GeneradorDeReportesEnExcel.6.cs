@@ -1,8 +1,6 @@
 using BraroMex;
-using ZenviTo.GUI.Topografia;
 using Microsoft.Office.Interop.Excel;
-using MotorParaCalculoHidraulico;
-using MotorParaCalculoHidraulico.Components;
+using static ZenviTo.MotorParaCalculoHidraulico;
 using System;
 using System.ComponentModel;
 using System.IO;

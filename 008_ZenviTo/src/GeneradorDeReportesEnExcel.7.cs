@@ -1,7 +1,7 @@
 using GALDANEX;
 using BraroMex;
 using Microsoft.Office.Interop.Excel;
-using MotorParaCalculoHidraulico;
+using static ZenviTo.MotorParaCalculoHidraulico;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -7,9 +7,9 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Excel = Microsoft.Office.Interop.Excel;
 using BraroMex;
-using FormularioParaIDF;
-using FormularioParaGastosPuntualesSanitarios;
-using MotorParaCalculoHidraulico;
+using static ZenviTo.FormularioParaIDF;
+using static ZenviTo.FormularioParaGastosPuntualesSanitarios;
+using static ZenviTo.MotorParaCalculoHidraulico;
 
 namespace ZenviTo
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace ZenviTo
 {
-    internal class MotorParaMetodosDeGastoPico
+    internal partial class MotorParaMetodosDeGastoPico
     {
         internal const int MetodoRacionalAmericano = 0;
         internal const int MetodoTR55 = 1;

@@ -6,7 +6,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using BraroMex;
-using BraroMex.Hidrologia;
+using static BraroMex.Hidrologia;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Triangulate;
 using System.Windows.Forms;
@@ -244,7 +244,7 @@ namespace ZenviTo
                 using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
 
                     // This hidden text entity serves as this object's DBObject. It is invisible so
                     // that nothing shows on screen for the set itself.
@@ -471,7 +471,7 @@ namespace ZenviTo
                 using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                     // Hidden stations are left out, and Z is flattened to 0 so the triangulation
                     // is planar.
                     var Puntos = Estaciones.Values.Where(E => E.Visible).Select(E => new Point3d(E.Ubicacion.X, E.Ubicacion.Y, 0)).ToList();
@@ -531,7 +531,7 @@ namespace ZenviTo
                 using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                     // Only visible stations are used as sites, the same rule as in the
                     // triangulation.
                     var Puntos = Estaciones.Values.Where(E => E.Visible).Select(E => new NetTopologySuite.Geometries.Point(E.Ubicacion.X, E.Ubicacion.Y)).ToArray();
@@ -1238,7 +1238,7 @@ namespace ZenviTo
                     using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                         // The catalog X and Y are used directly as drawing coordinates, with Z set
                         // to 0.
                         DBPoint = new DBPoint(new Point3d(Estacion.X, Estacion.Y, 0));
@@ -1454,7 +1454,7 @@ namespace ZenviTo
                         using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                            var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                            var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                             // The handle is stored as a decimal number, matching the long.TryParse
                             // here. An empty or stale value falls through to creating a new label.
                             if (long.TryParse(Estacion.GALDANEXPropiedades["EtiquetaDeClave"], out var HandleValor) &&
@@ -1579,7 +1579,7 @@ namespace ZenviTo
                         using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = (BlockTable)Transaccion.GetObject(Estacion.NubeDeEstaciones.Documento.Database.BlockTableId, OpenMode.ForRead);
-                            var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                            var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                             // Same reuse rule as the key label, based on the "EtiquetaDeNombre"
                             // property.
                             if (long.TryParse(Estacion.GALDANEXPropiedades["EtiquetaDeNombre"], out var HandleValor) &&
@@ -1721,7 +1721,7 @@ namespace ZenviTo
                     using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                         this.Polyline = Polyline;
                         this.Polyline.Layer = NubeDeEstaciones.Capa.Nombre;
                         NubeDeEstaciones.EstiloDePoligonos.Aplicar(this.Polyline);
@@ -1835,7 +1835,7 @@ namespace ZenviTo
                     using (var Transaccion = NubeDeEstaciones.Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = (BlockTable)Transaccion.GetObject(NubeDeEstaciones.Documento.Database.BlockTableId, OpenMode.ForRead);
-                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                         this.Face = Face;
                         this.Face.Layer = NubeDeEstaciones.Capa.Nombre;
                         NubeDeEstaciones.EstiloDeTriangulacion.Aplicar(this.Face);
@@ -1879,7 +1879,7 @@ namespace ZenviTo
                     using (var Transaccion = NubeDeEstaciones.Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = (BlockTable)Transaccion.GetObject(NubeDeEstaciones.Documento.Database.BlockTableId, OpenMode.ForRead);
-                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                         Face = Transaccion.GetObject(Face.ObjectId, OpenMode.ForWrite) as Face;
                         Face.Layer = NubeDeEstaciones.Capa.Nombre;
                         if (NubeDeEstaciones.Capa.Encendida)
@@ -1909,7 +1909,7 @@ namespace ZenviTo
                     using (var Transaccion = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = (BlockTable)Transaccion.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead);
-                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                        var BlockTableRecord = (BlockTableRecord)Transaccion.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite);
                         // The face is opened by its id and erased in one step. The cached Face
                         // field is not refreshed afterwards.
                         Transaccion.GetObject(Face.ObjectId, OpenMode.ForWrite).Erase(true);

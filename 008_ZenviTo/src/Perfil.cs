@@ -2147,7 +2147,7 @@ namespace ZenviTo
             /// This returns a new list each call, so adding to or clearing it does not change the
             /// stored samples.
             /// </summary>
-            internal List<Tuple<double, double>> Elevaciones { get { return TramoBase.Elevaciones.ToList<Tuple<double, double>>(); } }
+            internal List<Tuple<double, double>> Elevaciones { get { return TramoBase.Elevaciones.ToList(); } }
             internal Tramo(Perfil Perfil, ZenviTo.Tramo TramoBase, Perfil.Pozo PozoInicial, Perfil.Pozo PozoFinal)
             {
                 this.Perfil = Perfil;

@@ -5,7 +5,6 @@ using GALDANEX;
 using BraroMex;
 using Autodesk.AutoCAD.DatabaseServices;
 using System.Windows;
-using BraroMex.ExtensionMethods;
 using Autodesk.AutoCAD.Geometry;
 
 namespace ZenviTo
@@ -32,7 +31,7 @@ namespace ZenviTo
                         using (var Transaction = this.Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(this.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             // An empty or non-numeric stored value fails TryParse, and a handle
                             // pointing to an erased object is rejected, so both cases fall through
                             // to creating a new label.
@@ -211,7 +210,7 @@ namespace ZenviTo
                         using (var Transaction = this.Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(this.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             if (long.TryParse(Pozo.GALDANEXPropiedades["EtiquetaDePropiedades"], out long Valor) && this.Documento.Database.TryGetObjectId(new Handle(Valor), out ObjectId ObjectId) && !ObjectId.IsErased)
                             {
                                 this.MLeader = Transaction.GetObject(ObjectId, OpenMode.ForWrite) as MLeader;
@@ -270,7 +269,7 @@ namespace ZenviTo
                         using (var Transaction = this.Documento.Database.TransactionManager.StartTransaction())
                         {
                             var BlockTable = Transaction.GetObject(this.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                            var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                            var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                             // The leader from the first transaction is reopened for write in this
                             // one.
                             this.MLeader = Transaction.GetObject(this.MLeader.ObjectId, OpenMode.ForWrite) as MLeader;

@@ -167,7 +167,7 @@ namespace ZenviTo
                     using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         if (long.TryParse(Pozo.GALDANEXPropiedades["EtiquetaDeIdentificacion"], out long longOut) && Documento.Database.TryGetObjectId(new Handle(longOut), out ObjectId objectId) && !objectId.IsErased)
                         {
@@ -364,7 +364,7 @@ namespace ZenviTo
                     using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         if (long.TryParse(Pozo.GALDANEXPropiedades["EtiquetaDePropiedades"], out long longOut) && Documento.Database.TryGetObjectId(new Handle(longOut), out ObjectId objectId) && !objectId.IsErased)
                         {
@@ -425,7 +425,7 @@ namespace ZenviTo
                     using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         MLeader = Transaction.GetObject(MLeader.ObjectId, OpenMode.ForWrite) as MLeader;
 
@@ -837,7 +837,7 @@ namespace ZenviTo
                     using (var Transaction = Pozo.Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Pozo.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         if (long.TryParse(Pozo.GALDANEXPropiedades["SeleccionDerecha"], out long longOut) && Pozo.Documento.Database.TryGetObjectId(new Handle(longOut), out ObjectId objectId) && !objectId.IsErased)
                         {
@@ -1003,7 +1003,7 @@ namespace ZenviTo
                 double anguloDerecho = Math.PI / 2;
                 while (Girar)
                 {
-                    if (Aplicacion.Synchronizer.InvokeRequired) Aplicacion.Synchronizer.Invoke(new AnimationDelegate(Animation), new object[] { anguloIzquierdo, anguloDerecho });
+                    if (ZenviTo.Aplicacion.Synchronizer.InvokeRequired) ZenviTo.Aplicacion.Synchronizer.Invoke(new AnimationDelegate(Animation), new object[] { anguloIzquierdo, anguloDerecho });
                     else Animation(anguloIzquierdo, anguloDerecho);
                     anguloIzquierdo += Math.PI / 18;
                     anguloDerecho += Math.PI / 18;
@@ -1081,7 +1081,7 @@ namespace ZenviTo
                 using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                    var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                    var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                     Circle = new Circle();
 
@@ -1132,7 +1132,7 @@ namespace ZenviTo
                 using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                 {
                     var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                    var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                    var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                     Circle = new Circle();
 
@@ -1450,7 +1450,7 @@ namespace ZenviTo
                     // not covered by any selected face keep their previous Elevacion.
                     Red.Tramos.ForEach(T => T.Elevaciones.Clear());
 
-                    var Progreso = new ProgressMeter().Initialize("Calculado rasantes...", SelectionSet.Count);
+                    var Progreso = new Autodesk.AutoCAD.Runtime.ProgressMeter().Initialize("Calculado rasantes...", SelectionSet.Count);
                     using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                     {
                         foreach (var SelectedObject in SelectionSet)
@@ -2016,7 +2016,7 @@ namespace ZenviTo
                     using (var Transaction = Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         if (long.TryParse(Pozo.GALDANEXPropiedades["EtiquetaDeTipo"], out long longOut) && Documento.Database.TryGetObjectId(new Handle(longOut), out ObjectId objectId) && !objectId.IsErased)
                         {
@@ -2232,7 +2232,7 @@ namespace ZenviTo
                                 using (var Transaction = Pozo.Documento.Database.TransactionManager.StartTransaction())
                                 {
                                     var BlockTable = Transaction.GetObject(Pozo.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                                    var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                                    var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                                     BlockTableRecord.AppendEntity(Line);
                                     Transaction.AddNewlyCreatedDBObject(Line, true);
                                     Transaction.Commit();
@@ -2329,7 +2329,7 @@ namespace ZenviTo
                     using (var Transaction = Pozo.Documento.Database.TransactionManager.StartTransaction())
                     {
                         var BlockTable = Transaction.GetObject(Pozo.Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                        var BlockTableRecord = Transaction.GetObject(BlockTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
+                        var BlockTableRecord = Transaction.GetObject(BlockTable[Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
 
                         var Line = new Line(StartPoint, EndPoint);
 

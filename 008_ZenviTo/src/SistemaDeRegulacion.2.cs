@@ -11,7 +11,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.GraphicsInterface;
 using BraroMex;
-using ZenviTo.AppAcad;
 using Line = Autodesk.AutoCAD.DatabaseServices.Line;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 using Region = Autodesk.AutoCAD.DatabaseServices.Region;

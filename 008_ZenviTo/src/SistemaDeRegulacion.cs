@@ -3,7 +3,7 @@ namespace ZenviTo
     using Autodesk.AutoCAD.DatabaseServices;
     using Autodesk.AutoCAD.Geometry;
     using BraroMex;
-    using BraroMex.Catalogos;
+    using static BraroMex.Catalogos;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -380,8 +380,8 @@ namespace ZenviTo
         {
             get
             {
-                if (Hileras.Count == 1)
-                    return Hileras.First().Value.Perimetro;
+                if (this.Hileras.Count == 1)
+                    return this.Hileras.First().Value.Perimetro;
                 double Perimetro = 0;
                 List<Hilera> Hileras = this.Hileras.Values.ToList();
                 for (int i = 0; i < Hileras.Count; i++)

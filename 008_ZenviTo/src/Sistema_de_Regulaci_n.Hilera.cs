@@ -418,7 +418,7 @@ namespace ZenviTo
                 {
                     var HileraInicial = SistemaDeRegulacion.HileraInicial;
                     var NoDeCamaras = HileraInicial.NoDeCamaras;
-                    var NoDeCamarasAux = SistemaDeRegulacion.Documento.IndicaNumero(Message: "Indica el Número de Cámaras", DefaultValue: NoDeCamaras);
+                    var NoDeCamarasAux = SistemaDeRegulacion.Documento.IndicaNumero(Mensaje: "Indica el Número de Cámaras", Valor: NoDeCamaras);
                     if (NoDeCamarasAux.Status == PromptStatus.OK)
                     {
                         NoDeCamaras = NoDeCamarasAux.Value;
@@ -470,7 +470,7 @@ namespace ZenviTo
                 {
                     var HileraFinal = SistemaDeRegulacion.HileraFinal;
                     var NoDeCamaras = HileraFinal.NoDeCamaras;
-                    var NoDeCamarasAux = SistemaDeRegulacion.Documento.IndicaNumero(Message: "Indica el Número de Cámaras", DefaultValue: NoDeCamaras);
+                    var NoDeCamarasAux = SistemaDeRegulacion.Documento.IndicaNumero(Mensaje: "Indica el Número de Cámaras", Valor: NoDeCamaras);
                     if (NoDeCamarasAux.Status == PromptStatus.OK)
                     {
                         NoDeCamaras = NoDeCamarasAux.Value;

@@ -172,7 +172,7 @@ namespace ZenviTo
         /// point. Its handle is kept in the segment's "CabezaDeAtarjea" property so the same block
         /// can be found again when the segment is rebuilt.
         /// </summary>
-        internal class CabezaDeAtarjeaClass : GALDANEXObjeto
+        internal partial class CabezaDeAtarjeaClass : GALDANEXObjeto
         {
             #region DBObject
             private BlockReference BlockReference;
@@ -379,7 +379,7 @@ namespace ZenviTo
             }
             #endregion
 
-            internal class EtiquetaDePropiedadesClass
+            internal partial class EtiquetaDePropiedadesClass
             {
                 #region Misc
                 private const double PORCENTAJE_DE_SEPARACION = 0.25;

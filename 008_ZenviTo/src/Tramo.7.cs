@@ -158,8 +158,8 @@ namespace ZenviTo
             internal Documento Documento = null;
             internal readonly Tramo Tramo = null;
             internal const string HTPDUTipo = "ZenviToTramoGastoPuntualPluvial";
-            internal System.Collections.Generic.List<SuperficieClass> SuperficiesAhora = null;
-            internal System.Collections.Generic.List<SuperficieClass> SuperficiesAntes = null;
+            internal System.Collections.Generic.List<SuperficieClass> SuperficiesAhora = new System.Collections.Generic.List<SuperficieClass>();
+            internal System.Collections.Generic.List<SuperficieClass> SuperficiesAntes = new System.Collections.Generic.List<SuperficieClass>();
 
             #region Escurrimiento
 

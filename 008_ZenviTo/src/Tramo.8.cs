@@ -36,7 +36,7 @@ namespace ZenviTo
                   using (var Transaction = Documento.Database.TransactionManager.StartTransaction ())
                   {
                      var BlockTable = Transaction.GetObject (objectId: Documento.Database.BlockTableId, openMode: OpenMode.ForRead) as BlockTable;
-                     var BlockTableRecord = Transaction.GetObject (objectId: BlockTable [BlockTableRecord.ModelSpace], openMode: OpenMode.ForWrite) as BlockTableRecord;
+                     var BlockTableRecord = Transaction.GetObject (objectId: BlockTable [Autodesk.AutoCAD.DatabaseServices.BlockTableRecord.ModelSpace], openMode: OpenMode.ForWrite) as BlockTableRecord;
                      // The text is never shown. It only exists so the object has a drawing entity
                      // to hold its properties and a handle that other objects can reference.
                      DBText = new DBText () { Visible = false };
@@ -49,7 +49,7 @@ namespace ZenviTo
                {
                   // An AutoCAD failure is reported, not rethrown, so construction goes on. In that
                   // case DBText may be left unset.
-                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, GALDANEXObject: this);
+                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, Object: this);
                }
             }
             finally
@@ -71,7 +71,7 @@ namespace ZenviTo
             // The hydrograph list gets a new empty store, and its handle is recorded under
             // "Hidrograma". This lets the second constructor find the same list again when the
             // drawing is reopened. It must be created before the loop that fills it.
-            GALDANEXPropiedades ["Hidrograma"] = (Hidrograma = new GALDANEXLista <Tuple <int, double>> (Documento: Documento, GALDANEXPropiedadesString: "")).Handle;
+            GALDANEXPropiedades ["Hidrograma"] = (Hidrograma = new GALDANEXLista <Tuple <int, double>> (Documento: Documento, Handle: "")).Handle;
             Concurrente = GastoPuntualPluvial.Concurrente;
             // Each added surface rewrites the "SuperficiesAhora" handle list, so that list stays
             // in step with the collection after every addition.
@@ -118,7 +118,7 @@ namespace ZenviTo
                }
                catch (Autodesk.AutoCAD.Runtime.Exception Exception)
                {
-                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, GALDANEXObject: this);
+                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, Object: this);
                }
             }
             finally
@@ -128,7 +128,7 @@ namespace ZenviTo
             InicializarGALDANEXPropiedades ();
             // The existing hydrograph is reopened from the handle saved under "Hidrograma". Its
             // new handle is then written back in case it changed.
-            GALDANEXPropiedades ["Hidrograma"] = (Hidrograma = new GALDANEXLista <Tuple <int, double>> (Documento: Documento, GALDANEXPropiedadesString: GALDANEXPropiedades ["Hidrograma"])).Handle;
+            GALDANEXPropiedades ["Hidrograma"] = (Hidrograma = new GALDANEXLista <Tuple <int, double>> (Documento: Documento, Handle: GALDANEXPropiedades ["Hidrograma"])).Handle;
             RecuperarSuperficiesAhora ();
             RecuperarSuperficiesAntes ();
          }
@@ -164,7 +164,7 @@ namespace ZenviTo
                }
                catch (Autodesk.AutoCAD.Runtime.Exception Exception)
                {
-                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, GALDANEXObject: this);
+                  GALDANEX.WebService.SendException (Assembly: System.Reflection.Assembly.GetExecutingAssembly (), Exception: Exception, Object: this);
                }
             }
             finally
@@ -283,8 +283,8 @@ namespace ZenviTo
          {
             if (NubeDeEstaciones != null)
             {
-               if (Estacion != null) return Estacion.IntensidadDeLluvia (TiempoDeConcentracion: TiempoDeConcentracion);
-               else return Cuenca.IntensidadDeLluvia (TiempoDeConcentracion: TiempoDeConcentracion);
+               if (Estacion != null) return Estacion.IntensidadDeLluvia (TiempoDeConcentracion);
+               else return Cuenca.IntensidadDeLluvia (TiempoDeConcentracion);
             }
             else return Double.NaN;
          }
@@ -296,8 +296,8 @@ namespace ZenviTo
          {
             if (NubeDeEstaciones != null)
             {
-               if (Estacion != null) return Estacion.PrecipitacionDeLluvia (TiempoDeConcentracion: TiempoDeConcentracion);
-               else return Cuenca.PrecipitacionDeLluvia (TiempoDeConcentracion: TiempoDeConcentracion);
+               if (Estacion != null) return Estacion.PrecipitacionDeLluvia (TiempoDeConcentracion);
+               else return Cuenca.PrecipitacionDeLluvia (TiempoDeConcentracion);
             }
             else return Double.NaN;
          }
@@ -471,7 +471,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["Ahora"], out var Ahora_bool)) return Ahora_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["Ahora"], out var Ahora_bool)) return Ahora_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["Ahora"] = "true");
                }
             }
@@ -519,7 +519,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarCoeficienteDeEscurrimientoPonderado"], out var UsarCoeficienteDeEscurrimientoPonderado_bool)) return UsarCoeficienteDeEscurrimientoPonderado_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarCoeficienteDeEscurrimientoPonderado"], out var UsarCoeficienteDeEscurrimientoPonderado_bool)) return UsarCoeficienteDeEscurrimientoPonderado_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarCoeficienteDeEscurrimientoPonderado"] = "false");
                }
                set { GALDANEXPropiedades ["UsarCoeficienteDeEscurrimientoPonderado"] = Convert.ToString (value); }
@@ -545,7 +545,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarCurvaDeEscurrimientoPonderado"], out var UsarCurvaDeEscurrimientoPonderado_bool)) return UsarCurvaDeEscurrimientoPonderado_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarCurvaDeEscurrimientoPonderado"], out var UsarCurvaDeEscurrimientoPonderado_bool)) return UsarCurvaDeEscurrimientoPonderado_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarCurvaDeEscurrimientoPonderado"] = "false");
                }
                set { GALDANEXPropiedades ["UsarCurvaDeEscurrimientoPonderado"] = Convert.ToString (value); }
@@ -571,7 +571,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoKerbyHathaWay"], out var UsarAlgoritmoKerbyHathaWay_bool)) return UsarAlgoritmoKerbyHathaWay_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoKerbyHathaWay"], out var UsarAlgoritmoKerbyHathaWay_bool)) return UsarAlgoritmoKerbyHathaWay_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoKerbyHathaWay"] = "true");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoKerbyHathaWay"] = Convert.ToString (value); }
@@ -580,7 +580,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoFederalAviationAgency"], out var UsarAlgoritmoFederalAviationAgency_bool)) return UsarAlgoritmoFederalAviationAgency_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoFederalAviationAgency"], out var UsarAlgoritmoFederalAviationAgency_bool)) return UsarAlgoritmoFederalAviationAgency_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoFederalAviationAgency"] = "false");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoFederalAviationAgency"] = Convert.ToString (value); }
@@ -593,7 +593,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarTiempoDeViajeDos"], out var UsarTiempoDeViajeDos_bool)) return UsarTiempoDeViajeDos_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarTiempoDeViajeDos"], out var UsarTiempoDeViajeDos_bool)) return UsarTiempoDeViajeDos_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarTiempoDeViajeDos"] = "false");
                }
                set { GALDANEXPropiedades ["UsarTiempoDeViajeDos"] = Convert.ToString (value); }
@@ -602,7 +602,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoBransBay"], out var UsarAlgoritmoBransBay_bool)) return UsarAlgoritmoBransBay_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoBransBay"], out var UsarAlgoritmoBransBay_bool)) return UsarAlgoritmoBransBay_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoBransBay"] = "true");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoBransBay"] = Convert.ToString (value); }
@@ -611,7 +611,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoClark"], out var UsarAlgoritmoClark_bool)) return UsarAlgoritmoClark_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoClark"], out var UsarAlgoritmoClark_bool)) return UsarAlgoritmoClark_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoClark"] = "false");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoClark"] = Convert.ToString (value); }
@@ -620,7 +620,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoGiandotti"], out var UsarAlgoritmoGiandotti_bool)) return UsarAlgoritmoGiandotti_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoGiandotti"], out var UsarAlgoritmoGiandotti_bool)) return UsarAlgoritmoGiandotti_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoGiandotti"] = "false");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoGiandotti"] = Convert.ToString (value); }
@@ -629,7 +629,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoKirpich"], out var UsarAlgoritmoKirpich_bool)) return UsarAlgoritmoKirpich_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoKirpich"], out var UsarAlgoritmoKirpich_bool)) return UsarAlgoritmoKirpich_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoKirpich"] = "true");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoKirpich"] = Convert.ToString (value); }
@@ -638,7 +638,7 @@ namespace ZenviTo
             {
                get
                {
-                  if (bool.TryParse (s: GALDANEXPropiedades ["UsarAlgoritmoPassini"], out var UsarAlgoritmoPassini_bool)) return UsarAlgoritmoPassini_bool;
+                  if (bool.TryParse (GALDANEXPropiedades ["UsarAlgoritmoPassini"], out var UsarAlgoritmoPassini_bool)) return UsarAlgoritmoPassini_bool;
                   else return Convert.ToBoolean (GALDANEXPropiedades ["UsarAlgoritmoPassini"] = "false");
                }
                set { GALDANEXPropiedades ["UsarAlgoritmoPassini"] = Convert.ToString (value); }

@@ -8,7 +8,6 @@ using BraroMex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static GALDANEX.Funciones;
 using DatabaseServices = Autodesk.AutoCAD.DatabaseServices;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
 using Reflection = System.Reflection;
@@ -21,9 +20,6 @@ namespace ZenviTo
         {
             internal partial class SuperficieClass
             {
-                internal List<CauceEnTerrenoClass> CaucesEnTerreno;
-                internal List<CauceNaturalClass> CaucesNaturales;
-                internal List<CauceEnCanalClass> CaucesEnCanal;
                 internal CauceEnTerrenoClass AgregarCauceEnTerreno(GastoPuntualPluvialEnTramo.Superficie.CauceEnTerreno CauceEnTerreno)
                 {
                     CaucesEnTerreno.Add(new CauceEnTerrenoClass(this, CauceEnTerreno));

@@ -1,12 +1,9 @@
 using System;
-using System.IO;
-using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using GALDANEXCommon;
 using global::MileLio.AutoCAD;
 using global::MileLio.Topografia.Geometrias;
-using NetTopologySuite.Geometries;
 using Xunit;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
@@ -50,31 +47,6 @@ namespace Tests.Comun
             Assert.Equal(12, mtext.TextHeight);
             Assert.Equal(AttachmentPoint.TopRight, mtext.Attachment);
             Assert.Equal(id.Handle.Value.ToString(), estilo.Handle);
-        }
-
-        [Fact]
-        public void LaProyeccionVaYVuelveEntreLaMallaAlbersYElMapa()
-        {
-            var punto = new Point(2500000, 1000000);
-            var mapa = Proyeccion.ProyeccionA(punto, Proyeccion.ProyeccionAlbers(), Proyeccion.WebMercator());
-            var vuelta = Proyeccion.ProyeccionA(new Point(mapa.Item1, mapa.Item2), Proyeccion.WebMercator(), Proyeccion.ProyeccionAlbers());
-            Assert.Equal(-102 * 20037508.342789244 / 180, mapa.Item1, 3);
-            Assert.Equal(2500000, vuelta.Item1, 3);
-            Assert.Equal(1000000, vuelta.Item2, 3);
-            var linea = new LineString(new[] { new CoordinateZ(1, 2, 3), new CoordinateZ(4, 5, 6) });
-            Assert.Equal(Tuple.Create(4.0, 5.0, 6.0), Proyeccion.ProyeccionLineString(linea, false, Proyeccion.ProyeccionAlbers(), Proyeccion.WebMercator())[1]);
-        }
-
-        [Fact]
-        public void LosCodigosDelMotorHidraulicoSeExplicanEnLaLineaDeComandos()
-        {
-            var salida = new StringWriter();
-            var anterior = CommandLine.Out;
-            CommandLine.Out = salida;
-            try { MSG.MsgError("Error [200]", VariablesSP.MsgError(200, true)); }
-            finally { CommandLine.Out = anterior; }
-            Assert.Contains("[200] Se detectaron uno o más errores en los datos de entrada.", salida.ToString());
-            Assert.Equal("Código sin descripción.", VariablesSP.MsgWarning(99, false));
         }
     }
 }

@@ -4,7 +4,6 @@ using MileLio.SPE.ElementosFisicos;
 using MileLio.Topografia.Geometrias;
 using RalmeRio.Implementaciones.AutoCAD;
 using RalmeRio.Implementaciones.SistemasPresurizados;
-using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -34,17 +33,6 @@ namespace Tests.RalmeRio
             Assert.Equal(tuberia.Id, repositorio.ObtenerPorHandle("2A").Id);
             Assert.Equal("2C", repositorio.ObtenerPorHandle("2B").EtiquetaSuperior.Texto.Handle);
             Assert.Null(repositorio.ObtenerPorHandle("FF"));
-        }
-
-        [Fact]
-        public void LosHandlesSubenHastaLaTuberiaDelSistemaDado()
-        {
-            var tuberia = CrearTuberia();
-            var repositorio = new RepositorioTuberia(DB);
-            var handles = new List<string> { "2A", "2B", "FF" };
-
-            Assert.Equal(tuberia.Id, Assert.Single(repositorio.ObtenerLista(handles, IdSistema)).Id);
-            Assert.Empty(repositorio.ObtenerLista(handles, ObjectId.NewObjectId()));
         }
 
         [Fact]

@@ -22,7 +22,8 @@ namespace VelviLia.Formularios
     /// </summary>
     internal class FormularioParaDetallesSanitarios : Form
     {
-        private const string WEB_SERVER = "https://downloads.example/assets/dwgs/presurizados/";
+        // The address is a setting: the environment variable GALDANEX_DETALLES, or else the value here.
+        private static readonly string WEB_SERVER = Environment.GetEnvironmentVariable("GALDANEX_DETALLES") ?? "https://downloads.example/assets/dwgs/presurizados/";
         /// <summary>
         /// Index of the key column in every catalogue row.
         /// </summary>

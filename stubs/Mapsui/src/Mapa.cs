@@ -93,15 +93,8 @@ namespace Mapsui.Layers
     {
         public TileLayer(ITileSource tileSource, int minTiles = 200, int maxTiles = 300)
         {
-            TileSource = tileSource;
             Name = tileSource.Name;
-            MinTiles = minTiles;
-            MaxTiles = maxTiles;
         }
-
-        public ITileSource TileSource { get; }
-        public int MinTiles { get; }
-        public int MaxTiles { get; }
 
         public override BoundingBox Envelope => new BoundingBox(new Point(-20037508.342789, -20037508.342789), new Point(20037508.342789, 20037508.342789));
         public override IEnumerable<IFeature> GetFeaturesInView(BoundingBox box, double resolution) => Enumerable.Empty<IFeature>();

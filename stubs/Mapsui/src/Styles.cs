@@ -109,11 +109,9 @@ namespace Mapsui.Styles
 
 namespace Mapsui.Styles.Thematics
 {
-    /// <summary>A style chosen per feature by a function.</summary>
+    /// <summary>A style chosen per feature by a function (the map control draws the layer's style).</summary>
     public class ThemeStyle : Style
     {
-        private readonly System.Func<Mapsui.Providers.IFeature, IStyle> method;
-        public ThemeStyle(System.Func<Mapsui.Providers.IFeature, IStyle> method) { this.method = method; }
-        public IStyle GetStyle(Mapsui.Providers.IFeature feature) => method(feature);
+        public ThemeStyle(System.Func<Mapsui.Providers.IFeature, IStyle> method) { }
     }
 }

@@ -29,7 +29,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Database Database => database;
         public ObjectId OwnerId { get => ownerId; set => ownerId = value; }
         public bool IsErased => erased;
-        public bool IsWriteEnabled => writeEnabled;
+        /// <summary>A new object that no database holds yet is open for write, as in AutoCAD.</summary>
+        public bool IsWriteEnabled => writeEnabled || database == null;
         public bool IsModified => modified;
         public bool IsModifiedGraphics => modified;
 

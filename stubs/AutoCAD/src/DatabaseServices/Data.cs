@@ -112,7 +112,5 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool Selectable { get; set; }
 
         public void Append(ObjectId id) { if (!entities.Contains(id)) entities.Add(id); }
-
-        public ObjectId[] GetAllEntityIds() => entities.Where(e => !e.IsErased).ToArray();
     }
 }

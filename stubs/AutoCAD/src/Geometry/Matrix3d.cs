@@ -61,8 +61,6 @@ namespace Autodesk.AutoCAD.Geometry
         internal static Matrix3d FromSystem(Point3d o, Vector3d x, Vector3d y, Vector3d z)
             => new Matrix3d(new double[] { x.X, y.X, z.X, o.X, x.Y, y.Y, z.Y, o.Y, x.Z, y.Z, z.Z, o.Z, 0, 0, 0, 1 });
 
-        public static Matrix3d PlaneToWorld(Plane plane) => FromSystem(plane.PointOnPlane, plane.XAxisOf, plane.YAxisOf, plane.Normal);
-
         public CoordinateSystem3d CoordinateSystem3d
             => new CoordinateSystem3d(Apply(Point3d.Origin), Apply(Vector3d.XAxis), Apply(Vector3d.YAxis));
 

@@ -11,7 +11,7 @@ namespace Dreambuild.AutoCAD.Internal
     public static class CustomDictionary
     {
         /// <summary>The entry of the named objects dictionary under which the dictionaries are kept (004's Almacenamiento erases them there).</summary>
-        public static string DictionaryRoot { get; set; } = "GALDANEX";
+        private const string DictionaryRoot = "GALDANEX";
 
         /// <summary>The text under the key, or "" when there is none.</summary>
         public static string GetValue(string dictionary, string key)

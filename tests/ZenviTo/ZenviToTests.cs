@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Xunit;
+
+namespace Tests.ZenviTo
+{
+    public class ZenviToTests
+    {
+        static ZenviToTests() { CommandLine.Load(typeof(global::ZenviTo.Aplicacion).Assembly); }
+
+        /// <summary>Runs typed input (commands and their answers) as the host does. Each dialog gets the given text box
+        /// values and is accepted; a message box is answered with its first button (Yes, OK).</summary>
+        static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
+        {
+            CommandLine.Out = new StringWriter();
+            CommandLine.In = new StringReader(Entrada);
+            var Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Objeto, Evento) =>
+            {
+                foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
+                {
+                    if (Form.AcceptButton == null)
+                    {
+                        var Boton = Form.Controls.OfType<Button>().FirstOrDefault();
+                        Form.BeginInvoke(Boton == null ? (Action)Form.Close : Boton.PerformClick);
+                        continue;
+                    }
+                    foreach (var (Control, Texto) in Valores) if (Campo(Form, Control) is Control C) C.Text = Texto;
+                    Form.BeginInvoke((Action)Form.AcceptButton.PerformClick);
+                }
+            };
+            Timer.Start();
+            try { for (string Linea; (Linea = CommandLine.In.ReadLine()) != null;) CommandLine.Execute(Linea); }
+            finally { Timer.Stop(); }
+        }
+
+        static object Campo(object Objeto, string Nombre)
+        {
+            for (var T = Objeto.GetType(); T != null; T = T.BaseType)
+                if (T.GetField(Nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo F) return F.GetValue(Objeto);
+            return null;
+        }
+
+        static List<Entity> Modelo()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var Modelo = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead);
+                return Modelo.Cast<ObjectId>().Select(x => (Entity)tr.GetObject(x, OpenMode.ForRead)).ToList();
+            }
+        }
+
+        /// <summary>Two traces recognized as network "A": the drawing before the test's commands run.</summary>
+        static void Red()
+        {
+            CommandLine.NewDrawing();
+            Ejecutar("HTPDU_REDES_TRAZO\n0,0\n100,0\n100,50\n\nHTPDU_REDES_RECONOCER\nall\n", ("TextBoxSufijoDeCapa", "A"));
+        }
+
+        [Fact]
+        public void ReconocerHaceUnPozoEnCadaExtremoYUnTramoEnCadaTrazo()
+        {
+            Red();
+            var Red_ = Modelo().Where(E => E.Layer == "HTPDU_RED_A").ToList();
+            Assert.Equal(new[] { new Point3d(0, 0, 0), new Point3d(100, 0, 0), new Point3d(100, 50, 0) }, Red_.OfType<Circle>().Select(C => C.Center));
+            Assert.Contains(Red_.OfType<Line>(), L => L.StartPoint.DistanceTo(L.EndPoint) > 90 && L.EndPoint.X == 100);
+            // The traces stay as drawn.
+            Assert.Equal(2, Modelo().OfType<Line>().Count(L => L.Layer == "GALDANEXTrazos"));
+        }
+
+        [Fact]
+        public void EliminarBorraLaRedEntera()
+        {
+            Red();
+            var Pozo = Modelo().OfType<Circle>().First();
+            Ejecutar("HTPDU_REDES_ELIMINAR\n" + Pozo.Handle + "\n");
+            Assert.DoesNotContain(Modelo(), E => E.Layer == "HTPDU_RED_A");
+        }
+
+        [Fact]
+        public void NumerarSigueLaRedDesdeElPozoInicial()
+        {
+            Red();
+            var Final = Modelo().OfType<Circle>().Single(C => C.Center == new Point3d(100, 50, 0));
+            Ejecutar("HTPDU_POZOS_NUMERAR_POZOS\n" + Final.Handle + "\n10\n");
+            var Pozos = global::ZenviTo.Aplicacion.Documentos.Single().Pozos.Values;
+            Assert.Equal(new[] { "10", "11", "12" }, new[] { new Point3d(100, 50, 0), new Point3d(100, 0, 0), Point3d.Origin }.Select(P => Pozos.Single(Pozo => Pozo.Centro == P).Id));
+        }
+
+        [Fact]
+        public void ReconocerCuencaLaCopiaEnSuCapaConSuNombre()
+        {
+            CommandLine.NewDrawing();
+            var Contorno = new Polyline();
+            foreach (var (X, Y) in new[] { (0, 0), (200, 0), (200, 100), (0, 100) }) Contorno.AddVertexAt(Contorno.NumberOfVertices, new Point2d(X, Y), 0, 0, 0);
+            Contorno.Closed = true;
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite)).AppendEntity(Contorno);
+                tr.AddNewlyCreatedDBObject(Contorno, true);
+                tr.Commit();
+            }
+            Ejecutar("HTPDU_CUENCA_RECONOCER\n" + Contorno.Handle + "\n", ("TextBoxSufijoDeCapa", "C1"));
+            var Cuenca = Modelo().Where(E => E.Layer == "HTPDU_CUENCA_C1").ToList();
+            Assert.Equal(20000, Cuenca.OfType<Polyline>().Single().Area, 6);
+            Assert.Equal("C1", Cuenca.OfType<MText>().Single().Contents);
+        }
+
+        [Fact]
+        public void ElKmlSeLeeYSeProyectaALaMallaAlbers()
+        {
+            string Kml = Path.GetTempFileName();
+            File.WriteAllText(Kml, "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>-102,12,0 -101.99,12,0 -101.99,12.01,0 -102,12,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>");
+            var Cuenca = typeof(global::ZenviTo.Cuenca);
+            var Poligonos = (System.Collections.IList)Cuenca.GetMethod("ReadKMLPolygon", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Kml });
+            var Puntos = (List<ProjNet.Geometries.XY>)Cuenca.GetMethod("Custom_Albers2", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ((SharpKml.Dom.Polygon)Poligonos[0]).OuterBoundary.LinearRing.Coordinates });
+            // The grid's origin is -102°, 12° at (2 500 000, 0); 0.01° of longitude there is about 1.1 km.
+            Assert.Equal(4, Puntos.Count);
+            Assert.Equal(2500000, Puntos[0].X, 3);
+            Assert.Equal(0, Puntos[0].Y, 3);
+            Assert.InRange(Puntos[1].X - Puntos[0].X, 1090, 1120);
+        }
+
+        [Fact]
+        public void ElGastoRacionalEsCiaEnHectareasYCeroSiFaltaUnFactor()
+        {
+            // 1 ha, C = 0.8, 100 mm/h: 2.778 * 1 * 0.8 * 100 / 1000 m³/s.
+            Assert.Equal(0.22224, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0.8, 100), 5);
+            Assert.Equal(0, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0, 100));
+        }
+    }
+}
