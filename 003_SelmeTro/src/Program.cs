@@ -33,7 +33,7 @@ return GALDANEX.Length + GALDANEXUninstaller.Length + GALDANEXIcon.Length;
 static void Main()
 {
 // A count above 1 means another instance besides this one is running.
-if (Process.GetProcessesByName("SelmeTro").Count() > 1) { MessageBox.Show("El asistente de instalación de GALDANEX esta en ejecución.", "Inicio", MessageBoxButtons.OK, MessageBoxIcon.Error); }
+if (Process.GetProcessesByName("GALDANEXSetup").Count() > 1) { MessageBox.Show("El asistente de instalación de GALDANEX esta en ejecución.", "Inicio", MessageBoxButtons.OK, MessageBoxIcon.Error); }
 else if (Process.GetProcessesByName("GALDANEXUninstall").Length > 0 || Process.GetProcessesByName("GALDANEX").Length > 0) { MessageBox.Show("Imposible iniciar el asistente de instalación de GALDANEX.", "Inicio", MessageBoxButtons.OK, MessageBoxIcon.Error); }
 else
 {

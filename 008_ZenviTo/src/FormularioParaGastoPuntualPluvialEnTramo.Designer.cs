@@ -154,18 +154,18 @@ namespace ZenviTo
         }
         private static DataGridView Rejilla(string[] Columnas)
         {
-            var DataGridView = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            var DataGridView = new RejillaDeDatos { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             foreach (var Columna in Columnas)
             {
                 DataGridViewColumn Column;
-                if (Columna == "…" || Columna == "X") Column = new DataGridViewButtonColumn { HeaderText = "", FillWeight = 30 };
+                if (Columna == "…" || Columna == "X") Column = new DataGridViewButtonColumn { HeaderText = "", FillWeight = 30, CellTemplate = new CeldaDeBoton() };
                 else if (Columna == "T")
                 {
-                    var Combo = new DataGridViewComboBoxColumn { HeaderText = "Tipo de tormenta" };
+                    var Combo = new DataGridViewComboBoxColumn { HeaderText = "Tipo de tormenta", CellTemplate = new CeldaDeLista() };
                     Combo.Items.AddRange(MotorParaMetodosDeGastoPico.TR55.NombresTiposDeTormenta);
                     Column = Combo;
                 }
-                else Column = new DataGridViewTextBoxColumn { HeaderText = Columna.TrimStart('='), ReadOnly = Columna.StartsWith("=") };
+                else Column = new DataGridViewTextBoxColumn { HeaderText = Columna.TrimStart('='), ReadOnly = Columna.StartsWith("="), CellTemplate = new CeldaDeTexto() };
                 Column.SortMode = DataGridViewColumnSortMode.NotSortable;
                 DataGridView.Columns.Add(Column);
             }

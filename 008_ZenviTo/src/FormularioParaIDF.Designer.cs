@@ -182,7 +182,7 @@ namespace ZenviTo
         }
 
         private static TextBox Lectura() => new TextBox { ReadOnly = true, Dock = DockStyle.Fill };
-        private static DataGridView Rejilla() => new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, ReadOnly = true, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+        private static DataGridView Rejilla() => new RejillaDeDatos { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, ReadOnly = true, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
         private static Chart Grafica()
         {
             var Chart = new Chart { Dock = DockStyle.Fill };

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("GALDANEX")]
-[assembly: InternalsVisibleTo("SelmeTro")]
+[assembly: InternalsVisibleTo("GALDANEXSetup")]
 [assembly: InternalsVisibleTo("BraroMex")]
 [assembly: InternalsVisibleTo("ZenviTo")]
 [assembly: InternalsVisibleTo("VelviLia")]

@@ -182,20 +182,59 @@ namespace Tests
             Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
         }
 
+        /// <summary>Registers an AutoCAD 2024 install as its uninstall entry gives it; its acad.exe is an empty file.</summary>
+        private string AutoCAD2024()
+        {
+            string AutoCAD = Path.Combine(Folder, "AutoCAD 2024");
+            Directory.CreateDirectory(Path.Combine(AutoCAD, "Support"));
+            File.WriteAllText(Path.Combine(AutoCAD, "acad.exe"), "");
+            RegistryKey Key = Registry.LocalMachine.CreateSubKey(Uninstall + "Autodesk AutoCAD 2024 - English");
+            Key.SetValue("DisplayName", "Autodesk AutoCAD 2024 - English");
+            Key.SetValue("InstallLocation", AutoCAD + "/");
+            Key.SetValue("DisplayIcon", Path.Combine(AutoCAD, "acad.exe"));
+            return AutoCAD;
+        }
+
         [Fact]
         public void AutoCADInstallsAreListedFromTheRegistry()
         {
-            Directory.CreateDirectory(Path.Combine(Folder, "AutoCAD 2024", "Support"));
-            File.WriteAllText(Path.Combine(Folder, "AutoCAD 2024", "acad.exe"), "");
-            RegistryKey Key = Registry.LocalMachine.CreateSubKey(Uninstall + "Autodesk AutoCAD 2024 - English");
-            Key.SetValue("DisplayName", "Autodesk AutoCAD 2024 - English");
-            Key.SetValue("InstallLocation", Path.Combine(Folder, "AutoCAD 2024") + "/");
-            Key.SetValue("DisplayIcon", Path.Combine(Folder, "AutoCAD 2024", "acad.exe"));
+            AutoCAD2024();
             AutoCADControl Control = new AutoCADControl(Program.MainForm);
             DataGridView AutoCADS = Field<DataGridView>(Control, "DataGridViewAutoCADS");
             Assert.Equal("Autodesk AutoCAD 2024 - English", AutoCADS.Rows[0].Cells[1].Value);
             Assert.Equal(2018, AutoCADS.Rows[0].Cells[0].Tag);
             Assert.True(Control.ButtonStart.Enabled);
+        }
+
+        /// <summary>
+        /// "Iniciar" with the last chosen install: the plug-in is written, then starting the empty acad.exe fails (reported,
+        /// the window stays hidden). The stand-in host put in its place loads ZenviTo through the written acad.lsp.
+        /// </summary>
+        [Fact]
+        public void StartWritesThePlugInThatAutoCADLoadsFromAcadLsp()
+        {
+            string AutoCAD = AutoCAD2024();
+            Program.RegistryKey.SetValue("CurrentAutoCAD", "Autodesk AutoCAD 2024 - English");
+            Program.MainForm.Dispose();
+            Program.MainForm = new MainForm();
+            SignIn("ana@example.com", "clave");
+            AutoCADControl Control = Field<AutoCADControl>(Program.MainForm, "AutoCADControl");
+            List<string> Dialogs = Answering(() => Call(Control, "ButtonStartClick", null, EventArgs.Empty));
+            Assert.StartsWith("Error: ", Assert.Single(Dialogs));
+            Assert.False(Program.MainForm.Visible);
+            foreach (string Name in Control.GALDANEXPluginsDlls) Assert.True(File.Exists(Path.Combine(AutoCAD, "Plugins", "GALDANEX", Name)), Name);
+            Assert.True(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle", "PackageContents.xml")));
+            Assert.False(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.zip")));
+
+            foreach (string Name in new[] { "acad.exe", "Autodesk.AutoCAD.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Name), Path.Combine(AutoCAD, Name), true);
+            Process Host = Process.Start(new ProcessStartInfo("mono", "acad.exe") { WorkingDirectory = AutoCAD, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            Host.StandardInput.Write("HTPDU_REDES_TRAZO\n0,0\n10,0\n\n");
+            Host.StandardInput.Close();
+            string Output = Host.StandardOutput.ReadToEnd();
+            Host.WaitForExit();
+            Assert.Contains("NETLOAD " + Path.Combine(AutoCAD, "Plugins", "GALDANEX", "ZenviTo.dll"), Output);
+            Assert.Contains("Line  21  layer \"GALDANEXTrazos\"  StartPoint (0,0,0)  EndPoint (10,0,0)", Output);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace BravaRix
                     MyMessageBox.Show("GALDANEX", "GALDANEX esta en ejecución.", MyMessageBoxIcon.Error, MyMessageBoxButtons.OK);
                     return;
                 }
-                else if (Process.GetProcessesByName("SelmeTro").Length != 0 || Process.GetProcessesByName("GALDANEXUninstall").Length != 0 || Process.GetProcessesByName("GALDANEXUpdater").Length != 0)
+                else if (Process.GetProcessesByName("GALDANEXSetup").Length != 0 || Process.GetProcessesByName("GALDANEXUninstall").Length != 0 || Process.GetProcessesByName("GALDANEXUpdater").Length != 0)
                 {
                     MyMessageBox.Show("GALDANEX", "Imposible iniciar GALDANEX." + MyMessageBox.NewLine + "Un programa similar esta interactuando con la instalación.", MyMessageBoxIcon.Error, MyMessageBoxButtons.OK);
                     return;

@@ -49,6 +49,7 @@ namespace ZenviTo
         private void MostrarTramo(DataGridViewRow Row)
         {
             var Tramo = Row.Cells[ColumnaTramo].Tag as MotorParaCalculoHidraulico.DrenajeUrbano.Tramo;
+            DataGridViewTramos.CellValueChanged -= DataGridViewTramosCellValueChanged;
             Row.Cells[ColumnaTramo].Value = Tramo.NombreTramo;
             Row.Cells[ColumnaDiametro].Value = Tramo.ClaveDeDiametro;
             Row.Cells[ColumnaCotaClaveInicial].Value = Tramo.CotaClaveInicial.ToString("F3");
@@ -57,6 +58,7 @@ namespace ZenviTo
             Row.Cells[ColumnaGasto].Value = Tramo.GastoMaximoExtraordinario.ToString("F3");
             Row.Cells[ColumnaVelocidad].Value = Tramo.VelocidadMaxima.ToString("F3");
             Row.Cells[ColumnaLlenado].Value = Tramo.PorcentajeDeLlenado.ToString("F1");
+            DataGridViewTramos.CellValueChanged += DataGridViewTramosCellValueChanged;
         }
         /// <summary>
         /// An unknown diameter key or an unreadable elevation puts the previous value back.
@@ -82,9 +84,7 @@ namespace ZenviTo
                 default:
                     return;
             }
-            DataGridViewTramos.CellValueChanged -= DataGridViewTramosCellValueChanged;
             MostrarTramo(Row);
-            DataGridViewTramos.CellValueChanged += DataGridViewTramosCellValueChanged;
         }
         private void ButtonAceptarClick(object Object, EventArgs EventArgs)
         {

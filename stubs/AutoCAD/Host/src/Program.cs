@@ -26,9 +26,10 @@ namespace Acad.Host
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             var plugins = new List<string>();
             string lisp = Path.Combine(folder, "Support", "acad.lsp");
+            // A NETLOAD path is taken from this folder, written plainly or as (strcat (vl-filename-directory (findfile "acad.exe")) "path").
             if (File.Exists(lisp))
-                foreach (Match match in Regex.Matches(File.ReadAllText(lisp), "\\(command\\s+\"[_.]*NETLOAD\"\\s+\"((?:[^\"\\\\]|\\\\.)*)\"", RegexOptions.IgnoreCase))
-                    plugins.Add(Path.GetFullPath(Path.Combine(folder, Regex.Unescape(match.Groups[1].Value).Replace('\\', '/'))));
+                foreach (Match match in Regex.Matches(File.ReadAllText(lisp), "\\(command\\s+\"[_.]*NETLOAD\"\\s+(?:\\(strcat\\s+\\(vl-filename-directory\\s+\\(findfile\\s+\"acad\\.exe\"\\)\\)\\s+)?\"((?:[^\"\\\\]|\\\\.)*)\"", RegexOptions.IgnoreCase))
+                    plugins.Add(Path.GetFullPath(Path.Combine(folder, Regex.Unescape(match.Groups[1].Value).Replace('\\', '/').TrimStart('/'))));
             plugins.AddRange(args.Select(Path.GetFullPath));
 
             foreach (string plugin in plugins)

@@ -272,11 +272,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public Polyline3d(Poly3dType polyType, Point3dCollection vertices, bool closed)
         {
-            PolyType = polyType;
             foreach (Point3d p in vertices) AppendVertex(new PolylineVertex3d(p));
             Closed = closed;
         }
-        public Poly3dType PolyType { get; set; }
         internal override Point3d PositionOf(PolylineVertex3d v) => v.Position;
     }
 
@@ -291,11 +289,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             this.fitPoints = fitPoints.Cast<Point3d>().ToList();
             this.startTangent = startTangent; this.endTangent = endTangent;
-            Degree = degree; FitTolerance = fitTolerance;
         }
 
-        public int Degree { get; }
-        public double FitTolerance { get; }
         public int NumFitPoints => fitPoints.Count;
         public void InsertFitPointAt(int index, Point3d point) => fitPoints.Insert(index, point);
 

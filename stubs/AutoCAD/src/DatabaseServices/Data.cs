@@ -106,10 +106,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private readonly List<ObjectId> entities = new List<ObjectId>();
 
-        public Group(string description, bool selectable) { Description = description; Selectable = selectable; }
+        public Group(string description, bool selectable) { Description = description; }
 
         public string Description { get; set; }
-        public bool Selectable { get; set; }
 
         public void Append(ObjectId id) { if (!entities.Contains(id)) entities.Add(id); }
     }

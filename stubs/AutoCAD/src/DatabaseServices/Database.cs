@@ -54,7 +54,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId Tablestyle { get; set; }
         public double Filletrad { get; set; }
         public bool LineWeightDisplay { get; set; }
-        public string Filename { get; private set; } = "";
         public bool UndoRecording { get; private set; } = true;
         public bool IsDisposed { get; private set; }
 
@@ -129,7 +128,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             bt.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
             ltt.Add(new LinetypeTableRecord { Name = "ByBlock" });
             var byLayer = ltt.Add(new LinetypeTableRecord { Name = "ByLayer" });
-            var continuous = ltt.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
+            var continuous = ltt.Add(new LinetypeTableRecord { Name = "Continuous" });
             Clayer = lt.Add(new LayerTableRecord { Name = "0", LinetypeObjectId = continuous });
             Textstyle = tst.Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
             Dimstyle = dst.Add(new DimStyleTableRecord { Name = "Standard" });
@@ -149,7 +148,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (!File.Exists(fileName)) throw new Runtime.Exception(ErrorStatus.FileNotFound);
             if (BlockTableId.IsNull) BuildDefaultDrawing();
-            Filename = fileName;
             var bt = Get<BlockTable>(BlockTableId);
             var name = Path.GetFileNameWithoutExtension(fileName);
             if (!bt.Has(name)) bt.Add(new BlockTableRecord { Name = name });
@@ -189,7 +187,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
         {
             var owner = id.Target ?? throw new Runtime.Exception(ErrorStatus.NullObjectId);
-            mapping.DestinationDatabaseId = owner.ObjectId;
             var clones = new List<DBObject>();
             foreach (ObjectId source in identifiers)
             {

@@ -136,7 +136,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         private readonly Dictionary<ObjectId, ObjectId> map = new Dictionary<ObjectId, ObjectId>();
         internal void Set(ObjectId key, ObjectId value) => map[key] = value;
         internal bool TryGet(ObjectId key, out ObjectId value) => map.TryGetValue(key, out value);
-        public ObjectId DestinationDatabaseId { get; internal set; }
         public IEnumerator<IdPair> GetEnumerator() => map.Select(p => new IdPair(p.Key, p.Value)).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public void Dispose() { }

@@ -109,7 +109,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public sealed class LinetypeTableRecord : SymbolTableRecord
     {
-        public string AsciiDescription { get; set; } = "";
     }
 
     public sealed class TextStyleTableRecord : SymbolTableRecord

@@ -1,0 +1,50 @@
+using System.Windows.Forms;
+
+namespace ZenviTo
+{
+    /// <summary>
+    /// A DataGridView that raises CellValueChanged the way the form code expects: not while
+    /// Rows.Add(values) fills a new row, and only when a cell's value really changes. The grid
+    /// handlers rewrite the edited cell with its formatted value; without these two rules that
+    /// write would raise the handler again and again.
+    /// </summary>
+    internal class RejillaDeDatos : DataGridView
+    {
+        private bool AgregandoFila;
+
+        protected override DataGridViewRowCollection CreateRowsInstance() => new Filas(this);
+
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (!AgregandoFila) base.OnCellValueChanged(e);
+        }
+
+        private class Filas : DataGridViewRowCollection
+        {
+            private readonly RejillaDeDatos Rejilla;
+            internal Filas(RejillaDeDatos Rejilla) : base(Rejilla) { this.Rejilla = Rejilla; }
+
+            public override int Add(params object[] values)
+            {
+                Rejilla.AgregandoFila = true;
+                try { return base.Add(values); }
+                finally { Rejilla.AgregandoFila = false; }
+            }
+        }
+    }
+
+    internal class CeldaDeTexto : DataGridViewTextBoxCell
+    {
+        protected override bool SetValue(int rowIndex, object value) => Equals(GetValue(rowIndex), value) || base.SetValue(rowIndex, value);
+    }
+
+    internal class CeldaDeLista : DataGridViewComboBoxCell
+    {
+        protected override bool SetValue(int rowIndex, object value) => Equals(GetValue(rowIndex), value) || base.SetValue(rowIndex, value);
+    }
+
+    internal class CeldaDeBoton : DataGridViewButtonCell
+    {
+        protected override bool SetValue(int rowIndex, object value) => Equals(GetValue(rowIndex), value) || base.SetValue(rowIndex, value);
+    }
+}
