@@ -2226,8 +2226,6 @@ namespace ZennoZa.Elementos
                 {
                     for (int j = 0; j < Sistema.Conexiones[i].Demandas.Count; j++)
                     {
-                        // Each demand row is built but never added to lineas, so the DEMANDS
-                        // section is written with only its header.
                         string Linea2 = "";
                         Demanda Demanda = Sistema.Conexiones[i].Demandas[j];
 
@@ -2235,6 +2233,7 @@ namespace ZennoZa.Elementos
                         Linea2 += Demanda.DemandaBase.ToString().PadRight(14, ' ') + separador;
                         Linea2 += Demanda.Patron.Nombre.PadRight(16, ' ') + separador;
                         Linea2 += ";" + Demanda.Categoria.PadRight(16, ' ') + separador;
+                        lineas.Add(Linea2);
                     }
                 }
 
@@ -2920,9 +2919,8 @@ namespace ZennoZa.Elementos
 
                 for (int i = 0; i < Sistema.Valvulas.Count; i++)
                 {
-                    // Valves use positions 1..n as well, the same indices as the first pipes,
-                    // since the link index is not offset by the pipe count.
-                    valvulaIndex = i + 1;
+                    valvulaIndex = 0;
+                    ZennoZa.EPANET.Epanet.ENgetlinkindex(Sistema.Valvulas[i].Nombre, ref valvulaIndex);
 
                     //1.- Caudal - EN_FLOW
                     float value = float.NaN;
@@ -2968,7 +2966,8 @@ namespace ZennoZa.Elementos
 
                 for (int i = 0; i < Sistema.Bombas.Count; i++)
                 {
-                    bombaIndex = i + 1;
+                    bombaIndex = 0;
+                    ZennoZa.EPANET.Epanet.ENgetlinkindex(Sistema.Bombas[i].Nombre, ref bombaIndex);
                     float value = float.NaN;
                     string str = "";
                     //1.- Caudal
