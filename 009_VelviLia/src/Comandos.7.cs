@@ -320,7 +320,7 @@ namespace VelviLia
                 {
                     numero = "5";
                     var puntoNuevo = Interaction.GetPoint("Seleccione el nuevo punto");
-                    if (puntoNuevo == Algorithms.NullPoint3d)
+                    if (Algorithms.IsNull(puntoNuevo))
                     {
                         Interaction.WriteLine("Punto Invalido");
                         return;
@@ -354,7 +354,7 @@ namespace VelviLia
                 {
                     numero = "12";
                     var puntoNuevo = Interaction.GetPoint("Seleccione el nuevo punto");
-                    if (puntoNuevo == Algorithms.NullPoint3d)
+                    if (Algorithms.IsNull(puntoNuevo))
                     {
                         Interaction.WriteLine("Punto Invalido");
                         return;
@@ -383,7 +383,7 @@ namespace VelviLia
                 {
                     numero = "19";
                     var puntoNuevo = Interaction.GetPoint("Seleccione el nuevo punto");
-                    if (puntoNuevo == Algorithms.NullPoint3d)
+                    if (Algorithms.IsNull(puntoNuevo))
                     {
                         Interaction.WriteLine("Punto Invalido");
                         return;

@@ -26,9 +26,9 @@ namespace VelviLia
         {
             ObjectId layerid = DbHelper.GetLayerId("GALDANEXTrazos");
             Point3d pregunta = Interaction.GetPoint("\nIndica la posición de la conexión");
-            // When the first point is cancelled, the result equals NullPoint3d and no segment is
+            // When the first point is cancelled, the result is NullPoint3d and no segment is
             // drawn.
-            bool siguiente = (pregunta != Algorithms.NullPoint3d);
+            bool siguiente = !Algorithms.IsNull(pregunta);
             while (siguiente)
             {
                 // Each segment starts at the previous end point, so the drawn lines form one

@@ -46,6 +46,14 @@ namespace Tests.VelviLia
         }
 
         [Fact]
+        public void TrazarSinPrimerPuntoNoDibujaNada()
+        {
+            Ejecutar("HTPSP_SISTEMA_TRAZAR", "\n0,0\n100,0\n\n");
+
+            Assert.Empty(Lineas());
+        }
+
+        [Fact]
         public void LosTrazosSeUnenSoloDentroDeLaTolerancia()
         {
             List<Line> Trazos() => new List<Line> { new Line(new Point3d(0, 0, 0), new Point3d(10, 0, 0)), new Line(new Point3d(10.4, 0, 0), new Point3d(20, 0, 0)) };
