@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -51,6 +52,26 @@ namespace Tests.VelviLia
             Ejecutar("HTPSP_SISTEMA_TRAZAR", "\n0,0\n100,0\n\n");
 
             Assert.Empty(Lineas());
+        }
+
+        [Fact]
+        public void LosDetallesMuestranCadaCategoria()
+        {
+            var Categorias = new List<string>();
+            var Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Objeto, Evento) =>
+            {
+                foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
+                {
+                    Categorias.AddRange(((TreeView)Form.Controls.Find("TreeView", true).Single()).Nodes.Cast<TreeNode>().Select(N => N.Text));
+                    Form.BeginInvoke((System.Action)Form.Close);
+                }
+            };
+            Timer.Start();
+            try { Ejecutar("HTPSP_HERRAMIENTAS_INSERTARDETALLES", ""); }
+            finally { Timer.Stop(); }
+
+            Assert.Equal(new[] { "Caja de Válvulas", "Hidrantes y Válvulas", "Notas Hidráulicas", "Toma Domiciliaria", "Zanja", "Amanco Wavin", "Bludren", "Sitma" }, Categorias);
         }
 
         [Fact]
