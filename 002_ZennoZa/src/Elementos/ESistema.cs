@@ -2231,7 +2231,7 @@ namespace ZennoZa.Elementos
 
                         Linea2 += " " + Sistema.Conexiones[i].Nombre.ToString().PadRight(16, ' ') + separador;
                         Linea2 += Demanda.DemandaBase.ToString().PadRight(14, ' ') + separador;
-                        Linea2 += Demanda.Patron.Nombre.PadRight(16, ' ') + separador;
+                        Linea2 += (Demanda.Patron.Nombre == "_N/A" ? "" : Demanda.Patron.Nombre).PadRight(16, ' ') + separador;
                         Linea2 += ";" + Demanda.Categoria.PadRight(16, ' ') + separador;
                         lineas.Add(Linea2);
                     }

@@ -1,4 +1,4 @@
-// Stand-in for the EPANET 2 toolkit (native epanet2, not served here): reads the .inp file and solves heads and flows by Newton's gradient method; valves act as open links with their minor loss (TCV: its setting), emitters, controls and water quality are not modelled.
+// Stand-in for the EPANET 2 toolkit (native epanet2, not served here): reads the .inp file (junction demands with their [DEMANDS] categories) and solves heads and flows by Newton's gradient method; valves act as open links with their minor loss (TCV: its setting), emitters, controls and water quality are not modelled.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,7 +9,7 @@ namespace ZennoZa.EPANET
 {
     public static class Epanet
     {
-        class Nodo { public string Id; public double Elev, Demanda, Nivel, Nivel0, NivelMin, NivelMax, Diametro; public string Patron; public int Tipo; public double H, Salida; }
+        class Nodo { public string Id; public double Elev, Demanda, Nivel, Nivel0, NivelMin, NivelMax, Diametro; public string Patron; public List<Tuple<double, string>> Demandas; public int Tipo; public double H, Salida; }
         class Arco { public string Id; public int A, B, Tipo; public double L, D, Rug, K, Q, Potencia, Velocidad = 1; public bool Cerrado; public List<double[]> Curva; }
 
         const double G = 9.81;
@@ -36,6 +36,7 @@ namespace ZennoZa.EPANET
             Nodos = new List<Nodo>(); Arcos = new List<Arco>(); Patrones = new Dictionary<string, List<double>>();
             var curvas = new Dictionary<string, List<double[]>>();
             var enlaces = new List<string[]>();
+            var demandas = new List<string[]>();
             string patronPorDefecto = "1", unidades = "GPM", seccion = "";
             Perdidas = "H-W"; Multiplicador = 1; Duracion = 0; Paso = PasoPatron = 3600;
             try
@@ -53,6 +54,7 @@ namespace ZennoZa.EPANET
                         case "[RESERVOIRS]": Nodos.Add(new Nodo { Id = c[0], Tipo = 1, Elev = Num(c[1]) }); break;
                         case "[TANKS]": Nodos.Add(new Nodo { Id = c[0], Tipo = 2, Elev = Num(c[1]), Nivel0 = Num(c[2]), NivelMin = Num(c[3]), NivelMax = Num(c[4]), Diametro = Num(c[5]) }); break;
                         case "[PIPES]": case "[PUMPS]": case "[VALVES]": enlaces.Add(new[] { seccion }.Concat(c).ToArray()); break;
+                        case "[DEMANDS]": demandas.Add(c); break;
                         case "[CURVES]": if (!curvas.ContainsKey(c[0])) curvas[c[0]] = new List<double[]>(); curvas[c[0]].Add(new[] { Num(c[1]), Num(c[2]) }); break;
                         case "[PATTERNS]": if (!Patrones.ContainsKey(c[0])) Patrones[c[0]] = new List<double>(); Patrones[c[0]].AddRange(c.Skip(1).Select(Num)); break;
                         case "[TIMES]":
@@ -77,6 +79,14 @@ namespace ZennoZa.EPANET
                 SI = new[] { "LPS", "LPM", "MLD", "CMH", "CMD" }.Contains(unidades);
                 FL = SI ? 1 : 0.3048; FD = SI ? 0.001 : 0.0254; FRug = SI ? 0.001 : 0.0003048;
                 foreach (var n in Nodos.Where(n => n.Tipo == 0 && n.Patron == null && Patrones.ContainsKey(patronPorDefecto))) n.Patron = patronPorDefecto;
+                foreach (var n in Nodos) n.Demandas = new List<Tuple<double, string>> { Tuple.Create(n.Demanda, n.Patron) };
+                // A junction's [DEMANDS] rows replace the demand given in [JUNCTIONS].
+                foreach (var filas in demandas.GroupBy(d => d[0]))
+                {
+                    var n = Nodos.Find(x => x.Id == filas.Key && x.Tipo == 0);
+                    if (n == null) return 203;
+                    n.Demandas = filas.Select(d => Tuple.Create(Num(d[1]), d.Length > 2 ? d[2] : Patrones.ContainsKey(patronPorDefecto) ? patronPorDefecto : null)).ToList();
+                }
                 foreach (var e in enlaces)
                 {
                     var a = new Arco { Id = e[1], A = Nodos.FindIndex(n => n.Id == e[2]), B = Nodos.FindIndex(n => n.Id == e[3]) };
@@ -175,8 +185,7 @@ namespace ZennoZa.EPANET
             foreach (var n in Nodos)
             {
                 n.H = n.Tipo == 1 ? n.Elev * FL : (n.Elev + n.Nivel) * FL;
-                List<double> p;
-                n.Salida = n.Tipo != 0 ? 0 : n.Demanda * Multiplicador * (n.Patron != null && Patrones.TryGetValue(n.Patron, out p) && p.Count > 0 ? p[periodo % p.Count] : 1);
+                n.Salida = n.Tipo != 0 ? 0 : Multiplicador * n.Demandas.Sum(d => d.Item1 * (d.Item2 != null && Patrones.TryGetValue(d.Item2, out var p) && p.Count > 0 ? p[periodo % p.Count] : 1));
             }
             int k = nodos.Count;
             var pos = new Dictionary<int, int>();
