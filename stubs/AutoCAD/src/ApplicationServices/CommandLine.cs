@@ -28,6 +28,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         /// <summary>Registers the [CommandMethod]s of the assembly and initializes its public IExtensionApplications, as NETLOAD does.</summary>
         public static void Load(Assembly assembly)
         {
+            // AutoCAD runs the assembly's module initializer as it loads it, before it looks for commands.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(assembly.ManifestModule.ModuleHandle);
             Type[] types;
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException exception) { types = exception.Types.Where(type => type != null).ToArray(); }
