@@ -208,7 +208,8 @@ namespace Tests
 
         /// <summary>
         /// "Iniciar" with the last chosen install: the plug-in is written, then starting the empty acad.exe fails (reported,
-        /// the window stays hidden). The stand-in host put in its place loads ZenviTo through the written acad.lsp.
+        /// the window stays hidden). The stand-in host put in its place loads ZenviTo through the written acad.lsp and runs
+        /// commands that read its resources and its packed libraries.
         /// </summary>
         [Fact]
         public void StartWritesThePlugInThatAutoCADLoadsFromAcadLsp()
@@ -226,15 +227,23 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle", "PackageContents.xml")));
             Assert.False(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.zip")));
 
+            // Each library that the written acad.exe.config redirects is written in the version it redirects to.
+            foreach (System.Xml.Linq.XElement Library in System.Xml.Linq.XDocument.Load(Path.Combine(AutoCAD, "acad.exe.config")).Descendants().Where(E => E.Name.LocalName == "dependentAssembly"))
+                Assert.Equal(Library.Elements().Last().Attribute("newVersion").Value, AssemblyName.GetAssemblyName(Path.Combine(AutoCAD, "Plugins", "GALDANEX", Library.Elements().First().Attribute("name").Value + ".dll")).Version.ToString());
+
             foreach (string Name in new[] { "acad.exe", "Autodesk.AutoCAD.dll" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Name), Path.Combine(AutoCAD, Name), true);
-            Process Host = Process.Start(new ProcessStartInfo("mono", "acad.exe") { WorkingDirectory = AutoCAD, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            Host.StandardInput.Write("HTPDU_REDES_TRAZO\n0,0\n10,0\n\n");
+            // The user's windows are answered by the tests' Usuario, loaded after the plug-in as one more.
+            Process Host = Process.Start(new ProcessStartInfo("mono", "acad.exe \"" + typeof(ZenviTo.Usuario).Assembly.Location + "\"") { WorkingDirectory = AutoCAD, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            Host.StandardInput.Write("HTPDU_REDES_TRAZO\n0,0\n10,0\n\nHTPDU_VERSION\nHTPDU_REDES_RECONOCER\nall\n");
             Host.StandardInput.Close();
             string Output = Host.StandardOutput.ReadToEnd();
             Host.WaitForExit();
             Assert.Contains("NETLOAD " + Path.Combine(AutoCAD, "Plugins", "GALDANEX", "ZenviTo.dll"), Output);
             Assert.Contains("Line  21  layer \"GALDANEXTrazos\"  StartPoint (0,0,0)  EndPoint (10,0,0)", Output);
+            Assert.Contains("GALDANEX Drenaje Urbano (Ver. ", Output);
+            Assert.Contains("layer \"HTPDU_RED_A\"  Center (10,0,0)", Output);
+            Assert.DoesNotContain("Exception", Output);
         }
     }
 }

@@ -15,37 +15,16 @@ namespace Tests.ZenviTo
     {
         static ZenviToTests() { CommandLine.Load(typeof(global::ZenviTo.Aplicacion).Assembly); }
 
-        /// <summary>Runs typed input (commands and their answers) as the host does. Each dialog gets the given text box
-        /// values and is accepted; a message box is answered with its first button (Yes, OK).</summary>
+        /// <summary>Runs typed input (commands and their answers) as the host does, each window answered by Usuario with the
+        /// given text box values.</summary>
         static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
         {
             CommandLine.Out = new StringWriter();
             CommandLine.In = new StringReader(Entrada);
-            var Timer = new Timer { Interval = 200 };
-            Timer.Tick += (Objeto, Evento) =>
-            {
-                foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
-                {
-                    if (Form.AcceptButton == null)
-                    {
-                        var Boton = Form.Controls.OfType<Button>().FirstOrDefault();
-                        Form.BeginInvoke(Boton == null ? (Action)Form.Close : Boton.PerformClick);
-                        continue;
-                    }
-                    foreach (var (Control, Texto) in Valores) if (Campo(Form, Control) is Control C) C.Text = Texto;
-                    Form.BeginInvoke((Action)Form.AcceptButton.PerformClick);
-                }
-            };
+            var Timer = Usuario.Atender(Texto => { }, Valores);
             Timer.Start();
             try { for (string Linea; (Linea = CommandLine.In.ReadLine()) != null;) CommandLine.Execute(Linea); }
             finally { Timer.Stop(); }
-        }
-
-        static object Campo(object Objeto, string Nombre)
-        {
-            for (var T = Objeto.GetType(); T != null; T = T.BaseType)
-                if (T.GetField(Nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo F) return F.GetValue(Objeto);
-            return null;
         }
 
         static List<Entity> Modelo()
@@ -136,6 +115,45 @@ namespace Tests.ZenviTo
             // 1 ha, C = 0.8, 100 mm/h: 2.778 * 1 * 0.8 * 100 / 1000 m³/s.
             Assert.Equal(0.22224, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0.8, 100), 5);
             Assert.Equal(0, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0, 100));
+        }
+    }
+
+    /// <summary>The user at the drainage windows: a timer gives each window the text box values, reads it and accepts it; a
+    /// window without an accept button gets its first button (Yes, OK). Loaded into the host as a plug-in, it gives the layer
+    /// suffix "A" and writes each window's title and labels on the command line.</summary>
+    public class Usuario : Autodesk.AutoCAD.Runtime.IExtensionApplication
+    {
+        public void Initialize() =>
+            Atender(Texto => Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + Texto + "\n"), ("TextBoxSufijoDeCapa", "A")).Start();
+
+        public void Terminate() { }
+
+        internal static Timer Atender(Action<string> Leer, params (string Control, string Texto)[] Valores)
+        {
+            var Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Objeto, Evento) =>
+            {
+                foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
+                {
+                    Leer(Form.Text + ": " + string.Join(" ", Form.Controls.OfType<Label>().Select(L => L.Text)));
+                    if (Form.AcceptButton == null)
+                    {
+                        var Boton = Form.Controls.OfType<Button>().FirstOrDefault();
+                        Form.BeginInvoke(Boton == null ? (Action)Form.Close : Boton.PerformClick);
+                        continue;
+                    }
+                    foreach (var (Control, Texto) in Valores) if (Campo(Form, Control) is Control C) C.Text = Texto;
+                    Form.BeginInvoke((Action)Form.AcceptButton.PerformClick);
+                }
+            };
+            return Timer;
+        }
+
+        static object Campo(object Objeto, string Nombre)
+        {
+            for (var T = Objeto.GetType(); T != null; T = T.BaseType)
+                if (T.GetField(Nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo F) return F.GetValue(Objeto);
+            return null;
         }
     }
 }
