@@ -241,7 +241,7 @@ namespace Tests
             Host.WaitForExit();
             Assert.Contains("NETLOAD " + Path.Combine(AutoCAD, "Plugins", "GALDANEX", "ZenviTo.dll"), Output);
             Assert.Contains("Line  21  layer \"GALDANEXTrazos\"  StartPoint (0,0,0)  EndPoint (10,0,0)", Output);
-            Assert.Contains("GALDANEX Drenaje Urbano (Ver. ", Output);
+            Assert.Contains("GALDANEX Drenaje Urbano (Ver. 3.2.22)", Output);
             Assert.Contains("layer \"HTPDU_RED_A\"  Center (10,0,0)", Output);
             Assert.DoesNotContain("Exception", Output);
         }
