@@ -13,8 +13,9 @@ using Autodesk.AutoCAD.Geometry;
 namespace Acad.Host
 {
     /// <summary>
-    /// acad [plug-in.dll ...] &lt; input
-    /// Loads the plug-ins named in Support/acad.lsp (its NETLOAD lines) and on the command line, initializes them,
+    /// acad [drawing.dwg ...] [plug-in.dll ...] &lt; input
+    /// Opens the drawings named on the command line, as AutoCAD does,
+    /// loads the plug-ins named in Support/acad.lsp (its NETLOAD lines) and on the command line, initializes them,
     /// then reads standard input: a command name runs that command, the lines after it answer its prompts.
     /// At the end of the input it lists model space.
     /// </summary>
@@ -30,7 +31,20 @@ namespace Acad.Host
             if (File.Exists(lisp))
                 foreach (Match match in Regex.Matches(File.ReadAllText(lisp), "\\(command\\s+\"[_.]*NETLOAD\"\\s+(?:\\(strcat\\s+\\(vl-filename-directory\\s+\\(findfile\\s+\"acad\\.exe\"\\)\\)\\s+)?\"((?:[^\"\\\\]|\\\\.)*)\"", RegexOptions.IgnoreCase))
                     plugins.Add(Path.GetFullPath(Path.Combine(folder, Regex.Unescape(match.Groups[1].Value).Replace('\\', '/').TrimStart('/'))));
-            plugins.AddRange(args.Select(Path.GetFullPath));
+            plugins.AddRange(args.Where(arg => !arg.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase)).Select(Path.GetFullPath));
+
+            foreach (string drawing in args.Where(arg => arg.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase)).Select(Path.GetFullPath))
+            {
+                try
+                {
+                    Application.DocumentManager.Open(drawing);
+                    CommandLine.Out.WriteLine("OPEN " + drawing);
+                }
+                catch (Exception exception)
+                {
+                    CommandLine.Out.WriteLine("OPEN " + drawing + ": " + exception.Message);
+                }
+            }
 
             foreach (string plugin in plugins)
             {
