@@ -195,15 +195,28 @@ namespace Tests
             return AutoCAD;
         }
 
+        /// <summary>Two installs, listed newest first (the registry gives the older first), and drawn with their icons.</summary>
         [Fact]
         public void AutoCADInstallsAreListedFromTheRegistry()
         {
             AutoCAD2024();
-            AutoCADControl Control = new AutoCADControl(Program.MainForm);
-            DataGridView AutoCADS = Field<DataGridView>(Control, "DataGridViewAutoCADS");
-            Assert.Equal("Autodesk AutoCAD 2024 - English", AutoCADS.Rows[0].Cells[1].Value);
-            Assert.Equal(2018, AutoCADS.Rows[0].Cells[0].Tag);
-            Assert.True(Control.ButtonStart.Enabled);
+            string Older = Path.Combine(Folder, "AutoCAD 2016");
+            Directory.CreateDirectory(Path.Combine(Older, "Support"));
+            RegistryKey Key = Registry.LocalMachine.CreateSubKey(Uninstall + "Autodesk AutoCAD 2016 - English");
+            Key.SetValue("DisplayName", "Autodesk AutoCAD 2016 - English");
+            Key.SetValue("InstallLocation", Older + "/");
+            Key.SetValue("DisplayIcon", Path.Combine(Folder, "AutoCAD 2024", "acad.exe"));
+            try
+            {
+                AutoCADControl Control = new AutoCADControl(Program.MainForm);
+                DataGridView AutoCADS = Field<DataGridView>(Control, "DataGridViewAutoCADS");
+                Assert.Equal(new object[] { "Autodesk AutoCAD 2024 - English", "Autodesk AutoCAD 2016 - English" }, AutoCADS.Rows.Cast<DataGridViewRow>().Select(Row => Row.Cells[1].Value));
+                Assert.Equal(new object[] { 2018, 2013 }, AutoCADS.Rows.Cast<DataGridViewRow>().Select(Row => Row.Cells[0].Tag));
+                Assert.True(Control.ButtonStart.Enabled);
+                AutoCADS.Size = new System.Drawing.Size(273, 64);
+                AutoCADS.DrawToBitmap(new System.Drawing.Bitmap(273, 64), new System.Drawing.Rectangle(0, 0, 273, 64));
+            }
+            finally { Registry.LocalMachine.DeleteSubKeyTree(Uninstall + "Autodesk AutoCAD 2016 - English", false); }
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace BravaRix {
 
                                 if (DisplayIcon != null && InstallLocation != null && Directory.Exists(InstallLocation + "Support"))
                                 {
-                                    DataGridViewAutoCADS.Rows.Add(Icon.ExtractAssociatedIcon(DisplayIcon), DisplayName);
+                                    DataGridViewAutoCADS.Rows.Add(Icon.ExtractAssociatedIcon(DisplayIcon).ToBitmap(), DisplayName);
                                     // Row.Tag holds the product version used by the sort.
                                     // Cells[0].Tag holds the file version compared with each
                                     // drawing's DWG version at start. Cells[1].Tag holds the
@@ -111,10 +111,12 @@ namespace BravaRix {
 
                 if (DataGridViewAutoCADS.Rows.Count > 0)
                 {
-                    // Sorting goes through DataGridViewAutoCADSSortCompare on Row.Tag, so
-                    // descending order puts the highest version string first. That row becomes the
-                    // default shown when nothing is stored.
-                    DataGridViewAutoCADS.Sort(DataGridViewAutoCADS.Columns[0], ListSortDirection.Descending);
+                    // Sorted on Row.Tag as DataGridViewAutoCADSSortCompare compares it, with the
+                    // highest version string first. That row becomes the default shown when
+                    // nothing is stored.
+                    DataGridViewAutoCADS.Sort(Comparer<DataGridViewRow>.Create((Row1, Row2) => String.Compare(Row2.Tag.ToString(), Row1.Tag.ToString())));
+                    // Mono's grid sets no first displayed cell by itself: the top row is made the first.
+                    DataGridViewAutoCADS.FirstDisplayedCell = DataGridViewAutoCADS.Rows[0].Cells[0];
                     // "CurrentAutoCAD" stores the display name, not the path. A stored name that
                     // matches no row leaves the top row showing, and the registry value is left
                     // unchanged.
