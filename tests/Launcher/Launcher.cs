@@ -219,35 +219,65 @@ namespace Tests
             finally { Registry.LocalMachine.DeleteSubKeyTree(Uninstall + "Autodesk AutoCAD 2016 - English", false); }
         }
 
+        [System.Runtime.InteropServices.DllImport("libc")] private static extern int open(string Path, int Flags, int Mode);
+        [System.Runtime.InteropServices.DllImport("libc")] private static extern int dup(int Descriptor);
+        [System.Runtime.InteropServices.DllImport("libc")] private static extern int dup2(int Descriptor, int Target);
+        [System.Runtime.InteropServices.DllImport("libc")] private static extern int close(int Descriptor);
+
         /// <summary>
-        /// "Iniciar" with the last chosen install: the plug-in is written, then starting the empty acad.exe fails (reported,
-        /// the window stays hidden). The stand-in host put in its place loads ZenviTo through the written acad.lsp.
+        /// "Iniciar" with two of three drawings ticked: the plug-in is written and the stand-in host in the install starts
+        /// with the ticked drawings, opens them, loads ZenviTo through the written acad.lsp and runs the commands it reads
+        /// (from this process's standard input, here a file; its output, here another file). When it exits, the plug-in is
+        /// removed and the launcher window comes back.
         /// </summary>
         [Fact]
         public void StartWritesThePlugInThatAutoCADLoadsFromAcadLsp()
         {
             string AutoCAD = AutoCAD2024();
-            Program.RegistryKey.SetValue("CurrentAutoCAD", "Autodesk AutoCAD 2024 - English");
+            foreach (string Name in new[] { "acad.exe", "Autodesk.AutoCAD.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Name), Path.Combine(AutoCAD, Name), true);
+            string[] Drawings = { Path.Combine(Folder, "Planta.dwg"), Path.Combine(Folder, "Perfil.dwg"), Path.Combine(Folder, "Corte.dwg") };
+            foreach (string Drawing in Drawings)
+            {
+                File.WriteAllBytes(Drawing, System.Text.Encoding.ASCII.GetBytes("AC1027").Concat(new byte[64]).ToArray());
+                RegistryKey Key = Registry.CurrentUser.CreateSubKey(@"Software\GALDANEX\" + Drawing.Replace('/', '|'));
+                Key.SetValue("Location", Drawing);
+                Key.SetValue("Selected", (Drawing != Drawings[2]).ToString());
+            }
             Program.MainForm.Dispose();
             Program.MainForm = new MainForm();
             SignIn("ana@example.com", "clave");
             AutoCADControl Control = Field<AutoCADControl>(Program.MainForm, "AutoCADControl");
-            List<string> Dialogs = Answering(() => Call(Control, "ButtonStartClick", null, EventArgs.Empty));
-            Assert.StartsWith("Error: ", Assert.Single(Dialogs));
-            Assert.False(Program.MainForm.Visible);
-            foreach (string Name in Control.GALDANEXPluginsDlls) Assert.True(File.Exists(Path.Combine(AutoCAD, "Plugins", "GALDANEX", Name)), Name);
-            Assert.True(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle", "PackageContents.xml")));
-            Assert.False(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.zip")));
 
-            foreach (string Name in new[] { "acad.exe", "Autodesk.AutoCAD.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Name), Path.Combine(AutoCAD, Name), true);
-            Process Host = Process.Start(new ProcessStartInfo("mono", "acad.exe") { WorkingDirectory = AutoCAD, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            Host.StandardInput.Write("HTPDU_REDES_TRAZO\n0,0\n10,0\n\n");
-            Host.StandardInput.Close();
-            string Output = Host.StandardOutput.ReadToEnd();
-            Host.WaitForExit();
-            Assert.Contains("NETLOAD " + Path.Combine(AutoCAD, "Plugins", "GALDANEX", "ZenviTo.dll"), Output);
-            Assert.Contains("Line  21  layer \"GALDANEXTrazos\"  StartPoint (0,0,0)  EndPoint (10,0,0)", Output);
+            string Output = Path.Combine(Folder, "output.txt");
+            File.WriteAllText(Path.Combine(Folder, "input.txt"), "HTPDU_REDES_TRAZO\n0,0\n10,0\n\n");
+            int[] Saved = { dup(0), dup(1) }, Opened = { open(Path.Combine(Folder, "input.txt"), 0, 0), open(Output, 0x241, 420) };
+            List<string> Dialogs;
+            try
+            {
+                dup2(Opened[0], 0);
+                dup2(Opened[1], 1);
+                Dialogs = Answering(() => Call(Control, "ButtonStartClick", null, EventArgs.Empty));
+                Assert.False(Program.MainForm.Visible);
+                for (DateTime End = DateTime.Now.AddMinutes(1); !Program.MainForm.Visible && DateTime.Now < End; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            }
+            finally
+            {
+                dup2(Saved[0], 0);
+                dup2(Saved[1], 1);
+                foreach (int Descriptor in Saved.Concat(Opened)) close(Descriptor);
+            }
+            Assert.Empty(Dialogs);
+            Assert.True(Program.MainForm.Visible);
+            string Text = File.ReadAllText(Output);
+            Assert.Contains("OPEN " + Drawings[0], Text);
+            Assert.Contains("OPEN " + Drawings[1], Text);
+            Assert.DoesNotContain(Drawings[2], Text);
+            Assert.Contains("NETLOAD " + Path.Combine(AutoCAD, "Plugins", "GALDANEX", "ZenviTo.dll"), Text);
+            Assert.Contains("layer \"GALDANEXTrazos\"  StartPoint (0,0,0)  EndPoint (10,0,0)", Text);
+            Assert.False(Directory.Exists(Path.Combine(AutoCAD, "Plugins", "GALDANEX")));
+            Assert.False(Directory.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle")));
+            Assert.False(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.zip")));
         }
     }
 }

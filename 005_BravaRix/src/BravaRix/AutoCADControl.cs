@@ -412,8 +412,8 @@ namespace BravaRix {
 
         /// <summary>
         /// Warns about drawings newer than the chosen install, refuses to start if the plugin is
-        /// already loaded, deploys the plugin, and launches AutoCAD elevated. Cleanup happens when
-        /// the process exits.
+        /// already loaded, deploys the plugin, and launches AutoCAD elevated with the ticked drawings
+        /// it can open. Cleanup happens when the process exits.
         /// </summary>
         private void ButtonStartClick(object Object, EventArgs EventArgs)
         {
@@ -421,6 +421,8 @@ namespace BravaRix {
             {
                 String DisplayName = Convert.ToString(DataGridViewAutoCADS.Rows[DataGridViewAutoCADS.FirstDisplayedCell.RowIndex].Cells[1].Value);
                 String AutoCADPath = DataGridViewAutoCADS.Rows[DataGridViewAutoCADS.FirstDisplayedCell.RowIndex].Cells[1].Tag.ToString();
+                // The ticked drawings that the install can open, quoted for AutoCAD's command line.
+                String Drawings = String.Empty;
 
                 foreach (DataGridViewRow DataGridViewRow in DataGridViewFiles.Rows)
                 {
@@ -432,7 +434,9 @@ namespace BravaRix {
                         {
                             String Text = "El archivo \"" + Path.GetFileNameWithoutExtension(DataGridViewRow.Cells[ColumnName].ToolTipText) + "\" es incompatible con " + DataGridViewAutoCADS.Rows[DataGridViewAutoCADS.FirstDisplayedCell.RowIndex].Cells[1].ToolTipText + ", el archivo será ignorado al abrir." + Environment.NewLine + "¿Deseas continuar?";
                             if (MessageBox.Show(MainForm, Text, "Archivo Incompatible", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) != DialogResult.Yes) return;
+                            continue;
                         }
+                        Drawings += " \"" + (DataGridViewRow.Tag as DWGFile).Location + "\"";
                     }
                 }
 
@@ -517,14 +521,15 @@ namespace BravaRix {
 
                 Process Process = new Process();
                 Process.StartInfo.FileName = AutoCADPath + "acad.exe";
-                Process.StartInfo.Arguments = LanguagePack(DisplayName);
+                Process.StartInfo.Arguments = LanguagePack(DisplayName) + Drawings;
                 // UseShellExecute must be true for the "runas" verb to request elevation.
                 Process.StartInfo.UseShellExecute = true;
                 Process.StartInfo.Verb = "runas";
                 Process.EnableRaisingEvents = true;
                 // Removes both plugin copies after AutoCAD closes. It then reloads the file list,
                 // since files that were locked during the session are skipped, and shows the
-                // launcher again.
+                // launcher again, on the window's thread.
+                Process.SynchronizingObject = MainForm;
                 Process.Exited += new EventHandler((sender, e) => {
                     if (Directory.Exists(AutoCADPath + @"Plugins\GALDANEX")) Directory.Delete(AutoCADPath + @"Plugins\GALDANEX", true);
                     if (Directory.Exists(AutoCADPath + @"\..\ApplicationPlugins\GALDANEX.Bundle")) Directory.Delete(AutoCADPath + @"\..\ApplicationPlugins\GALDANEX.Bundle", true);
