@@ -1,4 +1,6 @@
-// Stand-in for the program's web services (sign-in, seats, profile, updates, crash reports): one small HTTP server on 127.0.0.1 with its own user list.
+// Stand-in for the program's web services (sign-in, seats, profile, updates, crash reports, quotations, project uploads,
+// detail drawings): one small HTTP server on 127.0.0.1 with its own user list. Quotation requests and project uploads are
+// kept as files in the folder "received" beside the user list; detail drawings (any path ending in .dwg) are a blank placeholder.
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -13,7 +15,8 @@ namespace WebServices
 {
     /// <summary>
     /// Usage: GALDANEXWebServices.exe PORT [users.json]. Answers /api/&lt;endpoint&gt; (the session
-    /// service), /apiv2/shtp/&lt;endpoint&gt; (crash reports), /avatars/&lt;file&gt; and / (the online probe).
+    /// service), /apiv2/shtp/&lt;endpoint&gt; (crash reports, quotations), /api/proyectos (project uploads),
+    /// /avatars/&lt;file&gt;, &lt;any path&gt;.dwg (detail drawings) and / (the online probe).
     /// The user list holds each account's password, seats, open sessions (machine codes) and profile;
     /// it is read on every request and every change is written back to it.
     /// </summary>
@@ -21,6 +24,7 @@ namespace WebServices
     {
         private static string DataFile;
         private static string AvatarFolder;
+        private static string ReceivedFolder;
         private static string Prefix;
         private static JObject Data;
 
@@ -30,6 +34,8 @@ namespace WebServices
             DataFile = Path.GetFullPath(Arguments.Length > 1 ? Arguments[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.json"));
             AvatarFolder = Path.Combine(Path.GetDirectoryName(DataFile), "avatars");
             Directory.CreateDirectory(AvatarFolder);
+            ReceivedFolder = Path.Combine(Path.GetDirectoryName(DataFile), "received");
+            Directory.CreateDirectory(ReceivedFolder);
             Prefix = "http://127.0.0.1:" + Port + "/";
 
             HttpListener Listener = new HttpListener();
@@ -58,6 +64,13 @@ namespace WebServices
                 return;
             }
             if (Path == "/") { Write(Context, "GALDANEX"); return; }
+            if (Path.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase))
+            {
+                // No drawing came with the project: every detail drawing is the blank placeholder.
+                byte[] Bytes = System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Blanco.dwg"));
+                Context.Response.OutputStream.Write(Bytes, 0, Bytes.Length);
+                return;
+            }
 
             byte[] Body;
             using (MemoryStream Stream = new MemoryStream()) { Context.Request.InputStream.CopyTo(Stream); Body = Stream.ToArray(); }
@@ -124,6 +137,15 @@ namespace WebServices
                 case "start_update_session":
                     bool Known = Users.Any(U => ((JArray)U["sessions"]).Any(S => (string)S == Code));
                     return Known ? new JObject { ["code"] = 200, [Endpoint] = true } : new JObject { ["code"] = 401, ["error"] = "Sesión no válida." };
+                case "quotations":
+                case "proyectos":
+                    // Kept as <endpoint>-<time>.json: the form's fields, or else the body as sent.
+                    JObject Fields = new JObject();
+                    foreach (string Key in Form.AllKeys) Fields[Key] = Form[Key];
+                    string Received = System.IO.Path.Combine(ReceivedFolder, Endpoint + "-" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".json");
+                    File.WriteAllText(Received, Form.Count > 0 ? Fields.ToString(Formatting.Indented) : Encoding.UTF8.GetString(Body));
+                    Console.WriteLine("Received " + Received);
+                    return new JObject { ["code"] = 200, ["success"] = true };
                 case "bugs":
                     // Crash reports are received and dropped.
                     return new JObject { ["code"] = 200, ["success"] = true };
