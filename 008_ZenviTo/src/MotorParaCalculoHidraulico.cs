@@ -195,7 +195,7 @@ namespace ZenviTo
                     this.DotacionPorPersona = Red.DotacionPorPersona;
                     this.CoeficienteDeSeguridadPoblacion = Red.CoeficienteDeSeguridad;
                     // The contribution is given as a percentage. Example: 75 becomes 0.75.
-                    this.AportacionPorPersona = Red.AportacionDeLongitudAcumulada / 100;
+                    this.AportacionPorPersona = Red.AportacionDeLongitudAcumulada / 100d;
 
                     #endregion
 
@@ -301,7 +301,7 @@ namespace ZenviTo
                     this.BGastoPuntualPluvialSimplificado = Red.UsarGastoPuntualPluvialSimplificado;
                     this.DotacionPorPersona = Red.DotacionPorPersona;
                     this.CoeficienteDeSeguridadPoblacion = Red.CoeficienteDeSeguridad;
-                    this.AportacionPorPersona = Red.AportacionDeLongitudAcumulada / 100;
+                    this.AportacionPorPersona = Red.AportacionDeLongitudAcumulada / 100d;
                     this.GastoMinimPorTramo = Red.GastoMinimoPorTramo;
                     this.RespetarCambiosDeUsuario = true;
 

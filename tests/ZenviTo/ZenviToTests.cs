@@ -131,6 +131,27 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void ElCalculoHidraulicoDeUnaRedPequeñaDaElTuboMenorConSuTirante()
+        {
+            CommandLine.NewDrawing();
+            Ejecutar("HTPDU_REDES_TRAZO\n0,0\n100,0\n200,0\n\nHTPDU_REDES_TRAZO\n100,50\n100,0\n\nHTPDU_REDES_RECONOCER\nall\n", ("TextBoxSufijoDeCapa", "A"));
+            var Red_ = global::ZenviTo.Aplicacion.Documentos.Single().Redes.Values.Single();
+            // The smallest pipe allowed is the PVC 200 (0.1902 m inside), at 5 ‰ or more.
+            Red_.ClaveDeDiametro = "PVCS1E200";
+            Red_.PendienteMinima = 5;
+            Ejecutar("HTPDU_CALCULO_HIDRAULICO\n" + Modelo().OfType<Circle>().First().Handle + "\n");
+
+            // The last reach carries the 1000 people: 1000 · 200 l/día · 80 % = 1.85 l/s, times Harmon's 3.8 and 1.5 of
+            // safety, 10.56 l/s. Full at 5 ‰ (n = 0.010) the pipe carries 26.4 l/s: a ratio of 0.40, a depth ratio of 0.44.
+            var Tramos = global::ZenviTo.MotorParaCalculoHidraulico.Calcular(Red_).Tramos;
+            Assert.All(Tramos, T => { Assert.Equal("PVCS1E200", T.ClaveDeDiametro); Assert.Equal(1, T.NumeroDeTubos); });
+            var Ultimo = Tramos.Single(T => T.PoblacionTotal == 1000);
+            Assert.Equal(10.56, Ultimo.GastoMaximoExtraordinario, 2);
+            Assert.Equal(0.40, Ultimo.RelacionDeGastoMaximo, 2);
+            Assert.Equal(0.44, Ultimo.RelacionDeTiranteMaximo, 2);
+        }
+
+        [Fact]
         public void ElGastoRacionalEsCiaEnHectareasYCeroSiFaltaUnFactor()
         {
             // 1 ha, C = 0.8, 100 mm/h: 2.778 * 1 * 0.8 * 100 / 1000 m³/s.
