@@ -96,7 +96,9 @@ namespace ZenviTo
             NumericUpDownGastoMinimoPorTramo = Disposicion.Fila(T, "Gasto mínimo por tramo (l/s)", Disposicion.Numero(Convert.ToDecimal(Red.GastoMinimoPorTramo), 0M, 10000M, 2));
             NumericUpDownVelocidadMinima = Disposicion.Fila(T, "Velocidad mínima (m/s)", Disposicion.Numero(Convert.ToDecimal(Red.VelocidadMinima), 0M, 100M, 2));
             NumericUpDownVelocidadMaxima = Disposicion.Fila(T, "Velocidad máxima (m/s)", Disposicion.Numero(Convert.ToDecimal(Red.VelocidadMaxima), 0M, 100M, 2));
-            ComboBoxDiametro = Disposicion.Fila(T, "Diámetro mínimo", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Clave" });
+            ComboBoxDiametro = Disposicion.Fila(T, "Diámetro mínimo", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true });
+            // Clave is a field, which DisplayMember can't show: each item is shown by its key.
+            ComboBoxDiametro.Format += (S, E) => E.Value = (E.ListItem as Catalogos.Diametro)?.Clave;
             foreach (var Diametro in Catalogos.Diametros.Values.Where(D => D.Material.UsarEnModuloZenviTo)) ComboBoxDiametro.Items.Add(Diametro);
             ComboBoxDiametro.SelectedItem = Catalogos.Diametros.TryGetValue(Red.ClaveDeDiametro, out var DiametroDeRed) ? DiametroDeRed : null;
             var ButtonCaracteristicasConstructivas = Disposicion.Fila(T, null, new Button { Text = "Características constructivas..." });
