@@ -791,10 +791,8 @@ namespace ZenviTo {
     [CommandMethod(HTPDU_COTIZACIONES)]
     public void HTPDU_COTIZACIONES_F() {
       var Documento = Documentos.Find(D => D.Equals(AcMgd::Application.DocumentManager.MdiActiveDocument));
-      // The answer is matched against "Red" and "Independiente" rather than the full option text,
-      // which relies on the prompt returning the keyword form of each option. Any other result
-      // falls through and does nothing.
-      var Resultado = Documento.IndicaPalabra("¿Que deseas realizar?", new string[] { "cotizar una Red", "cotización Independiente" }, "cotizar una Red");
+      // The prompt's keywords are the ones the switch below reads.
+      var Resultado = Documento.IndicaPalabra("¿Que deseas realizar?", new string[] { "Red", "Independiente" }, "Red");
       if (Resultado.Status != AcUndo::PromptStatus.OK) return;
       switch (Resultado.StringResult) {
         case "Red":
