@@ -18,7 +18,8 @@ namespace ZenviTo
 	{
 		#region ATRIBUTOS Y CONSTANTES
 
-		private const string WEB_SERVER = "https://planos.example/assets/dwgs/sanitario/";
+		// The address is a setting: the environment variable GALDANEX_DETALLES, or else the value here.
+		private static readonly string WEB_SERVER = Environment.GetEnvironmentVariable("GALDANEX_DETALLES") ?? "https://planos.example/assets/dwgs/sanitario/";
 
 		/// <summary>
 		/// Column indexes into each catalog row: the code, then the caption shown under the
