@@ -55,7 +55,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label3 = new Label();
 		label4 = new Label();
 		label5 = new Label();
-		DataGridViewRacionalAhora = new DataGridView();
+		DataGridViewRacionalAhora = new RejillaDeDatos();
 		Column1 = new DataGridViewTextBoxColumn();
 		Column2 = new DataGridViewTextBoxColumn();
 		Column3 = new DataGridViewButtonColumn();
@@ -85,7 +85,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label8 = new Label();
 		label9 = new Label();
 		label10 = new Label();
-		DataGridViewTR55Ahora = new DataGridView();
+		DataGridViewTR55Ahora = new RejillaDeDatos();
 		dataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn2 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn1 = new DataGridViewButtonColumn();
@@ -117,7 +117,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label13 = new Label();
 		label14 = new Label();
 		label15 = new Label();
-		DataGridViewVenTChowAhora = new DataGridView();
+		DataGridViewVenTChowAhora = new RejillaDeDatos();
 		dataGridViewTextBoxColumn10 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn11 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn7 = new DataGridViewButtonColumn();
@@ -148,7 +148,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label18 = new Label();
 		label19 = new Label();
 		label20 = new Label();
-		DataGridViewHUTAhora = new DataGridView();
+		DataGridViewHUTAhora = new RejillaDeDatos();
 		dataGridViewTextBoxColumn17 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn19 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn13 = new DataGridViewButtonColumn();
@@ -180,7 +180,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label23 = new Label();
 		label24 = new Label();
 		label25 = new Label();
-		DataGridViewRacionalAntes = new DataGridView();
+		DataGridViewRacionalAntes = new RejillaDeDatos();
 		dataGridViewTextBoxColumn25 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn28 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn19 = new DataGridViewButtonColumn();
@@ -210,7 +210,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label28 = new Label();
 		label29 = new Label();
 		label30 = new Label();
-		DataGridViewTR55Antes = new DataGridView();
+		DataGridViewTR55Antes = new RejillaDeDatos();
 		dataGridViewTextBoxColumn36 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn37 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn25 = new DataGridViewButtonColumn();
@@ -242,7 +242,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label33 = new Label();
 		label34 = new Label();
 		label35 = new Label();
-		DataGridViewVenTChowAntes = new DataGridView();
+		DataGridViewVenTChowAntes = new RejillaDeDatos();
 		dataGridViewTextBoxColumn46 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn47 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn31 = new DataGridViewButtonColumn();
@@ -273,7 +273,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
 		label38 = new Label();
 		label39 = new Label();
 		label40 = new Label();
-		DataGridViewHUTAntes = new DataGridView();
+		DataGridViewHUTAntes = new RejillaDeDatos();
 		dataGridViewTextBoxColumn56 = new DataGridViewTextBoxColumn();
 		dataGridViewTextBoxColumn57 = new DataGridViewTextBoxColumn();
 		dataGridViewButtonColumn37 = new DataGridViewButtonColumn();

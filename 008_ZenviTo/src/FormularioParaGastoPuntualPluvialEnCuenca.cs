@@ -153,7 +153,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label3;
     private Label label4;
     private Label label5;
-    private DataGridView DataGridViewRacionalAhora;
+    private RejillaDeDatos DataGridViewRacionalAhora;
     private TabPage TabPageTR55Ahora;
     private TableLayoutPanel tableLayoutPanel3;
     private TableLayoutPanel tableLayoutPanel7;
@@ -168,7 +168,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label8;
     private Label label9;
     private Label label10;
-    private DataGridView DataGridViewTR55Ahora;
+    private RejillaDeDatos DataGridViewTR55Ahora;
     private TabPage TabPageVenTChowAhora;
     private TableLayoutPanel tableLayoutPanel4;
     private TableLayoutPanel tableLayoutPanel8;
@@ -183,7 +183,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label13;
     private Label label14;
     private Label label15;
-    private DataGridView DataGridViewVenTChowAhora;
+    private RejillaDeDatos DataGridViewVenTChowAhora;
     private TabPage TabPageHUTAhora;
     private TableLayoutPanel tableLayoutPanel5;
     private TableLayoutPanel tableLayoutPanel9;
@@ -198,7 +198,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label18;
     private Label label19;
     private Label label20;
-    private DataGridView DataGridViewHUTAhora;
+    private RejillaDeDatos DataGridViewHUTAhora;
     private TabPage TabPageCondicionesAntes;
     private Label label41;
     private Label LabelCuencaOEstacion;
@@ -218,7 +218,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label23;
     private Label label24;
     private Label label25;
-    private DataGridView DataGridViewRacionalAntes;
+    private RejillaDeDatos DataGridViewRacionalAntes;
     private TabPage tabPage2;
     private TableLayoutPanel tableLayoutPanel12;
     private TableLayoutPanel tableLayoutPanel13;
@@ -233,7 +233,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label28;
     private Label label29;
     private Label label30;
-    private DataGridView DataGridViewTR55Antes;
+    private RejillaDeDatos DataGridViewTR55Antes;
     private TabPage tabPage3;
     private TableLayoutPanel tableLayoutPanel14;
     private TableLayoutPanel tableLayoutPanel15;
@@ -248,7 +248,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label33;
     private Label label34;
     private Label label35;
-    private DataGridView DataGridViewVenTChowAntes;
+    private RejillaDeDatos DataGridViewVenTChowAntes;
     private TabPage tabPage4;
     private TableLayoutPanel tableLayoutPanel16;
     private TableLayoutPanel tableLayoutPanel17;
@@ -263,7 +263,7 @@ internal partial class FormularioParaGastoPuntualPluvialEnCuenca : Form
     private Label label38;
     private Label label39;
     private Label label40;
-    private DataGridView DataGridViewHUTAntes;
+    private RejillaDeDatos DataGridViewHUTAntes;
     private DataGridViewTextBoxColumn Column1;
     private DataGridViewTextBoxColumn Column2;
     private DataGridViewButtonColumn Column3;

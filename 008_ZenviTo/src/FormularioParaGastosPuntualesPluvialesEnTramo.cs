@@ -625,7 +625,7 @@ namespace ZenviTo
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle11 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle12 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormularioParaGastosPuntualesPluvialesEnTramo));
-            this.DataGridView = new System.Windows.Forms.DataGridView();
+            this.DataGridView = new RejillaDeDatos();
             this.Column3 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.ColumnId = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnSeleccionar = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -1023,7 +1023,7 @@ namespace ZenviTo
 
         }
 
-        private DataGridView DataGridView;
+        private RejillaDeDatos DataGridView;
 
         private Button ButtonAgregar;
 

@@ -14,6 +14,14 @@ namespace ZenviTo
 
         protected override DataGridViewRowCollection CreateRowsInstance() => new Filas(this);
 
+        // Plain text and button columns (as a designer makes them) get the cells that keep the second rule.
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            if (e.Column.CellTemplate?.GetType() == typeof(DataGridViewTextBoxCell)) e.Column.CellTemplate = new CeldaDeTexto();
+            else if (e.Column.CellTemplate?.GetType() == typeof(DataGridViewButtonCell)) e.Column.CellTemplate = new CeldaDeBoton();
+            base.OnColumnAdded(e);
+        }
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             if (!AgregandoFila) base.OnCellValueChanged(e);
