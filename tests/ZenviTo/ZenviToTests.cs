@@ -131,6 +131,22 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void ThiessenDeUnaCuencaDeKmlEncuentraLasEstacionesQueCaenEnElla()
+        {
+            CommandLine.NewDrawing();
+            // A basin of about 5 x 3 km around Cuernavaca (18.9186°, -99.2342°) and Chapultepec (18.905°, -99.21°), two of
+            // the three sample stations of Morelos; Cuautla (-98.95°) lies 27 km east.
+            string Kml = Path.ChangeExtension(Path.GetTempFileName(), ".kml");
+            File.WriteAllText(Kml, "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>-99.25,18.9,0 -99.2,18.9,0 -99.2,18.93,0 -99.25,18.93,0 -99.25,18.9,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>");
+            Ejecutar("HTPDU_CUENCA_IMPORTAR_KML\nHTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("owner.fileNameComboBox", Kml), ("TextBoxSufijoDeCapa", "C1"),
+                ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
+            var Contorno = Modelo().OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1");
+            Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno.Handle + "\n" + Modelo().OfType<DBPoint>().First().Handle + "\n");
+            var Cuenca = global::ZenviTo.Aplicacion.Documentos.Single().Cuencas.Values.Single();
+            Assert.Equal(new[] { "Chapultepec", "Cuernavaca" }, Cuenca.AreasDeInfluencia.Values.Select(A => A.PoligonoDeThiessen.Estacion.Nombre).OrderBy(N => N));
+        }
+
+        [Fact]
         public void ElGastoRacionalEsCiaEnHectareasYCeroSiFaltaUnFactor()
         {
             // 1 ha, C = 0.8, 100 mm/h: 2.778 * 1 * 0.8 * 100 / 1000 m³/s.
@@ -139,8 +155,9 @@ namespace Tests.ZenviTo
         }
     }
 
-    /// <summary>The user at the drainage windows: a timer gives each window the text box values, reads it and accepts it; a
-    /// window without an accept button gets its first button (Yes, OK). Loaded into the host as a plug-in, it gives the layer
+    /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
+    /// list's item gets "True" or its text ticked), reads it and accepts it (its accept button, else its Aceptar); a
+    /// window without either gets its first button (Yes, OK). Loaded into the host as a plug-in, it gives the layer
     /// suffix "A" and writes each window's title and labels on the command line.</summary>
     public class Usuario : Autodesk.AutoCAD.Runtime.IExtensionApplication
     {
@@ -157,24 +174,35 @@ namespace Tests.ZenviTo
                 foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
                 {
                     Leer(Form.Text + ": " + string.Join(" ", Form.Controls.OfType<Label>().Select(L => L.Text)));
-                    if (Form.AcceptButton == null)
+                    var Aceptar = Form.AcceptButton ?? Todos(Form).OfType<Button>().FirstOrDefault(B => B.Text == "Aceptar");
+                    if (Aceptar == null)
                     {
                         var Boton = Form.Controls.OfType<Button>().FirstOrDefault();
                         Form.BeginInvoke(Boton == null ? (Action)Form.Close : Boton.PerformClick);
                         continue;
                     }
-                    foreach (var (Control, Texto) in Valores) if (Campo(Form, Control) is Control C) C.Text = Texto;
-                    Form.BeginInvoke((Action)Form.AcceptButton.PerformClick);
+                    foreach (var (Control, Texto) in Valores)
+                        if (Campo(Form, Control) is CheckBox Casilla) Casilla.Checked = bool.Parse(Texto);
+                        else if (Campo(Form, Control) is CheckedListBox Lista) Lista.SetItemChecked(Lista.FindStringExact(Texto), true);
+                        else if (Campo(Form, Control) is Control C) C.Text = Texto;
+                    Form.BeginInvoke((Action)Aceptar.PerformClick);
                 }
             };
             return Timer;
         }
 
+        static IEnumerable<Control> Todos(Control Control) => Control.Controls.Cast<Control>().SelectMany(C => Todos(C).Prepend(C));
+
+        /// <summary>A field of the window, or of a field of it ("owner.fileNameComboBox": a file dialog's name box).</summary>
         static object Campo(object Objeto, string Nombre)
         {
-            for (var T = Objeto.GetType(); T != null; T = T.BaseType)
-                if (T.GetField(Nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo F) return F.GetValue(Objeto);
-            return null;
+            foreach (string Parte in Nombre.Split('.'))
+            {
+                var T = Objeto?.GetType();
+                while (T != null && T.GetField(Parte, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) T = T.BaseType;
+                Objeto = T?.GetField(Parte, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(Objeto);
+            }
+            return Objeto;
         }
     }
 }
