@@ -99,7 +99,7 @@ namespace ZenviTo
             var T = Disposicion.Tabla(this, 760, 420);
             T.SuspendLayout();
             DataGridViewTramos = new DataGridView { AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, Height = 320 };
-            foreach (var Encabezado in new[] { "Tramo", "Diámetro", "Cota clave inicial", "Cota clave final", "Pendiente (‰)", "Gasto (m³/s)", "Velocidad (m/s)", "Llenado (%)" })
+            foreach (var Encabezado in new[] { "Tramo", "Diámetro", "Cota clave inicial", "Cota clave final", "Pendiente (‰)", "Gasto (l/s)", "Velocidad (m/s)", "Llenado (%)" })
                 DataGridViewTramos.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = Encabezado, SortMode = DataGridViewColumnSortMode.NotSortable });
             foreach (int Columna in new[] { ColumnaTramo, ColumnaPendiente, ColumnaGasto, ColumnaVelocidad, ColumnaLlenado })
             {
