@@ -1829,12 +1829,11 @@ namespace ZenviTo
 
             Red Red = Tramos.First().Red;
 
-            // The flag is forced on while the form runs its calculation engine (flows, ratios and
-            // fill of the reaches as they stand), then restored, so the network's own setting is
-            // unchanged afterwards.
+            // The flag is forced on while the form builds its calculation engine, then restored,
+            // so the network's own setting is unchanged afterwards.
             bool UsarCambiosDeUsuario = Red.UsarCambiosDeUsuario;
             Red.UsarCambiosDeUsuario = true;
-            FormularioParaPerfilHidraulico FormularioParaPerfilHidraulico = new FormularioParaPerfilHidraulico(MotorParaCalculoHidraulico.Calcular(Red), Tramos);
+            FormularioParaPerfilHidraulico FormularioParaPerfilHidraulico = new FormularioParaPerfilHidraulico(new MotorParaCalculoHidraulico.DrenajeUrbano(Red), Tramos);
             Red.UsarCambiosDeUsuario = UsarCambiosDeUsuario;
 
             if (FormularioParaPerfilHidraulico.ShowDialog() != DialogResult.OK) return;

@@ -118,12 +118,14 @@ namespace Tests.ZenviTo
             // The smallest pipe allowed is the PVC 200 (0.1902 m inside), at 5 ‰ or more.
             Red_.ClaveDeDiametro = "PVCS1E200";
             Red_.PendienteMinima = 5;
-            Ejecutar("HTPDU_CALCULO_HIDRAULICO\n" + Modelo().OfType<Circle>().First().Handle + "\n");
+            var Pozo = Modelo().OfType<Circle>().First().Handle;
+            // The calculation asks for the flow direction first.
+            Ejecutar("HTPDU_TRAMOS_SENTIDO_DE_FLUJO\n" + Pozo + "\nHTPDU_CALCULO_HIDRAULICO\n" + Pozo + "\n");
+            Assert.All(Red_.Tramos, T => { Assert.Equal("PVCS1E200", T.ClaveDeDiametro); Assert.Equal(1, T.NumeroDeTubos); });
 
             // The last reach carries the 1000 people: 1000 · 200 l/día · 80 % = 1.85 l/s, times Harmon's 3.8 and 1.5 of
             // safety, 10.56 l/s. Full at 5 ‰ (n = 0.010) the pipe carries 26.4 l/s: a ratio of 0.40, a depth ratio of 0.44.
             var Tramos = global::ZenviTo.MotorParaCalculoHidraulico.Calcular(Red_).Tramos;
-            Assert.All(Tramos, T => { Assert.Equal("PVCS1E200", T.ClaveDeDiametro); Assert.Equal(1, T.NumeroDeTubos); });
             var Ultimo = Tramos.Single(T => T.PoblacionTotal == 1000);
             Assert.Equal(10.56, Ultimo.GastoMaximoExtraordinario, 2);
             Assert.Equal(0.40, Ultimo.RelacionDeGastoMaximo, 2);

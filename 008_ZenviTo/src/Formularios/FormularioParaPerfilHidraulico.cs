@@ -29,6 +29,8 @@ namespace ZenviTo
         internal FormularioParaPerfilHidraulico(MotorParaCalculoHidraulico.DrenajeUrbano DrenajeUrbano, List<ZenviTo.Tramo> Tramos)
         {
             this.DrenajeUrbano = DrenajeUrbano;
+            // The engine calculates the network as it stands (the caller respects the user's changes meanwhile).
+            DrenajeUrbano.IniciarCalculoGeneral();
             InitializeComponent();
             // Only the engine tramos of the selection are listed, in the order of the selection.
             foreach (var Tramo in Tramos)
