@@ -1,5 +1,6 @@
 // Part of the stand-in for the AutoCAD .NET API (AutoCAD can't be had here): the few AutoCAD commands that the parts run themselves.
 using System;
+using System.IO;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
@@ -20,6 +21,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
                     return true;
                 case "FILLET":
                     Fillet();
+                    return true;
+                case "INSERT":
+                    Insert();
                     return true;
             }
             return false;
@@ -69,6 +73,42 @@ namespace Autodesk.AutoCAD.ApplicationServices
                     modelSpace.AppendEntity(arc);
                     transaction.AddNewlyCreatedDBObject(arc, true);
                 }
+                transaction.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Inserts a block, or a drawing file (".dwg" may be left out) as a block named after the file, at a point with a scale
+        /// and a rotation. A file's contents can't be decoded here: its block is empty, as ReadDwgFile makes it.
+        /// </summary>
+        private static void Insert()
+        {
+            var document = Core.Application.DocumentManager.MdiActiveDocument;
+            var editor = document.Editor;
+            var name = editor.GetString(new PromptStringOptions("\nEnter block name") { AllowSpaces = true });
+            if (name.Status != PromptStatus.OK) return;
+            string file = File.Exists(name.StringResult) ? name.StringResult : name.StringResult + ".dwg";
+            string block = File.Exists(file) ? Path.GetFileNameWithoutExtension(file) : name.StringResult;
+            var database = document.Database;
+            using (var transaction = database.TransactionManager.StartTransaction())
+            {
+                var blockTable = (BlockTable)transaction.GetObject(database.BlockTableId, OpenMode.ForWrite);
+                if (!blockTable.Has(block))
+                {
+                    if (!File.Exists(file)) { CommandLine.WriteMessage("\nBlock \"" + block + "\" not found.\n"); return; }
+                    blockTable.Add(new BlockTableRecord { Name = block });
+                }
+                var point = editor.GetPoint(new PromptPointOptions("\nSpecify insertion point"));
+                if (point.Status != PromptStatus.OK) return;
+                var scale = editor.GetDouble(new PromptDoubleOptions("\nEnter scale factor") { DefaultValue = 1, AllowZero = false });
+                if (scale.Status != PromptStatus.OK) return;
+                var rotation = editor.GetAngle(new PromptAngleOptions("\nSpecify rotation angle") { DefaultValue = 0 });
+                if (rotation.Status != PromptStatus.OK) return;
+                var reference = new BlockReference(point.Value, blockTable[block]) { ScaleFactors = new Scale3d(scale.Value), Rotation = rotation.Value };
+                reference.SetDatabaseDefaults(database);
+                var modelSpace = (BlockTableRecord)transaction.GetObject(database.CurrentSpaceId, OpenMode.ForWrite);
+                modelSpace.AppendEntity(reference);
+                transaction.AddNewlyCreatedDBObject(reference, true);
                 transaction.Commit();
             }
         }
