@@ -131,6 +131,26 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void ElGastoHabitacionalAgregadoGuardaLoQueSeEscribeYDaSuGasto()
+        {
+            Red();
+            var Tramo = global::ZenviTo.Aplicacion.Documentos.Single().Tramos.Values.First();
+            using (var Formulario = new global::ZenviTo.FormularioParaGastoPuntualSanitario(new global::ZenviTo.FormularioParaGastosPuntualesSanitarios.GastoPuntualSanitario(Tramo, "GPS-1")))
+            {
+                Formulario.Show();
+                ((Button)Usuario.Campo(Formulario, "ButtonAgregarGastoHabitacional")).PerformClick();
+                // Each value written raises CellValueChanged, whose handler writes the cell again: under Mono a plain grid loops.
+                var Fila = ((DataGridView)Usuario.Campo(Formulario, "DataGridViewGastosHabitacionales")).Rows[0];
+                Fila.Cells[1].Value = "1000";
+                Fila.Cells[2].Value = "200";
+                Fila.Cells[3].Value = "80";
+                Assert.Equal(1000, Fila.Cells[1].Value);
+                // 1000 · 200 l/día · 80 %, times Harmon's 3.8 and 1.5 of safety.
+                Assert.Equal("10.556", Fila.Cells[5].Value);
+            }
+        }
+
+        [Fact]
         public void ElGastoRacionalEsCiaEnHectareasYCeroSiFaltaUnFactor()
         {
             // 1 ha, C = 0.8, 100 mm/h: 2.778 * 1 * 0.8 * 100 / 1000 m³/s.
@@ -170,7 +190,7 @@ namespace Tests.ZenviTo
             return Timer;
         }
 
-        static object Campo(object Objeto, string Nombre)
+        internal static object Campo(object Objeto, string Nombre)
         {
             for (var T = Objeto.GetType(); T != null; T = T.BaseType)
                 if (T.GetField(Nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo F) return F.GetValue(Objeto);
