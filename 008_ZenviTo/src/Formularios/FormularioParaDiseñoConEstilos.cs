@@ -158,7 +158,7 @@ namespace ZenviTo
         /// </summary>
         protected virtual void AplicarCambios()
         {
-            foreach (var E in EstilosAModificar) E.Item1?.Actualizar(E.Item2.Visible, E.Item2.Color, E.Item2.Transparencia);
+            foreach (var E in EstilosAModificar) E.Item1?.Actualizar(E.Item2.Visible, E.Item2.Color, E.Item2.Transparencia, E.Item1.TipoDeLinea.ObjectId, E.Item1.GrosorDeLinea);
             foreach (var E in EstilosDeTextoAModificar) E.Item1?.Actualizar(E.Item2.Tag as Font);
         }
 
