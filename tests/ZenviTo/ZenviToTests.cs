@@ -56,6 +56,22 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void ConfigurarConservandoCambiosDeUsuarioLlevaElRadioNuevoALosPozosQueElUsuarioNoCambio()
+        {
+            Red();
+            Func<Circle[]> Pozos = () => Modelo().OfType<Circle>().OrderBy(C => C.Center.X + C.Center.Y).ToArray();
+            // The user paints the first manhole by hand.
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                ((Circle)tr.GetObject(Pozos()[0].ObjectId, OpenMode.ForWrite)).ColorIndex = 3;
+                tr.Commit();
+            }
+            Ejecutar("HTPDU_REDES_CONFIGURAR\n" + Pozos()[1].Handle + "\n", ("NumericUpDownRadioDeLosPozos", "5"), ("CheckBoxConservarCambiosDeUsuario", "True"));
+            Assert.Equal(new[] { 3.0, 5, 5 }, Pozos().Select(C => C.Radius));
+            Assert.Equal(3, Pozos()[0].ColorIndex);
+        }
+
+        [Fact]
         public void EliminarBorraLaRedEntera()
         {
             Red();
