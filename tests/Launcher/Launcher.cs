@@ -165,21 +165,28 @@ namespace Tests
             Assert.Empty(Account("ana@example.com")["sessions"]);
         }
 
+        /// <summary>Two drawings added, listed newest first by their date (its text would put January before December) when added and when loaded; one removed.</summary>
         [Fact]
-        public void RecentDrawingIsAddedThenRemoved()
+        public void RecentDrawingsAreListedNewestFirstThenRemoved()
         {
-            string Drawing = Path.Combine(Folder, "Planta.dwg");
-            File.WriteAllBytes(Drawing, System.Text.Encoding.ASCII.GetBytes("AC1027").Concat(new byte[64]).ToArray());
+            string Drawing = Path.Combine(Folder, "Planta.dwg"), Older = Path.Combine(Folder, "Perfil.dwg");
+            foreach (string Name in new[] { Older, Drawing })
+                File.WriteAllBytes(Name, System.Text.Encoding.ASCII.GetBytes("AC1027").Concat(new byte[64]).ToArray());
+            File.SetLastWriteTime(Older, new DateTime(2026, 1, 15));
+            File.SetLastWriteTime(Drawing, new DateTime(2026, 12, 10));
             AutoCADControl Control = Field<AutoCADControl>(Program.MainForm, "AutoCADControl");
             DataGridView Files = Field<DataGridView>(Control, "DataGridViewFiles");
+            Answering(() => Call(Control, "ButtonAddFileClick", null, EventArgs.Empty), DialogResult.OK, Older);
             Answering(() => Call(Control, "ButtonAddFileClick", null, EventArgs.Empty), DialogResult.OK, Drawing);
-            Assert.Equal("Planta", Files.Rows[0].Cells[2].Value);
+            Assert.Equal(new object[] { "Planta", "Perfil" }, Files.Rows.Cast<DataGridViewRow>().Select(Row => Row.Cells[2].Value));
             Assert.Equal(2013, Files.Rows[0].Cells[1].Tag);
-            Assert.Single(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
+            Assert.Equal(2, Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames().Length);
+            Call(Control, "LoadFiles");
+            Assert.Equal(new object[] { "Planta", "Perfil" }, Files.Rows.Cast<DataGridViewRow>().Select(Row => Row.Cells[2].Value));
 
             Answering(() => Call(Control, "DataGridViewFilesCellMouseClick", null, new DataGridViewCellMouseEventArgs(4, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))), DialogResult.Yes);
-            Assert.Equal(0, Files.Rows.Count);
-            Assert.Empty(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
+            Assert.Equal("Perfil", Assert.Single(Files.Rows.Cast<DataGridViewRow>()).Cells[2].Value);
+            Assert.Single(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
         }
 
         /// <summary>Registers an AutoCAD 2024 install as its uninstall entry gives it; its acad.exe is an empty file.</summary>

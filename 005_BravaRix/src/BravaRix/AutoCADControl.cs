@@ -23,6 +23,7 @@ namespace BravaRix {
         private const int ColumnName = 2;
         private const int ColumnDateTime = 3;
         private const int ColumnDelete = 4;
+        private static readonly Comparer<DataGridViewRow> NewestFirst = Comparer<DataGridViewRow>.Create((Row1, Row2) => ((DateTime)Row2.Cells[ColumnDateTime].Value).CompareTo(Row1.Cells[ColumnDateTime].Value));
         private MainForm MainForm;
         private DataGridView DataGridViewFiles;
         private DataGridViewCheckBoxColumn DataGridViewFilesColumnSelection;
@@ -204,9 +205,8 @@ namespace BravaRix {
 
                     if (DataGridViewFiles.Rows.Count > 0)
                     {
-                        // Newest drawings first. The DateTime column holds DateTime values, so
-                        // this sorts chronologically rather than by text.
-                        DataGridViewFiles.Sort(DataGridViewFiles.Columns[ColumnDateTime], ListSortDirection.Descending);
+                        // Newest drawings first, compared on the DateTime values (Mono's grid would compare their text).
+                        DataGridViewFiles.Sort(NewestFirst);
                         LabelSelectedFiles.Text = DataGridViewSelectedFiles() + " Archivo(s) Seleccionado(s)";
                     }
                 }
@@ -405,7 +405,7 @@ namespace BravaRix {
                     }
                 }
 
-                DataGridViewFiles.Sort(DataGridViewFiles.Columns[ColumnDateTime], ListSortDirection.Descending);
+                DataGridViewFiles.Sort(NewestFirst);
                 LabelSelectedFiles.Text = DataGridViewSelectedFiles() + " Archivo(s) Seleccionado(s)";
             }
         }
