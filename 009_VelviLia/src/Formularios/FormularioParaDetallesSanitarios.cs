@@ -22,8 +22,8 @@ namespace VelviLia.Formularios
     /// </summary>
     internal class FormularioParaDetallesSanitarios : Form
     {
-        // The address is a setting: the environment variable GALDANEX_DETALLES, or else the value here.
-        private static readonly string WEB_SERVER = Environment.GetEnvironmentVariable("GALDANEX_DETALLES") ?? "https://downloads.example/assets/dwgs/presurizados/";
+        // The address is a setting: the environment variable GALDANEX_DETALLES_PRESURIZADOS, or else the value here.
+        private static readonly string WEB_SERVER = Environment.GetEnvironmentVariable("GALDANEX_DETALLES_PRESURIZADOS") ?? "https://downloads.example/assets/dwgs/presurizados/";
         /// <summary>
         /// Index of the key column in every catalogue row.
         /// </summary>
