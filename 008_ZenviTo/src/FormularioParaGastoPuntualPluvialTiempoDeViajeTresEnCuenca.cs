@@ -29,7 +29,7 @@ namespace ZenviTo
         private GroupBox GroupBox;
         private Button ButtonAceptar;
         private Button ButtonCancelar;
-        private DataGridView DataGridView;
+        private RejillaDeDatos DataGridView;
         private Button ButtonAgregar;
         private Label Label;
         private TableLayoutPanel tableLayoutPanel1;
@@ -116,7 +116,7 @@ namespace ZenviTo
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormularioParaGastoPuntualPluvialTiempoDeViajeTresEnCuenca));
             this.GroupBox = new GroupBox();
             this.tableLayoutPanel1 = new TableLayoutPanel();
-            this.DataGridView = new DataGridView();
+            this.DataGridView = new RejillaDeDatos();
             this.Label = new Label();
             this.ButtonAceptar = new Button();
             this.ButtonCancelar = new Button();

@@ -20,7 +20,7 @@ namespace ZenviTo
 		private GroupBox GroupBox;
 		private Button ButtonAceptar;
 		private Button ButtonCancelar;
-		private DataGridView DataGridView;
+		private RejillaDeDatos DataGridView;
 		private Button ButtonAgregar;
 		private Label Label;
 		private TableLayoutPanel tableLayoutPanel1;
@@ -329,7 +329,7 @@ namespace ZenviTo
 			var resources = new System.ComponentModel.ComponentResourceManager(typeof(FormularioParaGastoPuntualPluvialTiempoDeViajeTresEnTramo));
 			GroupBox = new GroupBox();
 			tableLayoutPanel1 = new TableLayoutPanel();
-			DataGridView = new DataGridView();
+			DataGridView = new RejillaDeDatos();
 			Label = new Label();
 			ButtonAceptar = new Button();
 			ButtonCancelar = new Button();

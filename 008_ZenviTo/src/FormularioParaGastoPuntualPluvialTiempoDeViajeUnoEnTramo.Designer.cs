@@ -19,7 +19,7 @@ namespace ZenviTo
             ButtonAceptar = new Button();
             GroupBox = new GroupBox();
             tableLayoutPanel1 = new TableLayoutPanel();
-            DataGridView = new DataGridView();
+            DataGridView = new RejillaDeDatos();
             label1 = new Label();
             CheckBoxKerbyHathaway = new CheckBox();
             CheckBoxFederalAviationAgency = new CheckBox();
@@ -308,7 +308,7 @@ namespace ZenviTo
         private Button ButtonAceptar;
         private GroupBox GroupBox;
         private TableLayoutPanel tableLayoutPanel1;
-        private DataGridView DataGridView;
+        private RejillaDeDatos DataGridView;
         private Label label1;
         private CheckBox CheckBoxKerbyHathaway;
         private CheckBox CheckBoxFederalAviationAgency;

@@ -22,6 +22,11 @@ namespace ZenviTo
             base.OnColumnAdded(e);
         }
 
+        // Mono takes the cell to move to before it ends the edit, and a handler that rebuilds the rows on that edit's
+        // CellValueChanged leaves it a cell of a removed row: the edit ends first, so the cell comes from the rows as they are.
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) =>
+            (CurrentCellAddress == new System.Drawing.Point(columnIndex, rowIndex) || EndEdit()) && base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             if (!AgregandoFila) base.OnCellValueChanged(e);
