@@ -120,12 +120,11 @@ namespace ZenviTo
 
 				case ColumnaNumeroDeRugosidad:
 					{
-						// Roughness is also capped at 1.0. It is stored with "F" (two decimals),
-						// so an entry such as 0.013 shows as 0.01 after the edit even though rows
-						// loaded from the surface show three decimals.
+						// Roughness is also capped at 1.0, and kept with three decimals (0.013), as
+						// rows loaded from the surface show it.
 						if (Double.TryParse(Convert.ToString(DataGridViewRow.Cells[3].Value), out double Valor) && Valor > 0.0 && Valor <= 1.0)
 						{
-							DataGridViewRow.Cells[3].Tag = DataGridViewRow.Cells[3].Value = Valor.ToString("F");
+							DataGridViewRow.Cells[3].Tag = DataGridViewRow.Cells[3].Value = Valor.ToString("N3");
 						}
 						else
 						{

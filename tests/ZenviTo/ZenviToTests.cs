@@ -17,7 +17,7 @@ namespace Tests.ZenviTo
 
         /// <summary>Runs typed input (commands and their answers) as the host does, each window answered by Usuario with the
         /// given text box values.</summary>
-        static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
+        internal static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
         {
             CommandLine.Out = new StringWriter();
             CommandLine.In = new StringReader(Entrada);
@@ -27,7 +27,7 @@ namespace Tests.ZenviTo
             finally { Timer.Stop(); }
         }
 
-        static List<Entity> Modelo()
+        internal static List<Entity> Modelo()
         {
             var db = HostApplicationServices.WorkingDatabase;
             using (var tr = db.TransactionManager.StartTransaction())
