@@ -11,7 +11,8 @@ namespace Tests.ZenviTo
 {
     public class GastoPluvialTests
     {
-        static GastoPluvialTests() { CommandLine.Load(typeof(global::ZenviTo.Aplicacion).Assembly); }
+        // ZenviToTests loads the plug-in into the host once.
+        static GastoPluvialTests() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ZenviToTests).TypeHandle); }
 
         /// <summary>Types the text in a cell of the grid as a user does (each key through the cell's editor) and presses Tab.</summary>
         static void Escribir(DataGridView Rejilla, int Columna, string Texto)
