@@ -382,13 +382,12 @@ namespace ZenviTo
                 return true;
             }
             /// <summary>
-            /// Keyword prompt for where to add a row. Its cases are "Inicio" and "Final", not the
-            /// offered "al Inicio" and "al Final".
+            /// Keyword prompt for where to add a row; it offers the keywords its cases read.
             /// </summary>
             internal static void ModificarGeometriaAgregarHilera(Documento Documento)
             {
                 Cursor.Position = new Point(Screen.PrimaryScreen.Bounds.Width / 2, Screen.PrimaryScreen.Bounds.Height / 2);
-                var ResultadoQueDeseaRealizar = Documento.IndicaPalabra("¿En que posición deseas agregar la Hilera?", new[] { "al Inicio", "Restaurar", "al Final" }, "al Final");
+                var ResultadoQueDeseaRealizar = Documento.IndicaPalabra("¿En que posición deseas agregar la Hilera?", new[] { "Inicio", "Restaurar", "Final" }, "Final");
                 if (ResultadoQueDeseaRealizar.Status == PromptStatus.OK)
                 {
                     switch (ResultadoQueDeseaRealizar.StringResult)
