@@ -457,7 +457,7 @@ namespace ZenviTo
 			this.GroupBox = new System.Windows.Forms.GroupBox();
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.ButtonAgregar = new System.Windows.Forms.Button();
-			this.DataGridView = new System.Windows.Forms.DataGridView();
+			this.DataGridView = new RejillaDeDatos();
 			this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.Column3 = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -780,7 +780,7 @@ namespace ZenviTo
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.NumericUpDown NumericUpDownTiempoDeRetencion;
 		private System.Windows.Forms.NumericUpDown NumericUpDownGastoDeSalida;
-		private System.Windows.Forms.DataGridView DataGridView;
+		private RejillaDeDatos DataGridView;
 		private System.Windows.Forms.DataVisualization.Charting.Chart Chart;
 		private System.Windows.Forms.Button ButtonAgregar;
 		private DataGridViewTextBoxColumn Column1;
