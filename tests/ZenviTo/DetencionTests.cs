@@ -12,16 +12,6 @@ namespace Tests.ZenviTo
     {
         static DetencionTests() { CommandLine.Load(typeof(Aplicacion).Assembly); }
 
-        static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
-        {
-            CommandLine.Out = new StringWriter();
-            CommandLine.In = new StringReader(Entrada);
-            var Timer = Usuario.Atender(Texto => { }, Valores);
-            Timer.Start();
-            try { for (string Linea; (Linea = CommandLine.In.ReadLine()) != null;) CommandLine.Execute(Linea); }
-            finally { Timer.Stop(); }
-        }
-
         [Fact]
         public void ElVolumenDeUnaCuencaDaSuSistemaDeRegulacionYEsteCreceUnaHilera()
         {
@@ -29,17 +19,10 @@ namespace Tests.ZenviTo
             CommandLine.NewDrawing();
             string Kml = Path.ChangeExtension(Path.GetTempFileName(), ".kml");
             File.WriteAllText(Kml, "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>-99.25,18.9,0 -99.2,18.9,0 -99.2,18.93,0 -99.25,18.93,0 -99.25,18.9,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>");
-            Ejecutar("HTPDU_CUENCA_IMPORTAR_KML\nHTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("owner.fileNameComboBox", Kml), ("TextBoxSufijoDeCapa", "C1"),
+            ZenviToTests.Ejecutar("HTPDU_CUENCA_IMPORTAR_KML\nHTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("owner.fileNameComboBox", Kml), ("TextBoxSufijoDeCapa", "C1"),
                 ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
-            var db = HostApplicationServices.WorkingDatabase;
-            Handle Contorno, Estacion;
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var Modelo = ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead)).Cast<ObjectId>().Select(x => tr.GetObject(x, OpenMode.ForRead)).ToList();
-                Contorno = Modelo.OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1").Handle;
-                Estacion = Modelo.OfType<DBPoint>().First().Handle;
-            }
-            Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno + "\n" + Estacion + "\n");
+            var Contorno = ZenviToTests.Modelo().OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1").Handle;
+            ZenviToTests.Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno + "\n" + ZenviToTests.Modelo().OfType<DBPoint>().First().Handle + "\n");
             var Cuenca = Aplicacion.Documentos.Single().Cuencas.Values.Single();
 
             // Its storm point flow, as the point-flow window keeps it: 1 ha, C 0.6, a channel travel time of 5.95 min.
@@ -51,13 +34,13 @@ namespace Tests.ZenviTo
 
             // Rational flow 2.778 · 0.6 · 196.22 mm/h · 1 ha = 0.32706 m³/s. The volumetric method (MAPAS 2015) sums a triangle
             // rising and falling over 5.95 min minute by minute: 0.32706 · 60 · (0+1+…+5 + 5.9+4.9+…+0.9) / 5.95 = 116.75 m³.
-            Ejecutar("HTPDU_RETENCION_DETENCION_CALCULAR_VOLUMEN\n" + Contorno + "\nHTPDU_RETENCION_DETENCION_PRE_DISEÑO\n" + Contorno + "\n0,0\n", ("TextBoxSufijoDeCapa", "S1"));
+            ZenviToTests.Ejecutar("HTPDU_RETENCION_DETENCION_CALCULAR_VOLUMEN\n" + Contorno + "\nHTPDU_RETENCION_DETENCION_PRE_DISEÑO\n" + Contorno + "\n0,0\n", ("TextBoxSufijoDeCapa", "S1"));
             Assert.Equal(116.75, Cuenca.GastoPuntualPluvial.VolumenDeRegulacion, 2);
             var Sistema = Cuenca.GastoPuntualPluvial.SistemaDeRegulacion;
             Assert.Single(Sistema.Hileras);
 
             // A row of 3 chambers added at the end of the system.
-            Ejecutar("HTPDU_HERRAMIENTAS_DE_DISEÑO_MODIFICAR_AGREGAR_HILERA\nFinal\n" + Sistema.Hileras.Values.First().TapaSuperior.Handle + "\n3\n");
+            ZenviToTests.Ejecutar("HTPDU_HERRAMIENTAS_DE_DISEÑO_MODIFICAR_AGREGAR_HILERA\nFinal\n" + Sistema.Hileras.Values.First().TapaSuperior.Handle + "\n3\n");
             Assert.Equal(3, Sistema.Hileras.Values.Last().NoDeCamaras);
         }
     }
