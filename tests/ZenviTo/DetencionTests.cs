@@ -10,19 +10,13 @@ namespace Tests.ZenviTo
 {
     public class DetencionTests
     {
-        static DetencionTests() { CommandLine.Load(typeof(Aplicacion).Assembly); }
+        // ZenviToTests loads the plug-in into the host once.
+        static DetencionTests() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ZenviToTests).TypeHandle); }
 
         [Fact]
         public void ElVolumenDeUnaCuencaDaSuSistemaDeRegulacionYEsteCreceUnaHilera()
         {
-            // A basin near Cuernavaca linked by Thiessen to the sample stations of Morelos.
-            CommandLine.NewDrawing();
-            string Kml = Path.ChangeExtension(Path.GetTempFileName(), ".kml");
-            File.WriteAllText(Kml, "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>-99.25,18.9,0 -99.2,18.9,0 -99.2,18.93,0 -99.25,18.93,0 -99.25,18.9,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>");
-            ZenviToTests.Ejecutar("HTPDU_CUENCA_IMPORTAR_KML\nHTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("owner.fileNameComboBox", Kml), ("TextBoxSufijoDeCapa", "C1"),
-                ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
-            var Contorno = ZenviToTests.Modelo().OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1").Handle;
-            ZenviToTests.Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno + "\n" + ZenviToTests.Modelo().OfType<DBPoint>().First().Handle + "\n");
+            var Contorno = ZenviToTests.CuencaConThiessen().Handle;
             var Cuenca = Aplicacion.Documentos.Single().Cuencas.Values.Single();
 
             // Its storm point flow, as the point-flow window keeps it: 1 ha, C 0.6, a channel travel time of 5.95 min.

@@ -33,13 +33,7 @@ namespace Tests.ZenviTo
         [Fact]
         public void ElGastoPuntualDeUnaCuencaConTiempoDeViajeSeAceptaYSeGuarda()
         {
-            CommandLine.NewDrawing();
-            string Kml = Path.ChangeExtension(Path.GetTempFileName(), ".kml");
-            File.WriteAllText(Kml, "<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document><Placemark><Polygon><outerBoundaryIs><LinearRing><coordinates>-99.25,18.9,0 -99.2,18.9,0 -99.2,18.93,0 -99.25,18.93,0 -99.25,18.9,0</coordinates></LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>");
-            ZenviToTests.Ejecutar("HTPDU_CUENCA_IMPORTAR_KML\nHTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("owner.fileNameComboBox", Kml), ("TextBoxSufijoDeCapa", "C1"),
-                ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
-            var Contorno = ZenviToTests.Modelo().OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1");
-            ZenviToTests.Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno.Handle + "\n" + ZenviToTests.Modelo().OfType<DBPoint>().First().Handle + "\n");
+            var Contorno = ZenviToTests.CuencaConThiessen();
 
             // The user adds a surface of 1 ha with C 0.6, opens its Tv3 and adds a channel, and accepts both windows.
             var Timer = new Timer { Interval = 200 };

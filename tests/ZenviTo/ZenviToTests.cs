@@ -148,8 +148,8 @@ namespace Tests.ZenviTo
             Assert.Equal(0.44, Ultimo.RelacionDeTiranteMaximo, 2);
         }
 
-        [Fact]
-        public void ThiessenDeUnaCuencaDeKmlEncuentraLasEstacionesQueCaenEnElla()
+        /// <summary>A KML basin linked by Thiessen to the sample stations of Morelos; its outline.</summary>
+        internal static Polyline CuencaConThiessen()
         {
             CommandLine.NewDrawing();
             // A basin of about 5 x 3 km around Cuernavaca (18.9186°, -99.2342°) and Chapultepec (18.905°, -99.21°), two of
@@ -160,6 +160,13 @@ namespace Tests.ZenviTo
                 ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
             var Contorno = Modelo().OfType<Polyline>().Single(P => P.Layer == "HTPDU_CUENCA_C1");
             Ejecutar("HTPDU_METODOS_DE_PRECIPITACION_POLIGONOS_THIESSEN\n" + Contorno.Handle + "\n" + Modelo().OfType<DBPoint>().First().Handle + "\n");
+            return Contorno;
+        }
+
+        [Fact]
+        public void ThiessenDeUnaCuencaDeKmlEncuentraLasEstacionesQueCaenEnElla()
+        {
+            CuencaConThiessen();
             var Cuenca = global::ZenviTo.Aplicacion.Documentos.Single().Cuencas.Values.Single();
             Assert.Equal(new[] { "Chapultepec", "Cuernavaca" }, Cuenca.AreasDeInfluencia.Values.Select(A => A.PoligonoDeThiessen.Estacion.Nombre).OrderBy(N => N));
         }
