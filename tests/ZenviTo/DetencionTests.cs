@@ -32,6 +32,8 @@ namespace Tests.ZenviTo
             Assert.Equal(116.75, Cuenca.GastoPuntualPluvial.VolumenDeRegulacion, 2);
             var Sistema = Cuenca.GastoPuntualPluvial.SistemaDeRegulacion;
             Assert.Single(Sistema.Hileras);
+            // The drawn system stores the volume its pre-design promised.
+            Assert.True(Sistema.VolumenAlmacenado >= 116.75, Sistema.VolumenAlmacenado.ToString());
 
             // A row of 3 chambers added at the end of the system.
             ZenviToTests.Ejecutar("HTPDU_HERRAMIENTAS_DE_DISEÑO_MODIFICAR_AGREGAR_HILERA\nFinal\n" + Sistema.Hileras.Values.First().TapaSuperior.Handle + "\n3\n");

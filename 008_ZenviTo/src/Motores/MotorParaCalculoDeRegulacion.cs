@@ -64,7 +64,8 @@ namespace ZenviTo
                 Motor.HilerasA = N - Hileras * (CamarasPorHilera - 1);
                 Motor.CamarasB = CamarasPorHilera - 1;
                 Motor.HilerasB = Hileras - Motor.HilerasA;
-                Motor.AnchoNecesario = Hileras * Ancho + (Hileras - 1) * S + 2 * P;
+                // As the system is drawn: a single row is one outer row (the chamber, the gravel perimeter and half the spacing).
+                Motor.AnchoNecesario = Hileras == 1 ? Ancho + P + S / 2 : Hileras * Ancho + (Hileras - 1) * S + 2 * P;
                 Motor.LargoNecesario = CamarasPorHilera * Longitud + 2 * LongitudDeTapa + 2 * P;
                 Motor.Area = Motor.AnchoNecesario * Motor.LargoNecesario;
                 Motor.VolumenDeExcavacion = Motor.Area * Altura;
