@@ -1,7 +1,4 @@
-using System.IO;
 using System.Linq;
-using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Xunit;
 using ZenviTo;

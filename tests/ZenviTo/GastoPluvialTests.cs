@@ -1,10 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.DatabaseServices;
 using Xunit;
 
 namespace Tests.ZenviTo
@@ -60,11 +57,7 @@ namespace Tests.ZenviTo
                     else if ((string)Superficies.Rows[0].Cells[9].Value != "0.00") ((Button)Usuario.Campo(Formulario, "ButtonAceptar")).PerformClick();
                 }
             };
-            CommandLine.Out = new StringWriter();
-            CommandLine.In = new StringReader("HTPDU_PLUVIAL_GASTO_PUNTUAL\n" + Contorno.Handle + "\n\n");
-            Timer.Start();
-            try { for (string Linea; (Linea = CommandLine.In.ReadLine()) != null;) CommandLine.Execute(Linea); }
-            finally { Timer.Stop(); }
+            ZenviToTests.Ejecutar("HTPDU_PLUVIAL_GASTO_PUNTUAL\n" + Contorno.Handle + "\n\n", Timer);
 
             // What the window shows when it is opened again.
             var Cuenca = global::ZenviTo.Aplicacion.Documentos.Single().Cuencas.Values.Single();

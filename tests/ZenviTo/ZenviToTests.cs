@@ -17,11 +17,13 @@ namespace Tests.ZenviTo
 
         /// <summary>Runs typed input (commands and their answers) as the host does, each window answered by Usuario with the
         /// given text box values.</summary>
-        internal static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores)
+        internal static void Ejecutar(string Entrada, params (string Control, string Texto)[] Valores) => Ejecutar(Entrada, Usuario.Atender(Texto => { }, Valores));
+
+        /// <summary>Runs typed input as the host does, while the timer answers the windows.</summary>
+        internal static void Ejecutar(string Entrada, Timer Timer)
         {
             CommandLine.Out = new StringWriter();
             CommandLine.In = new StringReader(Entrada);
-            var Timer = Usuario.Atender(Texto => { }, Valores);
             Timer.Start();
             try { for (string Linea; (Linea = CommandLine.In.ReadLine()) != null;) CommandLine.Execute(Linea); }
             finally { Timer.Stop(); }
