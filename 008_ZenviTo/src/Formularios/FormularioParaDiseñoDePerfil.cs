@@ -132,6 +132,8 @@ namespace ZenviTo
         private void InitializeComponent()
         {
             TableLayoutPanelEstilos.SuspendLayout();
+            // The profile is always drawn again whole (Perfil.Configurar), so it keeps no user changes.
+            CheckBoxConservarCambiosDeUsuario.Visible = false;
             AgregarTitulo("Perfil");
             TextBoxTitulo = new TextBox { Dock = DockStyle.Fill, Text = "PERFIL HIDRÁULICO" };
             int Renglon = TableLayoutPanelEstilos.RowCount++;

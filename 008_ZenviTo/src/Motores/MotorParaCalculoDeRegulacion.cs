@@ -67,7 +67,10 @@ namespace ZenviTo
                 // As the system is drawn: a single row is one outer row (the chamber, the gravel perimeter and half the spacing).
                 Motor.AnchoNecesario = Hileras == 1 ? Ancho + P + S / 2 : Hileras * Ancho + (Hileras - 1) * S + 2 * P;
                 Motor.LargoNecesario = CamarasPorHilera * Longitud + 2 * LongitudDeTapa + 2 * P;
-                Motor.Area = Motor.AnchoNecesario * Motor.LargoNecesario;
+                // The rows as they are drawn: the outer ones as wide as a single row and the inner ones a chamber and a spacing,
+                // each as long as its own chambers, caps and gravel ends.
+                Motor.Area = Enumerable.Range(0, Hileras).Sum(i => (i == 0 || i == Hileras - 1 ? Ancho + P + S / 2 : Ancho + S)
+                    * ((i < Motor.HilerasA ? Motor.CamarasA : Motor.CamarasB) * Longitud + 2 * LongitudDeTapa + 2 * P));
                 Motor.VolumenDeExcavacion = Motor.Area * Altura;
                 double VolumenDeCamaras = N * Camara.VolumenDeCamara + Motor.NumeroDeTapas * Camara.VolumenDeTapa;
                 Motor.VolumenDeGrava = (Motor.VolumenDeExcavacion - VolumenDeCamaras) * n;
