@@ -70,5 +70,39 @@ namespace Tests.ZenviTo
             // 2.778 · C · i · A (ha) l/s, in m³/s.
             Assert.Equal(2.778 * 0.6 * Cuenca.IntensidadDeLluvia(5.95) * 1 / 1000, Gasto.GastoAhora, 6);
         }
+
+        [Fact]
+        public void ElTipoElegidoEnLaListaDeGastosDeUnTramoSeGuarda()
+        {
+            ZenviToTests.CuencaConThiessen();
+            ZenviToTests.Ejecutar("HTPDU_REDES_TRAZO\n0,0\n100,0\n\nHTPDU_REDES_RECONOCER\nall\n", ("TextBoxSufijoDeCapa", "A"));
+            var Documento = global::ZenviTo.Aplicacion.Documentos.Single();
+            var Tramo = Documento.Tramos.Values.Single();
+            // A flow on the reach as its window keeps it: 2 ha, C 0.7, a channel travel time of 5.95 min.
+            var Gasto = new global::ZenviTo.GastoPuntualPluvialEnTramo(Tramo, "GPP1") { Cuenca = Documento.Cuencas.Values.Single() };
+            var Superficie = new global::ZenviTo.GastoPuntualPluvialEnTramo.Superficie(Gasto, "S-1") { Area = 20000, CoeficienteDeEscurrimiento = 0.7 };
+            Superficie.CaucesEnCanal.Add(new global::ZenviTo.GastoPuntualPluvialEnTramo.Superficie.CauceEnCanal(Superficie, 1500, 0.5, 0.015, 0, 0.01, 5.95));
+            Gasto.SuperficiesAhora.Add(Superficie);
+            Tramo.AgregarGastoPuntualPluvial(Gasto);
+
+            // In the list, the user picks Consecutivo in the row's Tipo cell and accepts.
+            var Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Objeto, Evento) =>
+            {
+                if (!(System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(F => F.Visible) is global::ZenviTo.FormularioParaGastosPuntualesPluvialesEnTramo Formulario)) return;
+                var Rejilla = (DataGridView)Usuario.Campo(Formulario, "DataGridView");
+                if ((string)Rejilla.Rows[0].Cells[5].Value == "Consecutivo") ((Button)Usuario.Campo(Formulario, "ButtonAceptar")).PerformClick();
+                else
+                {
+                    Rejilla.CurrentCell = Rejilla.Rows[0].Cells[5];
+                    Rejilla.BeginEdit(true);
+                    ((ComboBox)Rejilla.EditingControl).SelectedItem = "Consecutivo";
+                    Rejilla.EndEdit();
+                }
+            };
+            ZenviToTests.Ejecutar("HTPDU_PLUVIAL_GASTO_PUNTUAL\n" + ZenviToTests.Modelo().First(E => Tramo.Contiene(E.ObjectId)).Handle + "\nAñadir\n\n", Timer);
+            // What the list shows when the reach is picked again.
+            Assert.False(Tramo.GastosPuntualesPluviales.Single().Concurrente);
+        }
     }
 }

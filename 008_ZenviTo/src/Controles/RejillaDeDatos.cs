@@ -27,6 +27,13 @@ namespace ZenviTo
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) =>
             (CurrentCellAddress == new System.Drawing.Point(columnIndex, rowIndex) || EndEdit()) && base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
 
+        // Mono's combo cell asks for the BindingContext as its edit starts, the form makes it on that first ask, and the grid
+        // rebinds on it: the edit not yet shown is committed and the current cell dropped. A grid without a data source has nothing to rebind.
+        protected override void OnBindingContextChanged(System.EventArgs e)
+        {
+            if (DataSource != null) base.OnBindingContextChanged(e);
+        }
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             if (!AgregandoFila) base.OnCellValueChanged(e);
