@@ -36,11 +36,11 @@ namespace Tests.ZenviTo
             ZenviToTests.Ejecutar("HTPDU_HERRAMIENTAS_DE_DISEÑO_MODIFICAR_AGREGAR_HILERA\nFinal\n" + Sistema.Hileras.Values.First().TapaSuperior.Handle + "\n3\n");
             Assert.Equal(3, Sistema.Hileras.Values.Last().NoDeCamaras);
 
-            // Deleted and pre-designed again 6 m wide: 124 chambers in 5 rows of unequal length hold the volume as drawn.
+            // Deleted and pre-designed again 6 m wide: 122 chambers in 5 rows of unequal length hold the volume as drawn.
             ZenviToTests.Ejecutar("HTPDU_HERRAMIENTAS_DE_DISEÑO_ELIMINAR\n" + Sistema.Hileras.Values.First().TapaSuperior.Handle + "\nHTPDU_RETENCION_DETENCION_PRE_DISEÑO\n" + Contorno + "\n500,500\n",
                 ("TextBoxSufijoDeCapa", "R1"), ("NumericUpDownAnchoDisponible", "6"));
             Sistema = Cuenca.GastoPuntualPluvial.SistemaDeRegulacion;
-            Assert.Equal(new[] { 25, 25, 25, 25, 24 }, Sistema.Hileras.Values.Select(H => H.NoDeCamaras));
+            Assert.Equal(new[] { 25, 25, 24, 24, 24 }, Sistema.Hileras.Values.Select(H => H.NoDeCamaras));
             Assert.True(Sistema.VolumenAlmacenado >= Sistema.VolumenNecesario, Sistema.VolumenAlmacenado.ToString());
         }
     }

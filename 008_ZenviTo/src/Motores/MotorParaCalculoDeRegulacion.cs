@@ -47,6 +47,10 @@ namespace ZenviTo
             double S = Separacion / 100, P = PerimetroDeGrava / 100, n = PorosidadDeGrava / 100;
             double Altura = (Plantilla + Camara.Alto + Colchon) / 100;
             int HilerasQueCaben = Math.Max(1, (int)Math.Floor((AnchoDisponible - 2 * P + S) / (Ancho + S) + 1e-9));
+            // Rows of a system of several are drawn also holding, above their top cap, the inlet trunk (the chamber's first
+            // manifold diameter, as a new system takes), the inlet manhole and the gap between them.
+            double DiametroDeTroncal = Camara.Manifold.ElementAt(0).Key * 0.0254;
+            double Entrada = DiametroDeTroncal / 2 + (DiametroDeTroncal < 0.762 ? 1.53 : 2.13) / 2 + SistemaDeRegulacion.DISTANCIA_DE_TAPA_A_POZO;
 
             var Motor = new MotorParaCalculoDeRegulacion();
             // Installed volume of one chamber or cap: its own volume plus the voids of the gravel
@@ -66,11 +70,11 @@ namespace ZenviTo
                 Motor.HilerasB = Hileras - Motor.HilerasA;
                 // As the system is drawn: a single row is one outer row (the chamber, the gravel perimeter and half the spacing).
                 Motor.AnchoNecesario = Hileras == 1 ? Ancho + P + S / 2 : Hileras * Ancho + (Hileras - 1) * S + 2 * P;
-                Motor.LargoNecesario = CamarasPorHilera * Longitud + 2 * LongitudDeTapa + 2 * P;
+                Motor.LargoNecesario = CamarasPorHilera * Longitud + 2 * LongitudDeTapa + 2 * P + (Hileras == 1 ? 0 : Entrada);
                 // The rows as they are drawn: the outer ones as wide as a single row and the inner ones a chamber and a spacing,
-                // each as long as its own chambers, caps and gravel ends.
+                // the rows of CamarasB one chamber shorter.
                 Motor.Area = Enumerable.Range(0, Hileras).Sum(i => (i == 0 || i == Hileras - 1 ? Ancho + P + S / 2 : Ancho + S)
-                    * ((i < Motor.HilerasA ? Motor.CamarasA : Motor.CamarasB) * Longitud + 2 * LongitudDeTapa + 2 * P));
+                    * (Motor.LargoNecesario - (i < Motor.HilerasA ? 0 : Longitud)));
                 Motor.VolumenDeExcavacion = Motor.Area * Altura;
                 double VolumenDeCamaras = N * Camara.VolumenDeCamara + Motor.NumeroDeTapas * Camara.VolumenDeTapa;
                 Motor.VolumenDeGrava = (Motor.VolumenDeExcavacion - VolumenDeCamaras) * n;
