@@ -68,13 +68,12 @@ namespace ZenviTo
                 Motor.HilerasA = N - Hileras * (CamarasPorHilera - 1);
                 Motor.CamarasB = CamarasPorHilera - 1;
                 Motor.HilerasB = Hileras - Motor.HilerasA;
-                // As the system is drawn: a single row is one outer row (the chamber, the gravel perimeter and half the spacing).
-                Motor.AnchoNecesario = Hileras == 1 ? Ancho + P + S / 2 : Hileras * Ancho + (Hileras - 1) * S + 2 * P;
+                // The rows as they are drawn: an outer one (or a single row) is the chamber, the gravel perimeter and half the
+                // spacing wide, an inner one a chamber and a spacing; the rows of CamarasB are one chamber shorter.
+                var Anchos = Enumerable.Range(0, Hileras).Select(i => i == 0 || i == Hileras - 1 ? Ancho + P + S / 2 : Ancho + S).ToList();
+                Motor.AnchoNecesario = Anchos.Sum();
                 Motor.LargoNecesario = CamarasPorHilera * Longitud + 2 * LongitudDeTapa + 2 * P + (Hileras == 1 ? 0 : Entrada);
-                // The rows as they are drawn: the outer ones as wide as a single row and the inner ones a chamber and a spacing,
-                // the rows of CamarasB one chamber shorter.
-                Motor.Area = Enumerable.Range(0, Hileras).Sum(i => (i == 0 || i == Hileras - 1 ? Ancho + P + S / 2 : Ancho + S)
-                    * (Motor.LargoNecesario - (i < Motor.HilerasA ? 0 : Longitud)));
+                Motor.Area = Anchos.Select((AnchoDeHilera, i) => AnchoDeHilera * (Motor.LargoNecesario - (i < Motor.HilerasA ? 0 : Longitud))).Sum();
                 Motor.VolumenDeExcavacion = Motor.Area * Altura;
                 double VolumenDeCamaras = N * Camara.VolumenDeCamara + Motor.NumeroDeTapas * Camara.VolumenDeTapa;
                 Motor.VolumenDeGrava = (Motor.VolumenDeExcavacion - VolumenDeCamaras) * n;
