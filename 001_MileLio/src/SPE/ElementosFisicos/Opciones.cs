@@ -16,13 +16,13 @@ namespace MileLio.SPE.ElementosFisicos
         /// </summary>
         public static string[] EPA_UnidadesDeCaudal = new string[] { "CFS", "GPM", "MGD", "IMGD", "AFD", "LPS", "LPM", "MLD", "CMH", "CMD" };
         /// <summary>
-        /// The ninth and tenth display entries read m³/H and m³/s while the keywords are CMH and
+        /// The ninth and tenth display entries read m³/H and m³/d while the keywords are CMH and
         /// CMD; only the position ties them together.
         /// </summary>
-        public static string[] UnidadesDeCaudal_Nombre = new string[] { "p³/s", "G/m", "MG/d", "IMG/d", "ac·ft/d", "L/s", "L/m", "ML/d", "m³/H", "m³/s" };
-        public static string[] UnidadesDeCaudal_NombreCompleto = new string[] { "Pies cubicos por segundo (p³/s)", "Galones por minuto (G/m)", "MegaLitro por día (MG/d)"
-            , "MegaLitro por día, imperial (IMG/d)", "Acre-Pie por día (ac·ft/d)", "Litros por segundo (L/s)", "Litros por minuto (L/m)", "Megalitros por día (ML/d)"
-            ,"Metros cubicos por día (m³/h)", "Metros cubicos por segundo (m³/s)"
+        public static string[] UnidadesDeCaudal_Nombre = new string[] { "p³/s", "G/m", "MG/d", "IMG/d", "ac·ft/d", "L/s", "L/m", "ML/d", "m³/H", "m³/d" };
+        public static string[] UnidadesDeCaudal_NombreCompleto = new string[] { "Pies cubicos por segundo (p³/s)", "Galones por minuto (G/m)", "Millones de galones por día (MG/d)"
+            , "Millones de galones imperiales por día (IMG/d)", "Acre-Pie por día (ac·ft/d)", "Litros por segundo (L/s)", "Litros por minuto (L/m)", "Megalitros por día (ML/d)"
+            ,"Metros cubicos por hora (m³/h)", "Metros cubicos por día (m³/d)"
         };
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace MileLio.SPE.ElementosFisicos
         /// <summary>
         /// Four labels against four keywords, matched by position.
         /// </summary>
-        public static string[] Parametro = new string[] { "Ninguno", "Quimico", "Procedencia", "Tiempo Permanencia" };
+        public static string[] Parametro = new string[] { "Ninguno", "Quimico", "Tiempo Permanencia", "Procedencia" };
     }
 
     /// <summary>
