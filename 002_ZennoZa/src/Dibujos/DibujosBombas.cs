@@ -86,7 +86,6 @@ namespace ZennoZa.Dibujos
             Bombas.ForEach(x => SD.RepositorioBloque.Crear(x.Bloque));
             // The labels and blocks of every pump are saved before any pump record.
             Bombas.ForEach(x => SD.RepositorioBomba.Crear(x));
-            Bombas.ForEach(x => SD.RepositorioBomba.Crear(x));
             return Bombas;
         }
 
