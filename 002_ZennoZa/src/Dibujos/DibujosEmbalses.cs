@@ -164,13 +164,16 @@ namespace ZennoZa.Dibujos
                 // sits in the drawing. Z is forced to 0. Redrawing from the stored centre would
                 // otherwise snap the circle back to where it was.
                 if (long.TryParse(A.Circulo.Handle, out long ln) && (DB.TryGetObjectId(new Handle(ln), out ObjectId wd)))
-                    if (wd.IsValid)
+                    if (wd.IsValid && !wd.IsErased)
                     {
                         // The "as" cast gives null if the handle now points to something that is
-                        // not a Circle, and reading Center would then throw.
+                        // not a Circle, and the stored centre is then left as it is.
                         Circle circulo = tr.GetObject(wd, OpenMode.ForRead) as Circle;
-                        PuntoCira = new Point3d(circulo.Center.X, circulo.Center.Y, 0);
-                        A.Circulo.Centro = new Tuple<double, double, double>(PuntoCira.X, PuntoCira.Y, 0);
+                        if (circulo != null)
+                        {
+                            PuntoCira = new Point3d(circulo.Center.X, circulo.Center.Y, 0);
+                            A.Circulo.Centro = new Tuple<double, double, double>(PuntoCira.X, PuntoCira.Y, 0);
+                        }
                     }                
             }
             A.Circulo = GALDANEXCommon.Dibujar.ActualizarDibujoCirculo(A.Circulo, CapaDeConexion_Anotaciones, NombreCapa);
@@ -205,13 +208,14 @@ namespace ZennoZa.Dibujos
                 // The stored handle is parsed as a decimal long. A handle that is empty, not
                 // numeric or no longer in the database leaves the fallback anchor in place.
                 if (long.TryParse(A.Circulo.Handle, out long ln) && (DB.TryGetObjectId(new Handle(ln), out ObjectId wd)))
-                    if (wd.IsValid)
+                    if (wd.IsValid && !wd.IsErased)
                     {
                         Circle circulo = tr.GetObject(wd, OpenMode.ForRead) as Circle;
                         // The same top-left offset is applied to the live circle centre, so a
                         // circle moved in the drawing carries its label with it. The stored radius
                         // is used, not the radius of the drawn circle.
-                        PuntoCira = new Point3d(circulo.Center.X - A.Circulo.Radio, circulo.Center.Y + A.Circulo.Radio, 0);
+                        if (circulo != null)
+                            PuntoCira = new Point3d(circulo.Center.X - A.Circulo.Radio, circulo.Center.Y + A.Circulo.Radio, 0);
                     }
             }
             // The texts are taken from the old label before it is erased below. This call has to
