@@ -144,9 +144,9 @@ namespace ZennoZa.Dibujos
             ActualizarColorLineas(EC.EtiquetaConexion.Superior, ColorCapa, Sistema.CapaDeConexion_Anotaciones.Act, Transaction);
             ActualizarColorLineas(EC.EtiquetaConexion.Media, ColorCapa, Sistema.CapaDeConexion_Anotaciones.Act, Transaction);
             ActualizarColorLineas(EC.EtiquetaConexion.Inferior, ColorCapa, Sistema.CapaDeConexion_Anotaciones.Act, Transaction);
-            // The circle is restyled again with the annotation layer, so its final colour and
-            // visibility come from the annotation layer and not the symbol layer.
-            ActualizarColorCirculos(EC.Circulo, ColorCapa, Sistema.CapaDeConexion_Anotaciones.Act, Transaction);
+            // The circle is restyled again with the symbol layer, so its final colour and
+            // visibility come from the symbol layer and not the annotation layer.
+            ActualizarColorCirculos(EC.Circulo, Color.FromRgb(Sistema.CapaDeConexion_Simbolo.Color.R, Sistema.CapaDeConexion_Simbolo.Color.G, Sistema.CapaDeConexion_Simbolo.Color.B), Sistema.CapaDeConexion_Simbolo.Act, Transaction);
         }
         /// <summary>
         /// Picks the pipe layer by element kind; Bomba is tested last, so it wins if an element is
