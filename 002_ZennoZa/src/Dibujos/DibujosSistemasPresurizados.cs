@@ -189,15 +189,15 @@ namespace ZennoZa.Dibujos
                 {
                     if (!LineasIncluidas.Contains(Linea))
                     {
-                        // This is full 3D point equality, unlike the XY-only test above, so a
-                        // stroke whose Z differs from the polyline's vertices is not attached.
-                        if (Vertices[j] == Linea.StartPoint)
+                        // This compares X and Y only, like the test above, so a stroke whose Z
+                        // differs from the polyline's vertices is still attached.
+                        if (Vertices[j].X == Linea.StartPoint.X && Vertices[j].Y == Linea.StartPoint.Y)
                         {
                             LineasIncluidas.Add(Linea);
                             Vertices.Add(Linea.EndPoint);
                             continue;
                         }
-                        else if (Vertices[j] == Linea.EndPoint)
+                        else if (Vertices[j].X == Linea.EndPoint.X && Vertices[j].Y == Linea.EndPoint.Y)
                         {
                             LineasIncluidas.Add(Linea);
                             Vertices.Add(Linea.StartPoint);
