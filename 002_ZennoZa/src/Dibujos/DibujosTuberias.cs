@@ -223,8 +223,6 @@ namespace ZennoZa.Dibujos
          Tuberias.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaInferior));
          Tuberias.ForEach(x => SD.RepositorioBloque.Crear(x.Bloque));
          Tuberias.ForEach(x => SD.RepositorioTuberia.Crear(x));
-         // RepositorioTuberia.Crear runs a second time on every pipe.
-         Tuberias.ForEach(x => SD.RepositorioTuberia.Crear(x));
          return Tuberias;
       }
 
