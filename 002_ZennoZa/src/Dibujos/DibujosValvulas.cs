@@ -158,7 +158,6 @@ namespace ZennoZa.Dibujos
             Valvulas.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaInferior));
             Valvulas.ForEach(x => SD.RepositorioBloque.Crear(x.Bloque));
             Valvulas.ForEach(x => SD.RepositorioValvula.Crear(x));
-            Valvulas.ForEach(x => SD.RepositorioValvula.Crear(x));
 
             return Valvulas;
         }
@@ -166,7 +165,7 @@ namespace ZennoZa.Dibujos
         {
             // The text style is created or refreshed before any label that refers to it is drawn.
             var I = Dibujar.CrearOActualizarEstiloTexto(EstiloTextoDeTuberia_Anotacion);
-            Dibujar.DibujarBloque(Valvula.Bloque, CapaDeTuberia_SentidoDeFlujo, NombreCapa);
+            Valvula.Bloque = Dibujar.DibujarBloque(Valvula.Bloque, CapaDeTuberia_SentidoDeFlujo, NombreCapa);
             Valvula.Polilinea = Dibujar.DibujarPolilinea(Valvula.Polilinea, CapaDeTuberia_Linea, NombreCapa);
             Valvula.EtiquetaSuperior = Dibujar.DibujarDimension(Valvula.EtiquetaSuperior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
             Valvula.EtiquetaInferior = Dibujar.DibujarDimension(Valvula.EtiquetaInferior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
