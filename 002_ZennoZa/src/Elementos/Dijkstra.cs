@@ -121,6 +121,7 @@ namespace ZennoZa.Elementos
                     // cost to an unreachable vertex still compares as a number.
                     vertices[i].distance = int.MaxValue;
                 }
+                vertices[i].Ruta = new List<string>();
                 queue.Add(vertices[i]);
             }
         }
