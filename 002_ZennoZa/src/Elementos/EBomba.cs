@@ -792,7 +792,7 @@ namespace ZennoZa.Elementos
             Bombas.ForEach(x => SD.RepositorioTextoSistema.Eliminar(x.EtiquetaInferior.Texto.Id));
             Bombas.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaSuperior.Id));
             Bombas.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaInferior.Id));
-            Bombas.ForEach(x => SD.RepositorioBloque.Eliminar(x.Bloque.Id));
+            Bombas.Where(x => x.Bloque != null).ToList().ForEach(x => SD.RepositorioBloque.Eliminar(x.Bloque.Id));
             Bombas.ForEach(x => SD.RepositorioBomba.Eliminar(x.Id));
         }
 
