@@ -35,8 +35,8 @@ namespace ZennoZa.Elementos
         /// <returns></returns>
         public static List<Conexion> CrearConexiones(List<Point3d> Puntos, Sistema Sistema)
         {
-            // Each point yields one junction named by its position in the list (1, 2, 3...), while
-            // the label uses the internal id from GenerarIdElemento.
+            // Each point yields one junction named by the internal id from GenerarIdElemento, which
+            // the label and the number text also use.
             var result = new List<Conexion>();
 
             for (var i = 0; i < Puntos.Count; i++)
@@ -66,11 +66,10 @@ namespace ZennoZa.Elementos
                     IdGranPadre = Sistema.Id
                 };
 
-                // The number text shows the position in the list, not the internal id given to the
-                // label.
+                // The number text shows the same internal id given to the label.
                 var textoSistema = new Texto
                 {
-                    Contenido = (i + 1).ToString(),
+                    Contenido = idSistemaInterno,
                     Posicion = Point3d_Tuple(new Point3d(posTexto.X, posTexto.Y, posTexto.Z)),
                     FechaCreacion = DateTime.Now,
                     Id = ObjectId.NewObjectId(),
@@ -82,7 +81,7 @@ namespace ZennoZa.Elementos
                 {
                     Id = id,
                     IdPadre = Sistema.Id,
-                    Nombre = (i + 1).ToString(),
+                    Nombre = idSistemaInterno,
                     AlturaTotal = 0.00,
                     Calidad = 0,
                     CotaPiezometrica = 0.00,
@@ -373,9 +372,8 @@ namespace ZennoZa.Elementos
         /// <returns></returns>
         public static List<Conexion> ActualizarConexiones(ServicioDatosSP SD, List<Conexion> Conexiones)
         {
-            // In this list version the circle goes through Crear rather than Actualizar, unlike
-            // ActualizarConexion.
-            Conexiones.ForEach(x => SD.RepositorioCirculo.Crear(x.Circulo));
+            // In this list version the circle goes through Actualizar, as in ActualizarConexion.
+            Conexiones.ForEach(x => SD.RepositorioCirculo.Actualizar(x.Circulo));
             Conexiones.ForEach(x => ActualizarEtiquetaConexion(SD, x.EtiquetaConexion));
             Conexiones.ForEach(x => SD.RepositorioTextoSistema.Actualizar(x.Numeracion));
             Conexiones.ForEach(x => SD.RepositorioConexion.Actualizar(x));
