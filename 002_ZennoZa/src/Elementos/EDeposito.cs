@@ -296,13 +296,16 @@ namespace ZennoZa.Elementos
         }
         public static void EditarNumeracion(ServicioDatosSP SD, string Nombre, Deposito Deposito, Sistema Sistema)
         {
-            // The new name is not checked against Sistema.IdsElementosC, and it is not added to
-            // that list. A duplicate name is accepted as given.
+            // The new name is not checked against Sistema.IdsElementosC; it replaces the old name
+            // in that list, which is stored with the system. A duplicate name is accepted as given.
+            Sistema.IdsElementosC.Remove(Deposito.Nombre);
+            Sistema.IdsElementosC.Add(Nombre);
             Deposito.Nombre = Nombre;
             Deposito.Numeracion.Contenido = Nombre;
             Deposito.EtiquetaConexion.NumeroDeNodo.Contenido = Nombre;
             ActualizarDibujoDeposito(SD, Deposito, Sistema, false);
             ActualizarDeposito(SD, Deposito);
+            SD.RepositorioSistema.Actualizar(Sistema);
         }
     }
 }
