@@ -619,13 +619,14 @@ namespace ZennoZa.Elementos
                 NumeroInicial = IniciarNumeracion(Sistema, T, NumeroInicial);
             }
 
-            // Nuevos_IdsT is never filled in this method. The later Clear and copy therefore leave
-            // IdsElementosT empty.
+            // Nuevos_IdsT collects the new names of every pipe, pump and valve. The later Clear and
+            // copy store them in IdsElementosT.
             List<string> Nuevos_IdsT = new List<string>();
             // Labels of every pipe, pump and valve are rebuilt from the new names and redrawn, not
             // only the ones reached by the walk.
             foreach (Tuberia T in Sistema.Tuberias)
             {
+                Nuevos_IdsT.Add(T.Nombre);
                 T.EtiquetaInferior.Texto.Contenido = GenerarTextoEtiquetaInferior(T);
                 T.EtiquetaSuperior.Texto.Contenido = GenerarTextoEtiquetaSuperior(T);
                 ActualizarDibujoTuberia(SD, T, Sistema);
@@ -633,6 +634,7 @@ namespace ZennoZa.Elementos
 
             foreach (Bomba B in Sistema.Bombas)
             {
+                Nuevos_IdsT.Add(B.Nombre);
                 B.EtiquetaInferior.Texto.Contenido = EBomba.GenerarTextoEtiquetaInferior(B);
                 B.EtiquetaSuperior.Texto.Contenido = EBomba.GenerarTextoEtiquetaSuperior(B);
                 EBomba.ActualizarDibujoBomba(SD, B, Sistema);
@@ -640,6 +642,7 @@ namespace ZennoZa.Elementos
 
             foreach (Valvula V in Sistema.Valvulas)
             {
+                Nuevos_IdsT.Add(V.Nombre);
                 V.EtiquetaInferior.Texto.Contenido = EValvula.GenerarTextoEtiquetaInferior(V);
                 V.EtiquetaSuperior.Texto.Contenido = EValvula.GenerarTextoEtiquetaSuperior(V);
                 EValvula.ActualizarDibujoValvula(SD, V, Sistema);
