@@ -282,6 +282,7 @@ namespace ZennoZa
         public static void ExportarSistema(ServicioDatosSP SD, Sistema Sistema)
         {
             string NombreArchivo = "C:/test/EjemploC.inp";
+            Directory.CreateDirectory(Path.GetDirectoryName(NombreArchivo));
 
             ESistema.GenerarINP(Sistema, NombreArchivo);
         }
@@ -292,6 +293,7 @@ namespace ZennoZa
             string NombreArchivoOut = @"C:/temp/EjemploC.out";
             string NombreArchivoRpt = @"C:/temp/EjemploC.rpt";
 
+            Directory.CreateDirectory(@"C:/temp/");
             ESistema.GenerarINP(Sistema, NombreArchivoInp);
             int Error = ESistema.Calcular(SD, Sistema, NombreArchivoInp, NombreArchivoOut, NombreArchivoRpt);
             // Codes 0 to 7 still produce results. Warnings are shown, then negative pressures are
