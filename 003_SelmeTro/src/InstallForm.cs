@@ -20,8 +20,8 @@ string[] Descriptions = new string[] { "Compatibilidad con Versiones de AutoCAD"
 
 public InstallForm(ResumeForm ResumeForm)
 {
-// Both background workers write to controls directly, so the cross-thread check is turned off here
-// before any control exists.
+// Both background workers marshal their control updates through Invoke; the cross-thread check is
+// turned off here before any control exists.
 Control.CheckForIllegalCrossThreadCalls = false;
 InitializeComponent();
 Text = "GALDANEX";
@@ -62,24 +62,22 @@ if (Directory.Exists(Program.ProgramInstallationPath) == false) { Directory.Crea
 double Progress = 0;
 do
 {
-ProgressLabel.Text = "Instalación en Proceso... (" + Progress.ToString("F") + ")%";
-ProgressBar.Value = Convert.ToInt32(Progress);
+Invoke((MethodInvoker)(() => { ProgressLabel.Text = "Instalación en Proceso... (" + Progress.ToString("F") + ")%"; ProgressBar.Value = Convert.ToInt32(Progress); }));
 Progress += new Random().NextDouble() * 10;
 Thread.Sleep(new Random().Next(1000));
 }
 while (Progress < 100);
-ProgressBar.Value = 100;
-ProgressLabel.Text = "Instalación en Proceso... (99.97)%";
+Invoke((MethodInvoker)(() => { ProgressBar.Value = 100; ProgressLabel.Text = "Instalación en Proceso... (99.97)%"; }));
 // The files are copied only after the simulated bar finishes. The label steps 99.97, 99.98 and
 // 99.99 mark the three copies. Existing files are overwritten by FileMode.Create.
 FileStream GALDANEX = new FileStream(Program.ProgramInstallationPath + "\\GALDANEX.exe", FileMode.Create, FileAccess.Write);
 Assembly.GetExecutingAssembly().GetManifestResourceStream("SelmeTro.Resources.Installation.GALDANEX.exe").CopyTo(GALDANEX);
 GALDANEX.Close();
-ProgressLabel.Text = "Instalación en Proceso... (99.98)%";
+Invoke((MethodInvoker)(() => { ProgressLabel.Text = "Instalación en Proceso... (99.98)%"; }));
 FileStream GALDANEXIcon = new FileStream(Program.ProgramInstallationPath + "\\GALDANEXIcon.ico", FileMode.Create, FileAccess.Write);
 Assembly.GetExecutingAssembly().GetManifestResourceStream("SelmeTro.Resources.Installation.GALDANEXIcon.ico").CopyTo(GALDANEXIcon);
 GALDANEXIcon.Close();
-ProgressLabel.Text = "Instalación en Proceso... (99.99)%";
+Invoke((MethodInvoker)(() => { ProgressLabel.Text = "Instalación en Proceso... (99.99)%"; }));
 FileStream GALDANEXUninstaller = new FileStream(Program.ProgramInstallationPath + "\\GALDANEXUninstaller.exe", FileMode.Create, FileAccess.Write);
 Assembly.GetExecutingAssembly().GetManifestResourceStream("SelmeTro.Resources.Installation.GALDANEXUninstaller.exe").CopyTo(GALDANEXUninstaller);
 GALDANEXUninstaller.Close();
@@ -92,14 +90,11 @@ if (Program.DirectAccessDesktop) { CreateDirectAccess(Environment.GetFolderPath(
 // The uninstall entry is written last, so it only appears once the files and shortcuts are in
 // place.
 CreateRegistries();
-ProgressLabel.Text = "Instalación Finalizada...";
-ButtonNext.Enabled = true;
-ActiveControl = ButtonNext;
+Invoke((MethodInvoker)(() => { ProgressLabel.Text = "Instalación Finalizada..."; ButtonNext.Enabled = true; ActiveControl = ButtonNext; }));
 }
 catch (Exception Exception)
 {
-Internet.SendException(Assembly.GetExecutingAssembly().GetName().Name, Exception, this);
-Close();
+Invoke((MethodInvoker)(() => { Internet.SendException(Assembly.GetExecutingAssembly().GetName().Name, Exception, this); Close(); }));
 }
 }
 
@@ -110,10 +105,9 @@ Close();
 private void Slides(object Object, System.ComponentModel.DoWorkEventArgs DoWorkEventArgs)
 {
 int i = 0;
-while(Visible)
+while((bool)Invoke((Func<bool>)(() => Visible)))
 {
-SlidePictureBox.BackgroundImage = Images[i];
-DescriptionSlideLabel.Text = Descriptions[i];
+Invoke((MethodInvoker)(() => { SlidePictureBox.BackgroundImage = Images[i]; DescriptionSlideLabel.Text = Descriptions[i]; }));
 if (++i == Images.Length) { i = 0; }
 Thread.Sleep(5000);
 }
