@@ -48,17 +48,15 @@ namespace RalmeRio.Implementaciones.SistemasPresurizados
 
 
         /// <summary>
-        /// Resolves the tank first only to confirm the handle belongs to one, then looks the label
-        /// up by the same handle.
+        /// Resolves the tank from the handle, then returns the label loaded with it.
         /// </summary>
         public MileLio.SPE.ElementosFisicos.EtiquetaConexion ObtenerEtiquetaConexion(string Handle)
         {
-            var RepositorioEtiqueta = new RepositorioEtiquetaConexion(DB);
-            // If the handle is of a block, circle or numbering text, the label lookup below
-            // returns null even though the tank has a label.
+            // The handle may be of a block, circle, numbering text or label; the tank carries its
+            // label.
             var deposito = ObtenerPorHandle(Handle);
             if (deposito != null){
-               return RepositorioEtiqueta.ObtenerPorHandle(Handle);
+               return deposito.EtiquetaConexion;
             }
             return null;
         }
