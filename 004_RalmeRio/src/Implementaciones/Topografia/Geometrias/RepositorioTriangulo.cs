@@ -61,8 +61,7 @@ namespace RalmeRio.Implementaciones.Topografia.Geometrias
             {
                 return rep.EncontrarPorId(triangulo.IdGranPadre);
             }
-            repPoligono.ObtenerGranPadre(Handle);
-            return null;
+            return repPoligono.ObtenerGranPadre(Handle);
         }
 
         /// <summary>
