@@ -51,15 +51,14 @@ namespace RalmeRio
             {
                 _connStream = new MemoryStream();
 
-                // The module's mapper is applied only to a new database; a recovered stream opens
-                // with the null mapper, which LiteDB treats as its default mapper.
+                // The module's mapper is applied to both a new database and a recovered stream.
                 _estructura = Estructuras.Estructura(Modulo);
             }
             else 
             {
                 _connStream = stream;
 
-                _estructura = null;
+                _estructura = Estructuras.Estructura(Modulo);
             }
 
         }
