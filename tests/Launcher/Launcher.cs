@@ -232,8 +232,9 @@ namespace Tests
         [System.Runtime.InteropServices.DllImport("libc")] private static extern int close(int Descriptor);
 
         /// <summary>
-        /// "Iniciar" with the last chosen install: the plug-in is written, then starting the empty acad.exe fails (reported,
-        /// the window stays hidden). The stand-in host put in its place loads ZenviTo through the written acad.lsp and runs
+        /// "Iniciar" with the last chosen install: the plug-in is written, then starting the empty acad.exe fails (reported;
+        /// the plug-in is removed and the window shows again). The plug-in as written, kept when the window hid to start
+        /// AutoCAD, is put back, and the stand-in host put in its place loads ZenviTo through the written acad.lsp and runs
         /// commands that read its resources and its packed libraries.
         /// </summary>
         [Fact]
@@ -245,11 +246,23 @@ namespace Tests
             Program.MainForm = new MainForm();
             SignIn("ana@example.com", "clave");
             AutoCADControl Control = Field<AutoCADControl>(Program.MainForm, "AutoCADControl");
+            string Plugin = Path.Combine(AutoCAD, "Plugins", "GALDANEX"), Written = Path.Combine(Folder, "Written");
+            bool Bundle = false;
+            Program.MainForm.VisibleChanged += (Sender, Arguments) =>
+            {
+                if (Program.MainForm.Visible || !Directory.Exists(Plugin)) return;
+                Directory.CreateDirectory(Written);
+                foreach (string Name in Directory.GetFiles(Plugin)) File.Copy(Name, Path.Combine(Written, Path.GetFileName(Name)));
+                Bundle = File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle", "PackageContents.xml"));
+            };
             List<string> Dialogs = Answering(() => Call(Control, "ButtonStartClick", null, EventArgs.Empty));
             Assert.StartsWith("Error: ", Assert.Single(Dialogs));
-            Assert.False(Program.MainForm.Visible);
-            foreach (string Name in Control.GALDANEXPluginsDlls) Assert.True(File.Exists(Path.Combine(AutoCAD, "Plugins", "GALDANEX", Name)), Name);
-            Assert.True(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle", "PackageContents.xml")));
+            Assert.True(Program.MainForm.Visible);
+            Assert.False(Directory.Exists(Plugin));
+            Assert.False(Directory.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.Bundle")));
+            Assert.True(Bundle);
+            Directory.Move(Written, Plugin);
+            foreach (string Name in Control.GALDANEXPluginsDlls) Assert.True(File.Exists(Path.Combine(Plugin, Name)), Name);
             Assert.False(File.Exists(Path.Combine(Folder, "ApplicationPlugins", "GALDANEX.zip")));
 
             // Each library that the written acad.exe.config redirects is written in the version it redirects to.

@@ -541,7 +541,21 @@ namespace BravaRix {
                     MainForm.Show();
                     ActiveControl = DataGridViewAutoCADS;
                 });
-                Process.Start();
+                try
+                {
+                    Process.Start();
+                }
+                catch (Exception)
+                {
+                    if (Directory.Exists(AutoCADPath + @"Plugins\GALDANEX")) Directory.Delete(AutoCADPath + @"Plugins\GALDANEX", true);
+                    if (Directory.Exists(AutoCADPath + @"\..\ApplicationPlugins\GALDANEX.Bundle")) Directory.Delete(AutoCADPath + @"\..\ApplicationPlugins\GALDANEX.Bundle", true);
+                    if (Directory.Exists(@"C:\Program Files\Autodesk\ApplicationPlugins\GALDANEX.Bundle")) Directory.Delete(@"C:\Program Files\Autodesk\ApplicationPlugins\GALDANEX.Bundle", true);
+
+                    Cursor.Current = Cursors.Default;
+                    MainForm.Show();
+                    ActiveControl = DataGridViewAutoCADS;
+                    throw;
+                }
             }
             catch (Exception Exception)
             {
