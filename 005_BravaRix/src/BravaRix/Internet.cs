@@ -126,7 +126,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         // Unlike the other methods, this one passes the client instance to SendException.
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, Internet, JsonString);
         return false;
