@@ -84,7 +84,7 @@ namespace BravaRix
       if (ComboBoxStates.SelectedIndex != Regions.States.ToList().IndexOf(Session.State)) return true;
       // With no selected state the index is -1 and the town list lookup throws, so a state must be
       // selected whenever a TextChanged event fires.
-      if (ComboBoxTowns.SelectedIndex != Regions.TownsByState[(int)Regions.Countries.Mexico][ComboBoxStates.SelectedIndex].ToList().IndexOf(Session.Town)) return true;
+      if (ComboBoxTowns.SelectedIndex != (Regions.TownsByState[(int)Regions.Countries.Mexico][ComboBoxStates.SelectedIndex]?.ToList().IndexOf(Session.Town) ?? -1)) return true;
       return false;
     }
 
