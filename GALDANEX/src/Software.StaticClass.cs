@@ -374,6 +374,7 @@ namespace GALDANEX
             User.Profession = Profession;
             User.Phone = Phone;
             User.MobilePhone = MobilePhone;
+            User.Description = Description;
         }
 
         internal static void Update(string FirstName, string LastName, string Company, string Position, string Profession, string Description)
@@ -385,6 +386,7 @@ namespace GALDANEX
             User.Profession = Profession;
             User.Phone = Phone;
             User.MobilePhone = MobilePhone;
+            User.Description = Description;
         }
 
         /// <summary>
