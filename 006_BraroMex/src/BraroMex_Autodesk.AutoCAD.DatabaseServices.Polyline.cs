@@ -13,9 +13,11 @@ namespace BraroMex
         /// </summary>
         internal static bool IsPointInside(this Polyline Polyline, Point3d Point3d)
         {
-            MPolygon MPolygon = new MPolygon();
-            MPolygon.AppendLoopFromBoundary(Polyline, false, Tolerance.Global.EqualPoint);
-            return MPolygon.IsPointInsideMPolygon(Point3d, Tolerance.Global.EqualPoint).Count == 1;
+            using (MPolygon MPolygon = new MPolygon())
+            {
+                MPolygon.AppendLoopFromBoundary(Polyline, false, Tolerance.Global.EqualPoint);
+                return MPolygon.IsPointInsideMPolygon(Point3d, Tolerance.Global.EqualPoint).Count == 1;
+            }
         }
         internal static Polyline SetPointAt(this Polyline Polyline, int Index, Point3d Point3d)
         {
