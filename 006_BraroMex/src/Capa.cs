@@ -104,8 +104,9 @@ namespace BraroMex
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
                 // Only AutoCAD runtime exceptions are reported to the service. In that case the
-                // record can stay null, yet InicializarGALDANEXPropiedades still runs afterwards.
+                // exception is passed on to the caller, so no object is built without a record.
                 GALDANEX.WebService.SendException(System.Reflection.Assembly.GetExecutingAssembly(), ex, this);
+                throw;
             }
             finally
             {
