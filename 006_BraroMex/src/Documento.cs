@@ -327,15 +327,20 @@ namespace BraroMex
         }
         internal void Comando(params object[] Params)
         {
-            Document.Database.DisableUndoRecording(true);
-            // CMDECHO 0 hides the command's echo on the command line. Afterwards it is set to 1,
-            // not to the value it held before.
-            Application.SetSystemVariable("CMDECHO", 0);
-            // The params array is handed over as is. It is expected to hold the command name
-            // followed by its inputs, as in Regen's "._REGEN".
-            AcCommandRun(Document.Editor, Params);
-            Application.SetSystemVariable("CMDECHO", 1);
-            Document.Database.DisableUndoRecording(false);
+            Document.Database.DisableUndoRecording(true); try
+            {
+                // CMDECHO 0 hides the command's echo on the command line. Afterwards it is set to 1,
+                // not to the value it held before.
+                Application.SetSystemVariable("CMDECHO", 0);
+                // The params array is handed over as is. It is expected to hold the command name
+                // followed by its inputs, as in Regen's "._REGEN".
+                AcCommandRun(Document.Editor, Params);
+            }
+            finally
+            {
+                Application.SetSystemVariable("CMDECHO", 1);
+                Document.Database.DisableUndoRecording(false);
+            }
         }
 
         /// <summary>
