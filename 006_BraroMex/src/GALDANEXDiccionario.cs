@@ -87,10 +87,9 @@ namespace BraroMex
                             TypedValue[] TypedValues = Xrecord.Data.AsArray();
                             foreach (TypedValue TypedValue in TypedValues)
                             {
-                                // Pairs are stored as key_value; a key containing an underscore
-                                // splits wrongly, and the value is truncated at its first
-                                // underscore.
-                                string[] Pair = TypedValue.Value.ToString().Split('_');
+                                // Pairs are stored as key_value; the split stops at the first
+                                // underscore, so a key containing an underscore splits wrongly.
+                                string[] Pair = TypedValue.Value.ToString().Split(new[] { '_' }, 2);
                                 Diccionario.Add(Pair[0], (T)ConvertValue(Pair[1]));
                             }
                         }
@@ -118,10 +117,11 @@ namespace BraroMex
         internal void Clear()
         {
             // Replaces the instance instead of clearing it, so no change event fires and the
-            // drawing keeps the old values until the next edit.
+            // drawing is saved explicitly.
             Diccionario = new ObservableDictionary<string, T>();
             Diccionario.CollectionChanged += NotifyCollectionChangedEvent;
             Diccionario.PropertyChanged += PropertyChangedEvent;
+            Guardar();
         }
         internal bool ContainsKey(string Key) => Diccionario.ContainsKey(Key);
         internal bool Empty() => Diccionario.Count() == 0;
