@@ -104,10 +104,10 @@ namespace BraroMex
 
         private void DocumentBecameCurrent(object Object, DocumentCollectionEventArgs DocumentCollectionEventArgs)
         {
-            if (Document != null && Document == DocumentCollectionEventArgs.Document && !Closed)
+            if (Document != null && Document == DocumentCollectionEventArgs.Document)
             {
                 // The palette reappears only if it has tabs and the user did not close it.
-                Visible = Controls.Count > 0;
+                if (!Closed) Visible = Controls.Count > 0;
                 Core.Application.DocumentManager.DocumentToBeDeactivated += DocumentToBeDeactivated;
                 Core.Application.DocumentManager.DocumentBecameCurrent -= DocumentBecameCurrent;
             }
