@@ -112,6 +112,7 @@ namespace GALDANEXCommon
             if (Bitmap == null) return null;
             Sysio.MemoryStream _1 = new Sysio.MemoryStream();
             Bitmap.Save(_1, Sysd.Imaging.ImageFormat.Png);
+            _1.Position = 0;
             Sysim.BitmapImage _2 = new Sysim.BitmapImage();
             _2.BeginInit();
             _2.StreamSource = _1;
