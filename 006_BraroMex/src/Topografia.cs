@@ -184,13 +184,13 @@ namespace BraroMex
 
                 for (r = 0; r < 3; r++)
                 {
-                    // ab[r] is set only when the two ends differ in height; for a flat edge it
-                    // keeps the value from the previous face (0 only before the first face), so a
-                    // flat edge can inherit a direction it does not have.
+                    // ab[r] is 1 for a rising edge, -1 for a falling edge and 0 for a flat edge.
                     if ((ptos1[r].Z - ptos2[r].Z) < 0)
                         ab[r] = 1;
                     else if ((ptos1[r].Z - ptos2[r].Z) > 0)
                         ab[r] = -1;
+                    else
+                        ab[r] = 0;
                 }
                 for (r = 0; r < 3; r++)
                 {
@@ -201,7 +201,7 @@ namespace BraroMex
                     // both bounds are inclusive.
                     if (ab[r] > 0)
                         curvas = ListaAcotadaCurvasDePresion(ListaElevacionesCurvasDePresion, ptos2[r].Z, ptos1[r].Z);
-                    else 
+                    else if (ab[r] < 0)
                         curvas = ListaAcotadaCurvasDePresion(ListaElevacionesCurvasDePresion, ptos1[r].Z, ptos2[r].Z);
 
                     dzValidas[r] = curvas.ToList();
@@ -268,7 +268,7 @@ namespace BraroMex
                             p1 = punto1;
                             p2 = nz[r + 1].Find(x => x.Z == punto1.Z);
 
-                            lineasIntersecccion.Add(new Line(p1, p2));
+                            AgregarSegmento(lineasIntersecccion, p1, p2);
                         }
                     }
 
@@ -278,7 +278,7 @@ namespace BraroMex
                             p1 = punto1;
                             p2 = nz[r + 2].Find(x => x.Z == punto1.Z);
 
-                            lineasIntersecccion.Add(new Line(p1, p2));
+                            AgregarSegmento(lineasIntersecccion, p1, p2);
                         }
                     }
                 }
@@ -290,7 +290,7 @@ namespace BraroMex
                             p1 = punto1;
                             p2 = nz[r + 2].Find(x => x.Z == punto1.Z);
 
-                            lineasIntersecccion.Add(new Line(p1, p2));
+                            AgregarSegmento(lineasIntersecccion, p1, p2);
                         }
                     }
                 }
@@ -343,6 +343,15 @@ namespace BraroMex
 
             return Curvaspresion;
         }
+        private static void AgregarSegmento(List<Line> lineas, Point3d p1, Point3d p2)
+        {
+            if (p1.IsEqualTo(p2))
+                return;
+            // A segment along an edge at the level comes from both faces that share the edge.
+            if (lineas.Exists(x => (x.StartPoint.IsEqualTo(p1) && x.EndPoint.IsEqualTo(p2)) || (x.StartPoint.IsEqualTo(p2) && x.EndPoint.IsEqualTo(p1))))
+                return;
+            lineas.Add(new Line(p1, p2));
+        }
         private static Tuple<double, double> MaxMinElevaciones(List<Face> Superficie)
         {
             // Busca los valores de máxima y mínima en todas las caras
@@ -366,10 +375,10 @@ namespace BraroMex
             List<double> curvasDePresion = new List<double>();
 
             double sumador;
-            // Counting starts at the whole part of the lowest height plus one step, so with Min
+            // Counting starts at the whole number at or below the lowest height plus one step, so with Min
             // 3.7 and step 0.5 the first levels are 3.5 (skipped as below Min), then 4.0, 4.5; a
             // level exactly at the whole minimum is never produced.
-            sumador = Math.Truncate(Min) + Separacion;
+            sumador = Math.Floor(Min) + Separacion;
 
             // Repeated addition of the step can build up rounding error, so a level meant to equal
             // Max may fall just above it and be dropped; a step of zero or less never ends the

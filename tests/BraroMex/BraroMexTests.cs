@@ -136,5 +136,25 @@ namespace Tests
             Assert.Equal(240, Estacion.RegistrosPluviales.Count);
             Assert.Equal(new[] { "Aguascalientes", "Morelos" }, Hidrologia.Estados.Select(E => E.Nombre).OrderBy(N => N));
         }
+
+        [Fact]
+        public void LasCurvasDeNivelSiguenLasAristasALaCotaDeLaCurva()
+        {
+            // A 3 x 3 grid, 10 apart, whose columns lie at -0.5, 0 and 1: level 0 runs along x = 10 and level 1 along x = 20.
+            var Puntos = new List<Point3d>();
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    Puntos.Add(new Point3d(i * 10, j * 10, new[] { -0.5, 0, 1 }[i]));
+
+            List<Polyline3d> Curvas = Topografia.CurvasDeNivel(Topografia.Triangulacion(Puntos), 1).Cast<Polyline3d>().OrderBy(C => C.StartPoint.Z).ToList();
+            Assert.Equal(new double[] { 0, 1 }, Curvas.Select(C => C.StartPoint.Z));
+            Assert.All(Curvas, C =>
+            {
+                double X = 10 + C.StartPoint.Z * 10;
+                Assert.Equal(new[] { X, X }, new[] { C.StartPoint.X, C.EndPoint.X });
+                Assert.Equal(new[] { 0.0, 20 }, new[] { C.StartPoint.Y, C.EndPoint.Y }.OrderBy(Y => Y));
+                Assert.Equal(20, C.GetDistanceAtParameter(C.EndParam), 6);
+            });
+        }
     }
 }
