@@ -160,9 +160,9 @@ namespace NortaVia.Elementos.Superficie
         /// </summary>
         private void InitializeSetup()
         {
-            // Assigns an empty list, so Cancel can run its restore branch before any snapshot
-            // exists and leave the target layer empty.
-            _tempFeatures = new List<IFeature>();
+            // Starts with no snapshot, so Cancel skips its restore branch until Load or an Add
+            // button takes one.
+            _tempFeatures = null;
             _editManager.Layer = MapaPrincipal.Map.Layers.First(l => l.Name == "Capa de edicion") as WritableLayer;
             _targetLayer = MapaPrincipal.Map.Layers.First(l => l.Name == "Capa Geometrias") as WritableLayer;
         }
@@ -256,7 +256,7 @@ namespace NortaVia.Elementos.Superficie
                 f.RenderedGeometry.Clear();
             }
 
-            _tempFeatures = new List<IFeature>(copies);
+            _tempFeatures = new List<IFeature>(copies.Copy());
 
             _editManager.Layer.AddRange(copies);
 
