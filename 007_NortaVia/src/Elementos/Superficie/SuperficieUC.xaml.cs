@@ -61,7 +61,7 @@ namespace NortaVia.Elementos.Superficie
             {
                 // When editing an existing surface, typing in the surface-name box no longer
                 // rewrites the single-layer name derived from it.
-                NombreCapaUnicaTextBox.KeyUp -= NombreSuperficieTextBox_KeyUp;
+                NombreSuperficieTextBox.KeyUp -= NombreSuperficieTextBox_KeyUp;
                 ElementosSuperficie(this, Formulario);
                 CapasUC = ElementosCapa(CapasUC, SPPrincipal, this, Formulario);
             }
