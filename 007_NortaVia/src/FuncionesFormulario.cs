@@ -537,18 +537,24 @@ namespace NortaVia
         }
         public static bool RecuperarCapaInutil(string NombreCapa)
         {
-            // An empty name returns false. Otherwise this reads IsHidden, not IsOff, unlike
+            // An empty name returns false. Otherwise this reads IsOff, like
             // ObtenerAct.
             if (NombreCapa.Length > 0)
             {
                 var link = DbHelper.GetLayerId(NombreCapa);
                 var layer = link.QOpenForRead<LayerTableRecord>();
-                return !layer.IsHidden;
+                return !layer.IsOff;
             }
             else
             {
                 return false;
             }
+        }
+        private static CoordinateZ[] CerrarAnillo(CoordinateZ[] coor)
+        {
+            if (coor.Length > 0 && !coor[0].Equals2D(coor[coor.Length - 1]))
+                return coor.Concat(new[] { new CoordinateZ(coor[0]) }).ToArray();
+            return coor;
         }
         /// <summary>
         /// Convierte las geometrias de AutoCAD en Features, para poder guardar su geometria,
@@ -619,9 +625,10 @@ namespace NortaVia
                             if (p != null)
                             {
                                 // Open polylines become LineStrings and closed ones become
-                                // Polygons. A closed polyline keeps its vertex list as is, so
-                                // LinearRing needs the first and last coordinates to match. If
-                                // they don't, NetTopologySuite throws ArgumentException, which the
+                                // Polygons. A closed polyline gets its first coordinate repeated
+                                // at the end when missing, since LinearRing needs the first and
+                                // last coordinates to match. An invalid ring still makes
+                                // NetTopologySuite throw ArgumentException, which the
                                 // catch below turns into a null result for the whole call.
                                 if (!p.Closed)
                                 {
@@ -635,7 +642,7 @@ namespace NortaVia
                                 else
                                 {
                                     var coor = p.GetPolyPoints().Select(x => new CoordinateZ(x.X, x.Y, x.Z)).ToArray();
-                                    var feature = Conversion.GuardarPoligonoFeature(new NetTopologySuite.Geometries.Polygon(new LinearRing(coor)), Proyectar, Origen, Destino);
+                                    var feature = Conversion.GuardarPoligonoFeature(new NetTopologySuite.Geometries.Polygon(new LinearRing(CerrarAnillo(coor))), Proyectar, Origen, Destino);
                                     if (feature != null)
                                         Features.Add(feature);
                                     else

@@ -72,10 +72,11 @@ namespace Tests.NortaVia
             Assert.Equal(new[] { "Point", "LineString", "Polygon" }, features.Select(f => f.Geometry.GetType().Name));
             Assert.Equal(2, ((MPoint)features[0].Geometry).Y);
 
-            // A closed 2D polyline does not repeat its first vertex, so it is no ring: nothing is taken.
+            // A closed 2D polyline does not repeat its first vertex; it still becomes a polygon.
             var cerrada = NoDraw.Pline(new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 5, 0));
             cerrada.Closed = true;
-            Assert.Null(FuncionesFormulario.GeometriasToFeatures(new[] { ids[0], cerrada.AddToCurrentSpace() }, false, Proyeccion.ProyeccionAlbers(), Proyeccion.WebMercator()));
+            var conCerrada = FuncionesFormulario.GeometriasToFeatures(new[] { ids[0], cerrada.AddToCurrentSpace() }, false, Proyeccion.ProyeccionAlbers(), Proyeccion.WebMercator());
+            Assert.Equal(new[] { "Point", "Polygon" }, conCerrada.Select(f => f.Geometry.GetType().Name));
         }
 
         [Fact]
