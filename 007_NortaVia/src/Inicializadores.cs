@@ -154,10 +154,10 @@ namespace NortaVia
             CurvasNivel.NombreCapaUnicaTextBox.Text = NombreTriangulacion + VariablesUI.CurvasNivel + VariablesUI.CapaUnica;
             CurvasNivel.ActCapaUnicaButton.Background = FuncionesFormulario.ObtenerFoco(true);
             CurvasNivel.ActCapaUnicaButton.Tag = true;
-            CurvasNivel.DistanciaCurvasDelgadas_UpDown.Value = 1;
-            // The thick-contour interval starts at 0.5 and the thin one at 1. Smoothing starts at
+            CurvasNivel.DistanciaCurvasDelgadas_UpDown.Value = 0.5;
+            // The thick-contour interval starts at 1 and the thin one at 0.5. Smoothing starts at
             // 0.
-            CurvasNivel.DistanciaCurvasGruesas_UpDown.Value = 0.5;
+            CurvasNivel.DistanciaCurvasGruesas_UpDown.Value = 1;
             CurvasNivel.Suavizado_Slider.Value = 0;
         }
 
