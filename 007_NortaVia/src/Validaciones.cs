@@ -72,8 +72,10 @@ namespace NortaVia
         /// </summary>
         public static bool ComprobacionGALDANEX()
         {
-            if (RegistryKey != null)
-                return true;
+            using (var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView))
+            using (var key = baseKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + GALDANEXVersion, false))
+                if (key != null)
+                    return true;
 
             return false;
         }
