@@ -230,9 +230,9 @@ namespace ZenviTo
                                     while (true)
                                     {
                                         Tuple<Cuenca, PromptEntityResult> Tupla = Documento.SeleccionaCuenca("Seleccione una cuenca:", "Debe seleccionar una cuenca:", null, "");
-                                        // A cancelled or empty pick returns from PreDiseño,
-                                        // closing the pre-design command without drawing anything.
-                                        if (Tupla.Item1 == null) return;
+                                        // A cancelled or empty pick leaves the pick loop, and
+                                        // control goes back to showing the dialog.
+                                        if (Tupla.Item1 == null) break;
                                         Cuenca Cuencaa = Tupla.Item1;
                                         if (Cuencaa.TieneTramo)
                                         {
