@@ -109,7 +109,7 @@ namespace ZenviTo
         /// The handle has to be stored first, because GenerarAreasDeInfluencia reads
         /// NubeDeEstaciones back from it. Setting null stores an empty handle.
         /// </summary>
-        internal NubeDeEstaciones NubeDeEstaciones { get { return Documento.NubesDeEstaciones.ContainsKey(GALDANEXPropiedades["NubeDeEstaciones"]) ? Documento.NubesDeEstaciones[GALDANEXPropiedades["NubeDeEstaciones"]] : null; } set { GALDANEXPropiedades["NubeDeEstaciones"] = value != null ? value.Handle : String.Empty; GALDANEXPropiedades["Estacion"] = String.Empty; GenerarAreasDeInfluencia(); } }
+        internal NubeDeEstaciones NubeDeEstaciones { get { return Documento.NubesDeEstaciones.ContainsKey(GALDANEXPropiedades["NubeDeEstaciones"]) ? Documento.NubesDeEstaciones[GALDANEXPropiedades["NubeDeEstaciones"]] : null; } set { GALDANEXPropiedades["NubeDeEstaciones"] = value != null ? value.Handle : String.Empty; GALDANEXPropiedades["Estacion"] = String.Empty; if (value != null) GenerarAreasDeInfluencia(); else BorrarAreasDeInfluencia(); } }
 
         internal bool TieneEstacion { get { return Estacion != null; } }
 
@@ -365,14 +365,18 @@ namespace ZenviTo
                 Geometry Interseccion = Poligono1.Intersection(Poligono2);
                 // A gauge polygon that does not overlap the catchment yields an empty geometry and
                 // creates no zone.
-                if (Interseccion.Coordinates.Count() > 0)
+                for (int i = 0; i < Interseccion.NumGeometries; i++)
                 {
-                    // The intersection's coordinates, including its closing repeat, are passed as
-                    // the zone's points.
-                    AreaDeInfluencia AreaDeInfluencia = new AreaDeInfluencia(this, Interseccion.Coordinates.ToList().Select(C => new Point2d(C.X, C.Y)).ToList());
-                    AreaDeInfluencia.PoligonoDeThiessen = PoligonoDeThiessen;
-                    // Zones are keyed by their own handle, which must be unique.
-                    AreasDeInfluencia.Add(AreaDeInfluencia.Handle, AreaDeInfluencia);
+                    Geometry Parte = Interseccion.GetGeometryN(i);
+                    if (Parte.Coordinates.Count() > 0)
+                    {
+                        // Each piece's coordinates, including its closing repeat, are passed as
+                        // the zone's points.
+                        AreaDeInfluencia AreaDeInfluencia = new AreaDeInfluencia(this, Parte.Coordinates.ToList().Select(C => new Point2d(C.X, C.Y)).ToList());
+                        AreaDeInfluencia.PoligonoDeThiessen = PoligonoDeThiessen;
+                        // Zones are keyed by their own handle, which must be unique.
+                        AreasDeInfluencia.Add(AreaDeInfluencia.Handle, AreaDeInfluencia);
+                    }
                 }
             }
             // Handles are joined with underscores, for example "1A_2B". RecuperarAreasDeInfluencia
