@@ -83,7 +83,7 @@ namespace ZenviTo
             get
             {
                 if (int.TryParse(GALDANEXPropiedades["Clave"], out int Value)) return Value;
-                return Convert.ToInt32(GALDANEXPropiedades["Clave"]);
+                return Convert.ToInt32(GALDANEXPropiedades["Clave"] = "0");
             }
         }
 
