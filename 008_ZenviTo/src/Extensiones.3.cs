@@ -9,7 +9,7 @@ namespace ZenviTo
         {
             // Adding PI matches opposite directions, e.g. angles 0 and PI. Angles near 0 and 2*PI
             // are not matched.
-            return ((Line.Angle).EqualsByEpsilon(SecondLine.Angle, 0.0001) || (Line.Angle).EqualsByEpsilon(SecondLine.Angle + Math.PI, 0.0001));
+            return ((Line.Angle).EqualsByEpsilon(SecondLine.Angle, 0.0001) || (Line.Angle).EqualsByEpsilon(SecondLine.Angle + Math.PI, 0.0001) || (Line.Angle + Math.PI).EqualsByEpsilon(SecondLine.Angle, 0.0001));
         }
     }
 }
