@@ -99,8 +99,8 @@ namespace ZenviTo
 			NumericUpDownTiempoDeRetencion.Maximum = Convert.ToDecimal(TiempoDeConcentracionMaximo);
 
 			this.Hidrograma = Hidrograma;
-			// Rows loaded here carry no Tag. A rejected edit on them falls back to Convert of
-			// null, which is 0.
+			// Rows loaded here keep their starting values in Tag as the fallback for a rejected
+			// edit.
 			for (int i = 0; i < Hidrograma.Length; i++)
 				DataGridView.Rows.Add
 				(
@@ -111,6 +111,11 @@ namespace ZenviTo
 						Value = "X"
 					}
 				);
+			foreach (DataGridViewRow Fila in DataGridView.Rows)
+			{
+				Fila.Cells[ColumnaTiempo].Tag = Fila.Cells[ColumnaTiempo].Value;
+				Fila.Cells[ColumnaGasto].Tag = Fila.Cells[ColumnaGasto].Value;
+			}
 			ActualizarGrafica();
 		}
 
@@ -175,6 +180,11 @@ namespace ZenviTo
 						Value = "X"
 					}
 				);
+			foreach (DataGridViewRow Fila in DataGridView.Rows)
+			{
+				Fila.Cells[ColumnaTiempo].Tag = Fila.Cells[ColumnaTiempo].Value;
+				Fila.Cells[ColumnaGasto].Tag = Fila.Cells[ColumnaGasto].Value;
+			}
 			ActualizarGrafica();
 		}
 
