@@ -102,18 +102,24 @@ namespace ZenviTo
 
     internal void CargarVariables()
     {
-      this.Q = System.Convert.ToDouble(this.TBCaudal.Text);
-      this.K1 = System.Convert.ToDouble(this.TBK1.Text);
-      this.K2 = System.Convert.ToDouble(this.TBK2.Text);
-      this.Ancho = System.Convert.ToDouble(this.TBAnchoSolera.Text);
+      this.Q = this.LeerValor(this.TBCaudal.Text, this.Q);
+      this.K1 = this.LeerValor(this.TBK1.Text, this.K1);
+      this.K2 = this.LeerValor(this.TBK2.Text, this.K2);
+      this.Ancho = this.LeerValor(this.TBAnchoSolera.Text, this.Ancho);
       if (this.Ancho == 0)
       {
         this.Ancho = 0.00001;
       }
 
-      this.RugosidadN = System.Convert.ToDouble(this.TBRugosidad.Text);
-      this.PendienteS = System.Convert.ToDouble(this.TBPendiente.Text);
-      this.alfa = System.Convert.ToDouble(this.TBAlfa.Text);
+      this.RugosidadN = this.LeerValor(this.TBRugosidad.Text, this.RugosidadN);
+      this.PendienteS = this.LeerValor(this.TBPendiente.Text, this.PendienteS);
+      this.alfa = this.LeerValor(this.TBAlfa.Text, this.alfa);
+    }
+
+    private double LeerValor(string texto, double actual)
+    {
+      double valor;
+      return double.TryParse(texto, out valor) ? valor : actual;
     }
 
     internal double AreaHidrahulica()
@@ -212,7 +218,7 @@ namespace ZenviTo
 
         i++;
       }
-      while (Math.Abs(fc) >= error);
+      while (Math.Abs(fc) >= error && c > a && c < b);
 
       return c;
     }
@@ -259,7 +265,7 @@ namespace ZenviTo
 
         i++;
       }
-      while (Math.Abs(fc) >= error);
+      while (Math.Abs(fc) >= error && c > a && c < b);
 
       return c;
     }
@@ -518,7 +524,7 @@ namespace ZenviTo
 
     private void TBGasto_Leave(object sender, EventArgs e)
     {
-      if (Convert.ToDouble(this.TBCaudal.Text) <= 0)
+      if (this.LeerValor(this.TBCaudal.Text, 0) <= 0)
       {
         MyMessageBox.Show("Gasto", "El gasto no puede ser menor a cero o igual a cero.", MyMessageBoxIcon.Error);
         this.TBCaudal.Focus();
