@@ -332,6 +332,13 @@ namespace ZenviTo
                 return;
             }
 
+            if (ComboBoxRH.SelectedIndex < 0)
+            {
+                MessageBox.Show("En necesario indicar una RH.", "RH", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                ComboBoxRH.Focus();
+                return;
+            }
+
             var SaveFileDialog = new SaveFileDialog();
             SaveFileDialog.Filter = "JSON |*.json";
             SaveFileDialog.Title = "Exportar Estación";
@@ -534,6 +541,11 @@ namespace ZenviTo
             TextBoxClave.Text = Clave;
             // State and municipality are matched by exact ordinal name, as written by export.
             var IndiceEstado = Hidrologia.Estados.FindIndex(E => E.Nombre.Equals(Estado, StringComparison.Ordinal));
+            if (IndiceEstado < 0 || Hidrologia.Estados[IndiceEstado].Municipios.FindIndex(M => M.Nombre.Equals(Municipio, StringComparison.Ordinal)) < 0)
+            {
+                MessageBox.Show("El estado o el municipio del documento no existe.", "Importar Estación", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             ComboBoxEstados.SelectedIndex = IndiceEstado;
             // The municipality list is refilled explicitly because setting SelectedIndex to its
             // current value raises no change event.
@@ -593,8 +605,10 @@ namespace ZenviTo
 
         private void DataGridViewPrecipitacionesSortCompare(object Object, DataGridViewSortCompareEventArgs DataGridViewSortCompareEventArgs)
         {
-            DataGridViewSortCompareEventArgs.SortResult =
-                double.Parse(DataGridViewSortCompareEventArgs.CellValue1.ToString()).
+            DataGridViewSortCompareEventArgs.SortResult = DataGridViewSortCompareEventArgs.Column.Index == ColumnaFecha
+                ? DateTime.ParseExact(DataGridViewSortCompareEventArgs.CellValue1.ToString(), "dd/MM/yyyy", null).
+                CompareTo(DateTime.ParseExact(DataGridViewSortCompareEventArgs.CellValue2.ToString(), "dd/MM/yyyy", null))
+                : double.Parse(DataGridViewSortCompareEventArgs.CellValue1.ToString()).
                 CompareTo(double.Parse(DataGridViewSortCompareEventArgs.CellValue2.ToString()));
             DataGridViewSortCompareEventArgs.Handled = true;
         }
@@ -760,6 +774,12 @@ namespace ZenviTo
             if (DataGridViewPrecipitaciones.Rows.Count == 0)
             {
                 MessageBox.Show("En necesario ingresar por lo menos un Registro de Precipitación.", "Precipitaciones", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (ComboBoxRH.SelectedIndex < 0)
+            {
+                MessageBox.Show("En necesario indicar una RH.", "RH", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                ComboBoxRH.Focus();
                 return;
             }
             // An altitude of exactly 0 is rejected. The NumericUpDown minimum is 0, so any
