@@ -183,8 +183,8 @@ namespace ZenviTo
 
 		private readonly string[][] TUBOCRETO_Cajones = new[]
 		{
-			new[]{ "CA_PRE_CO_4_7", "Cajones Prefabricados de Concreto de 1 a 4 m" },			
-			new[]{ "CA_PRE_CON_1_4", "Cajones Prefabricados de Concreto de 4 a 7 m" },
+			new[]{ "CA_PRE_CO_4_7", "Cajones Prefabricados de Concreto de 4 a 7 m" },			
+			new[]{ "CA_PRE_CON_1_4", "Cajones Prefabricados de Concreto de 1 a 4 m" },
 		};
 		private readonly string[][] TUBOCRETO_TuboSimple = new[]
 		{
@@ -231,6 +231,8 @@ namespace ZenviTo
 		 *******************/
 
 		internal string Archivo => Path.GetTempPath() + "GALDANEX/" + Code;
+
+		private string ArchivoCache => Archivo + ".dwg";
 
 		/*******************
 		 * PRIVADOS
@@ -311,11 +313,11 @@ namespace ZenviTo
 					Directory.CreateDirectory(Path.GetTempPath() + "GALDANEX");
 				// A cached file only counts when it is non-empty; a zero-length file shows
 				// "Descargar" again.
-				if(File.Exists(Path.GetTempPath() + "GALDANEX/" + Code + ".dwg") && new FileInfo(Path.GetTempPath() + "GALDANEX/" + Code + ".dwg").Length > 0)
+				if(File.Exists(ArchivoCache) && new FileInfo(ArchivoCache).Length > 0)
 					ButtonInsertar.Text = "Insertar";
 				else
 					ButtonInsertar.Text = "Descargar";
-				ButtonInsertar.Enabled = true;
+				ButtonInsertar.Enabled = ButtonCerrar.Enabled;
 			}
 			else
 			{
@@ -352,13 +354,14 @@ namespace ZenviTo
 
 						DownloadCancelled = false;
 						Cursor = Cursors.WaitCursor;
+						string Destino = ArchivoCache;
 						new Thread(() => {
 							try
 							{
 								// The target path is the same one checked in
 								// ListViewSelectedIndexChanged; the cache file name depends only
 								// on the code, not on the catalog folder.
-								WebClient.DownloadFileAsync(new Uri(Url), Path.GetTempPath() + "GALDANEX/" + Code + ".dwg");
+								WebClient.DownloadFileAsync(new Uri(Url), Destino, Destino);
 							}
 							catch(Exception Ex)
 							{
@@ -393,13 +396,18 @@ namespace ZenviTo
 
 		private void Completed(object Object, AsyncCompletedEventArgs AsyncCompletedEventArgs)
 		{
-			ProgressBarDownload.Value = ProgressBarDownload.Maximum;
-			ProgressBarDownload.Visible = false;
-			LabelDownload.Visible = false;
-			ButtonInsertar.Enabled = true;
-			ButtonCerrar.Enabled = true;
-			Cursor = Cursors.Default;
-			ButtonInsertar.Text = "Insertar";
+			Invoke((MethodInvoker)(() => {
+				if((AsyncCompletedEventArgs.Error != null || AsyncCompletedEventArgs.Cancelled) && File.Exists(Convert.ToString(AsyncCompletedEventArgs.UserState)))
+					File.Delete(Convert.ToString(AsyncCompletedEventArgs.UserState));
+				ProgressBarDownload.Value = ProgressBarDownload.Maximum;
+				ProgressBarDownload.Visible = false;
+				LabelDownload.Visible = false;
+				ButtonInsertar.Enabled = true;
+				ButtonCerrar.Enabled = true;
+				Cursor = Cursors.Default;
+				ButtonInsertar.Text = "Insertar";
+				ListViewSelectedIndexChanged(ListView, EventArgs.Empty);
+			}));
 		}
 
 		private void ButtonCancelarClick(object Object, EventArgs EventArgs)
