@@ -43,9 +43,9 @@ namespace ZenviTo
         {
             get
             {
-                string Nombre = TextBoxNombreDeCapa.Text;
+                string Nombre = TextBoxSufijoDeCapa.Text.Length > 0 ? "HTPDU_NUBE_DE_ESTACIONES" + "_" + TextBoxSufijoDeCapa.Text : TextBoxNombreDeCapa.Text;
 
-                // A new Capa is built from the name box on every read, so two reads return two
+                // A new Capa is built from the suffix on every read, so two reads return two
                 // separate objects.
                 return new Capa(Documento, Nombre);
             }
@@ -332,6 +332,8 @@ namespace ZenviTo
             if (NubeDeEstaciones.Capa.Encendida && Estilos.All(E => E.Visible == false)) Estilos.ForEach(E => E.Visible = true);
             // Index i matches the array order set in the constructor.
             for (int i = 0; i < Estilos.Count; i++) ModificarPropiedades(Estilos[i], ButtonEncendidas[i], ButtonColores[i], NumericUpDownTransp[i]);
+            ButtonEncendidaCapa.Tag = NubeDeEstaciones.Capa.Encendida;
+            ButtonEncendidaCapa.Image = NubeDeEstaciones.Capa.Encendida ? ZenviTo.Properties.Resources.Encendida : ZenviTo.Properties.Resources.Apagada;
 
             // .: Propiedades :.
             ModificarPropiedades(NubeDeEstaciones.EstiloDeTextoDeNombres, ButtonFuenteCapaDeNombres, "Etiqueta de los Nombres");
