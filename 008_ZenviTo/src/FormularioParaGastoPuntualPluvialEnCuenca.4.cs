@@ -163,15 +163,19 @@ namespace ZenviTo
                     else DataGridViewRow.Cells[1].Value = DataGridViewRow.Cells[1].Tag;
 
                     // The handler is unhooked while the grid is rebuilt, so that values written
-                    // during the refresh do not re-enter it. It is hooked back only after focus
-                    // returns to the edited cell. If that last line is skipped, later edits in
-                    // this grid stop reaching the model.
+                    // during the refresh do not re-enter it. It is hooked back after focus returns
+                    // to the edited cell, or after the user's move to another cell is kept. If
+                    // that last line is skipped, later edits in this grid stop reaching the model.
                     DataGridViewRacionalAhora.CellValueChanged -= DataGridViewRacionalAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    // After the refresh the same cell is made current again and reopened for
-                    // editing with its text selected, so the user can keep typing over it.
-                    DataGridViewRacionalAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        // After the refresh the same cell is made current again and reopened for
+                        // editing with its text selected, so the user can keep typing over it.
+                        DataGridViewRacionalAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewRacionalAhora.CellValueChanged += DataGridViewRacionalAhoraCellValueChanged;
                     break;
 
