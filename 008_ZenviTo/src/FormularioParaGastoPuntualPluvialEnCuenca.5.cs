@@ -63,6 +63,10 @@ namespace ZenviTo
                         // the refresh do not run this handler again. It is reattached only after
                         // BeginEdit. Changing this order lets the refresh re-enter the handler
                         // while the flags may still be set.
+                        // The refresh is posted so it runs after the grid finishes changing its
+                        // current cell.
+                        this.BeginInvoke((MethodInvoker)(() =>
+                        {
                         this.DataGridViewVenTChowAhora.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewVenTChowAhoraCellValueChanged);
                             ActualizarSuperficiesAhora();
                             this.DataGridViewVenTChowAhora.CurrentCell = this.DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
@@ -70,6 +74,7 @@ namespace ZenviTo
                             // user keeps typing in place after the table is rebuilt under them.
                             this.DataGridViewVenTChowAhora.BeginEdit(true);
                         this.DataGridViewVenTChowAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewVenTChowAhoraCellValueChanged);
+                        }));
 
 
                     }
