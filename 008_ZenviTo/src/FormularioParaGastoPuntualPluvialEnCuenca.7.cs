@@ -1,5 +1,6 @@
 using BraroMex;
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 namespace ZenviTo
 {
@@ -37,6 +38,10 @@ namespace ZenviTo
                     return;
                 }
             }
+            var ConcurrenteAnterior = GastoPuntualPluvialEnCuenca.Concurrente;
+            var IndiceAnterior = GastoPuntualPluvialEnCuenca.IndiceDeMetodoDeGastoPico;
+            var SuperficiesAhoraAnteriores = new List<GastoPuntualPluvialEnCuenca.Superficie>(GastoPuntualPluvialEnCuenca.SuperficiesAhora);
+            var SuperficiesAntesAnteriores = new List<GastoPuntualPluvialEnCuenca.Superficie>(GastoPuntualPluvialEnCuenca.SuperficiesAntes);
             GastoPuntualPluvialEnCuenca.Concurrente = RadioButtonConcurrente.Checked;
             GastoPuntualPluvialEnCuenca.IndiceDeMetodoDeGastoPico = ComboBoxMetodoDeGastoPico.SelectedIndex;
             GastoPuntualPluvialEnCuenca.SuperficiesAhora.Clear();
@@ -46,11 +51,17 @@ namespace ZenviTo
             GastoPuntualPluvialEnCuenca.SuperficiesAntes.Clear();
             SuperficiesAntes.ForEach(S => GastoPuntualPluvialEnCuenca.SuperficiesAntes.Add(new GastoPuntualPluvialEnCuenca.Superficie(GastoPuntualPluvialEnCuenca, S)));
             // This check runs only after the method and surfaces are written, because GastoAhora
-            // is read from the model. On zero flow the dialog stays open, but the model keeps the
-            // new values.
+            // is read from the model. On zero flow the dialog stays open, and the model gets its
+            // previous values back.
             if (GastoPuntualPluvialEnCuenca.GastoAhora == 0)
             {
                 MyMessageBox.Show("Gasto Puntual Pluvial", "El Gasto " + MotorParaMetodosDeGastoPico.NombreDeMetodos[GastoPuntualPluvialEnCuenca.IndiceDeMetodoDeGastoPico] + " es de cero." + Environment.NewLine + "Debes seleccionar otro método de Gasto Pico.", MyMessageBoxIcon.Warning);
+                GastoPuntualPluvialEnCuenca.Concurrente = ConcurrenteAnterior;
+                GastoPuntualPluvialEnCuenca.IndiceDeMetodoDeGastoPico = IndiceAnterior;
+                GastoPuntualPluvialEnCuenca.SuperficiesAhora.Clear();
+                SuperficiesAhoraAnteriores.ForEach(S => GastoPuntualPluvialEnCuenca.SuperficiesAhora.Add(S));
+                GastoPuntualPluvialEnCuenca.SuperficiesAntes.Clear();
+                SuperficiesAntesAnteriores.ForEach(S => GastoPuntualPluvialEnCuenca.SuperficiesAntes.Add(S));
                 return;
             }
             // Reached only when every check above has passed.
