@@ -317,11 +317,20 @@ namespace ZenviTo
     }
 
     /// <summary>
-    /// With no surfaces nothing is written, so the total boxes keep whatever they last showed. The
-    /// same holds for each method whose guard below fails.
+    /// All total boxes are cleared first. With no surfaces they stay blank, and the same holds for
+    /// each method whose guard below fails.
     /// </summary>
     internal void ActualizarTotalesAhora()
     {
+      TextBoxAreaTotalRacionalAhora.Text = TextBoxCoeficienteDeEscurrimientoRacionalAhora.Text = TextBoxTiempoDeConcentracionRacionalAhora.Text =
+        TextBoxIntensidadDeLluviaRacionalAhora.Text = TextBoxGastoRacionalAhora.Text = string.Empty;
+      TextBoxAreaTotalTR55Ahora.Text = TextBoxCurvaDeEscurrimientoTR55Ahora.Text = TextBoxTiempoDeConcentracionTR55Ahora.Text =
+        TextBoxIntensidadDeLluviaTR55Ahora.Text = TextBoxGastoTR55Ahora.Text = string.Empty;
+      TextBoxAreaTotalVenTChowAhora.Text = TextBoxCurvaDeEscurrimientoVenTChowAhora.Text = TextBoxTiempoDeConcentracionVenTChowAhora.Text =
+        TextBoxPrecipitacionEnExcesoVenTChowAhora.Text = TextBoxGastoVenTChowAhora.Text = string.Empty;
+      TextBoxAreaTotalHUTAhora.Text = TextBoxCurvaDeEscurrimientoHUTAhora.Text = TextBoxTiempoDeConcentracionHUTAhora.Text =
+        TextBoxPrecipitacionEnExcesoHUTAhora.Text = TextBoxGastoHUTAhora.Text = string.Empty;
+
       if (SuperficiesAhora.Count > 0)
       {
         // Coefficient, curve and pond factor are area-weighted. For example, 2 ha at C 0.9 plus 3
