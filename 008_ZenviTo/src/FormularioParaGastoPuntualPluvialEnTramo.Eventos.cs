@@ -187,17 +187,20 @@ namespace ZenviTo
                     else DataGridViewRow.Cells[1].Value = DataGridViewRow.Cells[1].Tag;
 
                     // The handler is detached while the grid is rebuilt, so cell values written by
-                    // the refresh are not handled here again. It is reattached only after the
-                    // caret is restored.
+                    // the refresh are not handled here again. It is reattached once the rows are
+                    // rebuilt.
                     DataGridViewHUTAhora.CellValueChanged -= DataGridViewHUTAhoraCellValueChanged;
 
                     ActualizarSuperficiesAhora();
 
                     // Rebuilding the rows moves the current cell, so the edited cell is selected
                     // again and put back into edit mode. This keeps the user typing in the same
-                    // place.
-                    DataGridViewHUTAhora.CurrentCell = DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewHUTAhora.BeginEdit(true);
+                    // place. This runs after the pending commit has finished.
+                    BeginInvoke(new Action(() =>
+                    {
+                        DataGridViewHUTAhora.CurrentCell = DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewHUTAhora.BeginEdit(true);
+                    }));
 
                     DataGridViewHUTAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
 
@@ -477,8 +480,11 @@ namespace ZenviTo
 
                     ActualizarSuperficiesAntes();
 
-                    DataGridViewRacionalAntes.CurrentCell = DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewRacionalAntes.BeginEdit(true);
+                    BeginInvoke(new Action(() =>
+                    {
+                        DataGridViewRacionalAntes.CurrentCell = DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewRacionalAntes.BeginEdit(true);
+                    }));
 
                     DataGridViewRacionalAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
 
