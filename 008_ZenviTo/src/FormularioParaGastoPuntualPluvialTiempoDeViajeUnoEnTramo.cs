@@ -283,9 +283,9 @@ namespace ZenviTo
                             KeyPressEventArgs.Handled = true;
                         }
 
-                        // Setting the flag on any key pressed in these columns marks the length as
+                        // Setting the flag on a key pressed in the length column marks the length as
                         // typed rather than taken from a polyline.
-                        LongitudPorEscritura = true;
+                        LongitudPorEscritura = DataGridView.SelectedCells[0].ColumnIndex == ColumnaLongitud;
 
                         break;
                 }
