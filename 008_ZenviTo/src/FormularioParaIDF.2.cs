@@ -87,9 +87,9 @@ namespace ZenviTo
             this.ChartPrecipitaciones.Series.Clear();
             this.ChartPrecipitaciones.ChartAreas.Clear();
 
-            // Index 0 draws one point per record against its year; any other index draws one bar
-            // per month of a single year.
-            if (this.ComboBoxPrecipitacionesPorAño.SelectedIndex == 0)
+            // Index 0 with more than one year draws one point per record against its year;
+            // otherwise one bar is drawn per month of a single year.
+            if (this.ComboBoxPrecipitacionesPorAño.SelectedIndex == 0 && Estacion.RegistrosPluvialesTodosLosAños.Keys.Count > 1)
             {
                 this.ChartPrecipitaciones.ChartAreas.Add("ChartArea");
                 this.ChartPrecipitaciones.ChartAreas[0].AxisX.Interval = 1.0;
