@@ -7,6 +7,7 @@ using GALDANEX;
 using BraroMex;
 using System;
 using System.IO;
+using System.Globalization;
 
 namespace ZenviTo {
 	/// <summary>
@@ -520,7 +521,7 @@ namespace ZenviTo {
 						foreach ( JsonObjectCollection Precipitacion in JsonPrecipitaciones ) {
 							// A record without "fecha" or "precipitacion" throws when read, and is
 							// reported by the catch.
-							if ( !DateTime.TryParse ( System.Convert.ToString ( Precipitacion [ "fecha" ].GetValue ( ) ), out DateTime Fecha ) ) {
+							if ( !DateTime.TryParseExact ( System.Convert.ToString ( Precipitacion [ "fecha" ].GetValue ( ) ), "dd/MM/yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime Fecha ) ) {
 								MessageBox.Show ( "El formato del campo \"fecha\" en alguna de las precipitaciones es incorrecto.", "Importar Estación", MessageBoxButtons.OK, MessageBoxIcon.Error );
 								return;
 							}
@@ -771,6 +772,7 @@ namespace ZenviTo {
 			this.Column1.HeaderText = "";
 			this.Column1.MinimumWidth = 25;
 			this.Column1.Name = "Column1";
+			this.Column1.ReadOnly = true;
 			this.Column1.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.Column1.Width = 25;
 			// 
