@@ -227,11 +227,12 @@ namespace ZenviTo
 
         /// <summary>
         /// Writes the chosen method index, then closes the dialog with OK. If no option is checked,
-        /// IndiceDeMetodoDeGastoPico keeps its previous value, which is 0 for a new dialog. The
+        /// the dialog stays open and IndiceDeMetodoDeGastoPico is not changed. The
         /// Cancel button closes through its DialogResult and never changes the index.
         /// </summary>
         private void ButtonAceptarClick(object Object, EventArgs EventArgs)
         {
+            if (!RadioButtonRacional.Checked && !RadioButtonTR55.Checked && !RadioButtonVenTChow.Checked && !RadioButtonHUT.Checked) return;
             if (RadioButtonRacional.Checked) IndiceDeMetodoDeGastoPico = 0;
             if (RadioButtonTR55.Checked) IndiceDeMetodoDeGastoPico = 1;
             if (RadioButtonVenTChow.Checked) IndiceDeMetodoDeGastoPico = 2;
