@@ -320,9 +320,9 @@ namespace ZenviTo
             area.AxisY.LabelStyle.Font = new Font(area.AxisY.LabelStyle.Font.FontFamily, 7.5f);
             area.AxisY.LabelStyle.Format = "0.00";
             area.AxisY.Minimum = 0d;
-            // The Y ceiling is the larger peak plus one, floored, then less 0.5. For example, a
-            // peak of 2.3 gives floor(3.3) − 0.5 = 2.5.
-            area.AxisY.Maximum = Math.Floor(Math.Max(maximoDeEntrada, maximoDeSalida) + 1d) - 0.5;
+            // The Y ceiling is the next multiple of 0.5 above the larger peak. For example, a
+            // peak of 2.3 gives floor(5.6) / 2 = 2.5, and a peak of 2.7 gives floor(6.4) / 2 = 3.
+            area.AxisY.Maximum = Math.Floor(Math.Max(maximoDeEntrada, maximoDeSalida) * 2d + 1d) / 2d;
 
             ChartHidrogramaDeSalida.Series.Add("Hidrograma De Entrada");
             ChartHidrogramaDeSalida.Series.Add("Hidrograma De Salida");
