@@ -445,7 +445,7 @@ namespace ZenviTo
                 LabelCamara.Text = this.Camara.Nombre;
 
                 NumericUpDownColchon.Value = Convert.ToDecimal(this.Camara.Colchon);
-                NumericUpDownPlantilla.Value = Convert.ToDecimal(this.Camara.Plantilla);
+                NumericUpDownPlantilla.Value = Math.Max(NumericUpDownPlantilla.Minimum, Convert.ToDecimal(this.Camara.Plantilla));
                 if (!CheckBoxDren.Checked) NumericUpDownPlantilla.Value = Convert.ToDecimal(this.Camara.Plantilla);
                 NumericUpDownSeparacion.Value = Convert.ToDecimal(this.Camara.Separacion);
                 Calcular();
