@@ -34,18 +34,18 @@ namespace ZenviTo
         /// </summary>
         private static readonly Bitmap[] Imagenes = { new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PVC.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PE1.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PE2.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PC1.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PC2.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PC3.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCU1.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCU2.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCDB.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCDC.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCDD.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCC1.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCC2.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCE1.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCE2.png")), new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ZenviTo.Resources.Imagenes.TipoDePozos.PCE3.png")) };
         /// <summary>
-        /// Find returns null when no button is checked, so reading Text then throws. This happens
-        /// when the constructor received a code that matched no button and the user accepted
-        /// without picking one.
+        /// Find returns null when no button is checked, so Tipo is then null. This happens
+        /// when the constructor received a code that matched no button; accepting without
+        /// picking one then closes the dialog as a cancel, so the caller keeps its type.
         /// </summary>
-        internal String Tipo { get { return RadioButtons.ToList().Find(RB => RB.Checked).Text; } }
+        internal String Tipo { get { return RadioButtons.ToList().Find(RB => RB.Checked)?.Text; } }
         /// <summary>
         /// TextBoxDescripcion is wired to this from its Enter event. Moving focus to the picture
         /// box keeps the user from placing a caret in the description text.
         /// </summary>
         private void TextBoxLostFocus(Object Objeto, EventArgs Evento) { PictureBoxTipo.Focus(); }
         private void ButtonCancelarClick(Object Objeto, EventArgs Evento) { DialogResult = DialogResult.Cancel; Close(); }
-        private void ButtonAceptarClick(Object Objeto, EventArgs Evento) { DialogResult = DialogResult.OK; Close(); }
+        private void ButtonAceptarClick(Object Objeto, EventArgs Evento) { DialogResult = Tipo != null ? DialogResult.OK : DialogResult.Cancel; Close(); }
         /// <summary>
         /// Unchecking the previous button raises this handler too. Only the newly checked button
         /// updates the panel.
