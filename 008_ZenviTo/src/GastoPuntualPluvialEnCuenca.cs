@@ -410,7 +410,7 @@ namespace ZenviTo
         internal double PrecipitacionEnExcesoVenTChowAhora;
         internal double PrecipitacionEnExcesoHUTAhora;
         /// <summary>
-        /// Reading this runs all four methods. Because methods 2 and 3 store side results on this
+        /// Reading this runs all four methods. Because methods 1, 2 and 3 store side results on this
         /// object, reading it also overwrites the present-surface excess precipitation and peak
         /// time.
         /// </summary>
@@ -459,9 +459,11 @@ namespace ZenviTo
                     case 1:
                         double PrecipitacionEnExcesoTR55Ahora = 0.0;
                         // TR-55 takes the rainfall intensity for a fixed 1440 min duration and the
-                        // storm type of the first surface only. Its excess precipitation stays in
-                        // a local and is not kept on this object.
-                        return MotorParaMetodosDeGastoPico.TR55.Gasto(AreaAhora, CurvaDeEscurrimientoAhora, TiempoDeConcentracionAhora, IntensidadDeLluvia(1440.0), FactorDeAjusteParaEstanquesAhora, SuperficiesAhora.First().IndiceDeTipoDeTormenta, ref PrecipitacionEnExcesoTR55Ahora);
+                        // storm type of the first surface only. Its excess precipitation is kept
+                        // on this object below.
+                        double GastoTR55Ahora = MotorParaMetodosDeGastoPico.TR55.Gasto(AreaAhora, CurvaDeEscurrimientoAhora, TiempoDeConcentracionAhora, IntensidadDeLluvia(1440.0), FactorDeAjusteParaEstanquesAhora, SuperficiesAhora.First().IndiceDeTipoDeTormenta, ref PrecipitacionEnExcesoTR55Ahora);
+                        this.PrecipitacionEnExcesoTR55Ahora = PrecipitacionEnExcesoTR55Ahora;
+                        return GastoTR55Ahora;
                     case 2:
                         double PrecipitacionEnExcesoVenTChowAhora = 0.0;
                         // The rainfall function itself is handed over, not a value, so the engine
@@ -537,7 +539,9 @@ namespace ZenviTo
                 {
                     case 1:
                         double PrecipitacionEnExcesoTR55Antes = 0.0;
-                        return MotorParaMetodosDeGastoPico.TR55.Gasto(AreaAntes, CurvaDeEscurrimientoAntes, TiempoDeConcentracionAntes, IntensidadDeLluvia(1440.0), FactorDeAjusteParaEstanquesAntes, SuperficiesAntes.First().IndiceDeTipoDeTormenta, ref PrecipitacionEnExcesoTR55Antes);
+                        double GastoTR55Antes = MotorParaMetodosDeGastoPico.TR55.Gasto(AreaAntes, CurvaDeEscurrimientoAntes, TiempoDeConcentracionAntes, IntensidadDeLluvia(1440.0), FactorDeAjusteParaEstanquesAntes, SuperficiesAntes.First().IndiceDeTipoDeTormenta, ref PrecipitacionEnExcesoTR55Antes);
+                        this.PrecipitacionEnExcesoTR55Antes = PrecipitacionEnExcesoTR55Antes;
+                        return GastoTR55Antes;
                     case 2:
                         double PrecipitacionEnExcesoVenTChowAntes = 0.0;
                         double GastoVenTChowAntes = MotorParaMetodosDeGastoPico.VenTChow.Gasto(AreaAntes, CurvaDeEscurrimientoAntes, TiempoDeRetardoAntes, PrecipitacionDeLluvia, ref PrecipitacionEnExcesoVenTChowAntes);
