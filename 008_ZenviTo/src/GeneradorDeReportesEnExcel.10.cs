@@ -186,11 +186,13 @@ namespace ZenviTo
                 Excel.get_Range("B45:D49").Value = TeesCodosYCopleYEmpaqueSalida;
 
                 // The tube rows depend only on the inlet diameters. When they match, row 53 is
-                // hidden and neither tube is written, so whatever the template holds in B52:D52
-                // stays as it is.
+                // hidden and both tubes are counted on the trunk row B52:D52, as the gaskets
+                // above are.
                 if(DiametroDeTronco == DiametroDeDerivacion)
                 {
                     Excel.Rows[53].EntireRow.Hidden = true;
+                    object[,] Tube = new object[1, 3] { { $"{DiametroDeTronco}\" TUBERIA DW.SERIE 95.[5.79 ML]. SIN CAMPANA", null, 2 } };
+                    Excel.get_Range("B52:D52").Value = Tube;
                 }
                 else
                 {
