@@ -306,10 +306,10 @@ namespace ZenviTo
                 Excel.Range["Q" + Filas.ToString() + ":Q" + Filas.ToString()].Formula = "=SUM(Q" + InicioDeFilas.ToString() + ":Q" + (Filas - 1).ToString() + ")";
                 Excel.Range["S" + Filas.ToString() + ":S" + Filas.ToString()].Formula = "= L" + Filas.ToString() + "+Q" + Filas.ToString();
                 // Peaking factor from S: 3.8 below 1000, 2 from 100000 up, and 1 + 14 / (4 +
-                // S/1000) in between. For S = 9000 that gives 1 + 14 / 13 ≈ 2.08. The two limits
+                // SQRT(S/1000)) in between. For S = 9000 that gives 1 + 14 / 7 = 3. The two limits
                 // are reached at the edges of the range: S = 1000 gives 3.8 and S = 100000 gives ≈
                 // 2.
-                Excel.Range["T" + Filas.ToString() + ":T" + Filas.ToString()].Formula = "=IF(S" + Filas.ToString() + "<1000,3.8,IF(S" + Filas.ToString() + "<100000,(1+(14/(4+(S" + Filas.ToString() + "/1000)))),2))";
+                Excel.Range["T" + Filas.ToString() + ":T" + Filas.ToString()].Formula = "=IF(S" + Filas.ToString() + "<1000,3.8,IF(S" + Filas.ToString() + "<100000,(1+(14/(4+SQRT(S" + Filas.ToString() + "/1000)))),2))";
                 Excel.Range["U" + Filas.ToString() + ":U" + Filas.ToString()].Formula = "= V" + Filas.ToString() + "*0.5";
                 // Dividing by 86400, the seconds in a day, turns the daily product of E15 and S
                 // into a per-second flow. U is half of this value and W multiplies it by the
