@@ -245,9 +245,9 @@ namespace ZenviTo
                     Excel["M" + renglon + ":M" + renglon].Formula = "=SUM(M" + index + ":M" + (renglon - 1) + ")";
                     Excel["Q" + renglon + ":Q" + renglon].Formula = "=SUM(Q" + index + ":Q" + (renglon - 1) + ")";
                     Excel["S" + renglon + ":S" + renglon].Formula = "= L" + renglon + "+Q" + renglon;
-                    // The coefficient is 3.8 below 1000, 1 + 14/(4 + S/1000) up to 100000, and 2
-                    // above. For example, S = 36000 gives 1 + 14/40 = 1.35.
-                    Excel["T" + renglon + ":T" + renglon].Formula = "=IF(S" + renglon + "<1000,3.8,IF(S" + renglon + "<100000,(1+(14/(4+(S" + renglon + "/1000)))),2))";
+                    // The coefficient is 3.8 below 1000, 1 + 14/(4 + SQRT(S/1000)) up to 100000, and 2
+                    // above. For example, S = 36000 gives 1 + 14/10 = 2.4.
+                    Excel["T" + renglon + ":T" + renglon].Formula = "=IF(S" + renglon + "<1000,3.8,IF(S" + renglon + "<100000,(1+(14/(4+SQRT(S" + renglon + "/1000)))),2))";
                     Excel["U" + renglon + ":U" + renglon].Formula = "= V" + renglon + "*0.5";
                     // Dividing by 86400, the number of seconds in a day, turns the daily volume
                     // from E15 times S into a per-second flow.
