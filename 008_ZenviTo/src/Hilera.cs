@@ -295,8 +295,8 @@ namespace ZenviTo
                         {
                             // Transparency only changes while the row is active. A disabled row is
                             // shown at transparency value 75; an enabled one is fully opaque.
-                            if (Habilitada) TapaSuperior.Transparency = new Transparency(Convert.ToByte(0));
-                            else TapaSuperior.Transparency = new Transparency(Convert.ToByte(75));
+                            if (Habilitada) TapaSuperior.Transparency = new Transparency(Convert.ToByte(255));
+                            else TapaSuperior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
                         }                        
                         TapaSuperior.Position = new Point3d(MX, TapaSuperior.Position.Y, 0);
                         foreach (var BR in Camaras)
@@ -305,8 +305,8 @@ namespace ZenviTo
                             BR2.Visible = Activa;
                             if (Activa)
                             {
-                                if (Habilitada) BR2.Transparency = new Transparency(Convert.ToByte(0));
-                                else BR2.Transparency = new Transparency(Convert.ToByte(75));
+                                if (Habilitada) BR2.Transparency = new Transparency(Convert.ToByte(255));
+                                else BR2.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
                             }
                             BR2.Position = new Point3d(MX, BR2.Position.Y, 0);
                         }
@@ -314,8 +314,8 @@ namespace ZenviTo
                         TapaInferior.Visible = Activa;
                         if (Activa)
                         {
-                            if (Habilitada) TapaInferior.Transparency = new Transparency(Convert.ToByte(0));
-                            else TapaInferior.Transparency = new Transparency(Convert.ToByte(75));
+                            if (Habilitada) TapaInferior.Transparency = new Transparency(Convert.ToByte(255));
+                            else TapaInferior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
                         }
                         TapaInferior.Position = new Point3d(MX, TapaInferior.Position.Y, 0);
                         T.Commit();
