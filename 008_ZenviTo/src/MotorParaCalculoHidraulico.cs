@@ -609,7 +609,7 @@ namespace ZenviTo
                                 }
                                 else
                                 {
-                                    PS.PozoDeVisita.Arrastre = Tramo.PozoFinal.Arrastre > CotaPlantilla ? CotaPlantilla : Tramo.PozoInicial.Arrastre;
+                                    PS.PozoDeVisita.Arrastre = Tramo.PozoFinal.Arrastre > CotaPlantilla ? CotaPlantilla : Tramo.PozoFinal.Arrastre;
                                     PS.PozoDeVisita.Profundidad = PS.PozoDeVisita.Elevacion - PS.PozoDeVisita.Arrastre;
                                 }
 
@@ -1618,7 +1618,7 @@ namespace ZenviTo
                         C = "8.2.1";
                         TM = TramoS;
                     }
-                    else
+                    else if (TM == null)
                     {
                         C = "8.2.2";
                         if (TramoP == null) { System.Windows.Forms.MessageBox.Show("Null dual", C); return; }
@@ -2216,6 +2216,7 @@ namespace ZenviTo
                     this.Id = id;
                     this.Area = area;
                     this.Aportacion = aportacion / 100;
+                    this.Dotacion = dotacion;
                     this.CoeficienteDeHarmon = coeficienteDeHarmon;
                     this.CoeficienteDeSeguridad = coeficienteDeSeguridad;
                 }
@@ -2667,7 +2668,7 @@ namespace ZenviTo
                     if (this.TramoContinuacionGeneral.Count == 1) return this.gastoPicoRegulacion;//Si solo tiene una continuación es de regulacion regresa el gasto pluvial
                     if (this.TramoContinuacionGeneral.Count == 2)//Si tiene dos valida si ese equivale a un tramo de la continuación, de lo contrario devuelve 0
                     {
-                        if (this.TramoContinuacionPluvial[0].NombreTramo == this.TramoContinuacionSanitario[1].NombreTramo) return this.gastoPicoRegulacion;
+                        if (this.TramoContinuacionSanitario.Count > 1 && this.TramoContinuacionPluvial[0].NombreTramo == this.TramoContinuacionSanitario[1].NombreTramo) return this.gastoPicoRegulacion;
                         if (tramoSalida.NombreTramo == this.TramoContinuacionPluvial[0].NombreTramo)
                         {
                             return this.gastoPicoRegulacion;
@@ -3586,6 +3587,8 @@ namespace ZenviTo
                     this.ClaveDeDiametro = PozoInicial.DU.ClaveDiametroMinimo;
                     this.NumeroDeTubos = 1;
                     this.CotaClaveInicial = this.CotaClaveFinal = 0;
+                    this.UnidadesDrenadas = 0;
+                    this.DensidadPorUnidadDrenada = 0;
                     PozoInicial.TramosPorPozoInicial.Add(this);
                     PozoFinal.TramosPorPozoFinal.Add(this);
                     this.esRegulacion = PozoInicial.PozoBase.TienePozoDeRegulacion;
@@ -3888,7 +3891,7 @@ namespace ZenviTo
 
                 /// <summary>
                 /// A regulation reach is first flattened to its lower invert, because the chamber
-                /// floor is level. Any reach whose crown slope is below the network minimum then
+                /// floor is level. Any other reach whose crown slope is below the network minimum then
                 /// has its final crown lowered to exactly that slope. Example: crown 100.00,
                 /// minimum 0.002, 50 m gives a final crown of 99.90.
                 /// </summary>
@@ -3902,6 +3905,7 @@ namespace ZenviTo
                       
                         var Cota = CotaArrastreInicial < CotaArrastreFinal ? CotaArrastreInicial : CotaArrastreFinal;
                         CotaArrastreFinal = CotaArrastreInicial = Cota;
+                        return;
                     }
                     if (Pendiente < DU.PendienteMinima) CotaClaveFinal = DU.CalcularPuntoPorPendiente(CotaClaveInicial, DU.PendienteMinima, Longitud);
                 }
