@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -266,6 +267,7 @@ namespace ZenviTo
                 this.R_Modificada = R_Modificada;
                 this.IndiceAñosDiseño = indiceAños;
                 this.IndiceMinutosDiseño = indiceMinutos;
+                this.IndiceMetodoDeAjuste = indiceDeMetodoDeAjuste;
                 R_Modificada_Usar = UsarRModificada;
 
 
@@ -283,7 +285,7 @@ namespace ZenviTo
             {
                 foreach (FormularioParaIDF.RegistroPluvialClass r in Estacion.RegistrosPluviales)
                 {
-                    this.MisRegistros.Add(new Registro(r.Fecha.ToString("dd/MM/yyyy"), r.Precipitacion));
+                    this.MisRegistros.Add(new Registro(r.Fecha.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), r.Precipitacion));
                     this.MisRegistros.Last().Precipitacion = this.MisRegistros.Last().PrecipitacionR * Estacion.FactorDeCorreccion;
                 }
 
@@ -309,7 +311,7 @@ namespace ZenviTo
             {
                 foreach (Tuple<DateTime, double> r in Estacion.RegistrosPluviales)
                 {
-                    this.MisRegistros.Add(new Registro(r.Item1.ToString("dd/MM/yyyy"), r.Item2));
+                    this.MisRegistros.Add(new Registro(r.Item1.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), r.Item2));
                     this.MisRegistros.Last().Precipitacion = this.MisRegistros.Last().PrecipitacionR * Estacion.FactorDeCorreccion;
                 }
 
@@ -423,6 +425,7 @@ namespace ZenviTo
                 if (Registros.Count == 0)//Si es el unico:
                 {
                     Registros.Add(Reg);
+                    MisRegistros.Add(Reg);
                     // Every branch re-sorts descending and recomputes, keeping rank and statistics
                     // consistent with the list.
                     Registros = Registros.OrderByDescending(o => o.Precipitacion).ToList();
@@ -435,6 +438,7 @@ namespace ZenviTo
                     if (b == int.MinValue)//no se encontró posición previa, se agrega el registro
                     {
                         Registros.Add(Reg);
+                        MisRegistros.Add(Reg);
                         Registros = Registros.OrderByDescending(o => o.Precipitacion).ToList();
                         RecalcularParametrosEstadisticos();
                         return true;
@@ -443,8 +447,12 @@ namespace ZenviTo
                     {
                         // A record for the same month is replaced only when the new precipitation
                         // is at least as large.
-                        if (Registros[((int)(b * -1))].Precipitacion <= Reg.Precipitacion)
-                            Registros[((int)(b * -1))] = (Reg);
+                        if (Registros[((int)(b * -1)) - 1].Precipitacion <= Reg.Precipitacion)
+                        {
+                            MisRegistros.Remove(Registros[((int)(b * -1)) - 1]);
+                            MisRegistros.Add(Reg);
+                            Registros[((int)(b * -1)) - 1] = (Reg);
+                        }
 
                         Registros = Registros.OrderByDescending(o => o.Precipitacion).ToList();
                         RecalcularParametrosEstadisticos();
@@ -453,6 +461,7 @@ namespace ZenviTo
                     else if (b <= Registros.Count)// al ver la fecha, no se encontró concidencia, se crea exclusivamente un registro nuevo
                     {
                         Registros.Insert(b, Reg);
+                        MisRegistros.Add(Reg);
                         Registros = Registros.OrderByDescending(o => o.Precipitacion).ToList();
                         RecalcularParametrosEstadisticos();
                         return true;
@@ -467,7 +476,7 @@ namespace ZenviTo
 
             /// <summary>
             /// Regresa un número negativo, donde el signo es para buscar concidencia
-            /// de tormentas en el tiempo, y el número siginifica que es el índice donde sobreescribir
+            /// de tormentas en el tiempo, y el número, menos uno, siginifica que es el índice donde sobreescribir
             /// la tormenta correspondiente en caso de negativo.
             /// </summary>
             internal int BusquedaDeIndiceDeRegistroPorAgregar(Registro Reg)
@@ -490,7 +499,7 @@ namespace ZenviTo
                     else if (Reg.Año == A)
                     {
                         if (Reg.Mes < M) return i;
-                        else if (Reg.Mes == M) return (i * -1);
+                        else if (Reg.Mes == M) return -(i + 1);
                     }
 
                     i++;
@@ -553,7 +562,7 @@ namespace ZenviTo
             {
                 FactorDeCorreccion = NuevoFactorDeCorreccion;
 
-                foreach (Registro r in this.Registros)
+                foreach (Registro r in this.MisRegistros.Union(this.Registros))
                 {
                     r.Precipitacion = r.PrecipitacionR * FactorDeCorreccion;
                 }
@@ -1889,9 +1898,12 @@ namespace ZenviTo
                 Distribuciones.Add(DistribucionLog_Normal2);
                 Distribuciones.Add(DistribucionGamma2);
 
-                // Selection here only looks at the standard error. Every constructor overwrites it
-                // right afterwards with the distribution at Datos.IndiceMetodoDeAjuste.
-                DistribucionSeleccionada = RegresaDistribucionConMenorErrorEstandar();
+                // The stored fit method is kept when its index is valid, otherwise the lowest
+                // standard error is used. Every constructor sets it right afterwards from
+                // Datos.IndiceMetodoDeAjuste.
+                DistribucionSeleccionada = (Datos.IndiceMetodoDeAjuste >= 0 && Datos.IndiceMetodoDeAjuste < Distribuciones.Count)
+                    ? Distribuciones[Datos.IndiceMetodoDeAjuste]
+                    : RegresaDistribucionConMenorErrorEstandar();
             }
 
             internal Distribucion RegresaDistribucionConMenorErrorEstandar()
@@ -1960,8 +1972,8 @@ namespace ZenviTo
             internal void MOD_UsarAño(int AñoOMenosUno)
             {
                 Datos.setUsarAño(AñoOMenosUno);
-                // Each MOD_ method rebuilds all distributions, which resets
-                // DistribucionSeleccionada to the lowest-error fit rather than the stored index.
+                // Each MOD_ method rebuilds all distributions and keeps
+                // DistribucionSeleccionada on the stored fit method.
                 Calcular();
             }
 
@@ -2014,7 +2026,9 @@ namespace ZenviTo
 
             internal void MOD_AgregarRegistro(string Fecha, double Intensidad)
             {
-                Datos.AgregarRegistro(new Registro(Fecha, Intensidad));
+                Registro reg = new Registro(Fecha, Intensidad);
+                reg.Precipitacion = reg.PrecipitacionR * Datos.FactorDeCorreccion;
+                Datos.AgregarRegistro(reg);
 
                 Calcular();
             }
@@ -2028,8 +2042,8 @@ namespace ZenviTo
 
             internal void MOD_ModificarFactorDeCorreccion(int nuevoR)
             {
-                // ActualizarFactorDeCorreccion only rescales Registros, not MisRegistros, so a
-                // later setUsarAño rebuilds from the values scaled in the constructor.
+                // ActualizarFactorDeCorreccion rescales both Registros and MisRegistros, so a
+                // later setUsarAño rebuilds from the newly scaled values.
                 Datos.ActualizarFactorDeCorreccion(nuevoR);
 
                 Calcular();
