@@ -144,9 +144,9 @@ namespace ZenviTo
                 FactorDeReduccionPorArea = (1 - 0.091293 * (1 - Math.Exp(-0.005794 * Area)));
                 PrecipitacionDeDiseñoCorregida = PrecipitacionDeDiseño * FactorDeReduccionPorArea;
                 // This is the SCS excess-rainfall equation, (P - 0.2S)² / (P + 0.8S), in
-                // millimetres. When the corrected depth is below the initial abstraction the
-                // square still gives a positive value, so there is no clamp to zero here.
-                PrecipitacionEnExceso = Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / Superficie.CurvaDeEscurrimiento - 203.20);
+                // millimetres. When the corrected depth does not exceed the initial abstraction
+                // the excess is zero.
+                PrecipitacionEnExceso = PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso <= 0 ? 0 : Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / Superficie.CurvaDeEscurrimiento - 203.20);
                 RetencionMaximaPotencial = 25400 / Superficie.CurvaDeEscurrimiento - 254.00;
                 PerdidasInicialeDuranteLaTormenta = 0.200 * RetencionMaximaPotencial;
                 // The ratio of initial abstraction to rainfall selects the coefficient row. When
@@ -175,7 +175,7 @@ namespace ZenviTo
                 EstimacionDeLluviaPorExceso = 5080.00 / Superficie.CurvaDeEscurrimiento - 50.80;
                 FactorDeReduccionPorArea = (1 - 0.091293 * (1 - Math.Exp(-0.005794 * Area)));
                 PrecipitacionDeDiseñoCorregida = PrecipitacionDeDiseño * FactorDeReduccionPorArea;
-                PrecipitacionEnExceso = Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / Superficie.CurvaDeEscurrimiento - 203.20);
+                PrecipitacionEnExceso = PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso <= 0 ? 0 : Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / Superficie.CurvaDeEscurrimiento - 203.20);
                 RetencionMaximaPotencial = 25400 / Superficie.CurvaDeEscurrimiento - 254.00;
                 PerdidasInicialeDuranteLaTormenta = 0.200 * RetencionMaximaPotencial;
                 IAPC = PerdidasInicialeDuranteLaTormenta / PrecipitacionDeDiseñoCorregida;
@@ -195,7 +195,7 @@ namespace ZenviTo
                 double PrecipitacionDeDiseñoCorregida = PrecipitacionDeDiseño * FactorDeReduccionPorArea;
                 // This ref output is only assigned after the zero guard. On the early return it
                 // keeps whatever value the caller passed in.
-                PrecipitacionEnExceso = Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / CurvaDeEscurrimiento - 203.20);
+                PrecipitacionEnExceso = PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso <= 0 ? 0 : Math.Pow((PrecipitacionDeDiseñoCorregida - EstimacionDeLluviaPorExceso), 2) / (PrecipitacionDeDiseñoCorregida + 20320.00 / CurvaDeEscurrimiento - 203.20);
                 double RetencionMaximaPotencial = 25400 / CurvaDeEscurrimiento - 254.00;
                 double PerdidasInicialeDuranteLaTormenta = 0.200 * RetencionMaximaPotencial;
                 double IAPC = PerdidasInicialeDuranteLaTormenta / PrecipitacionDeDiseñoCorregida;
@@ -387,7 +387,7 @@ namespace ZenviTo
                     // Pe uses the same curve-number excess formula, applied to the depth the
                     // delegate returns for duration De. That depth must be in millimetres for the
                     // 5080 and 20320 constants to match.
-                    double Pe = Math.Pow((P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
+                    double Pe = (P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow((P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
                     // The duration in hours is divided by TiempoDeRetardo, so the lag time must
                     // also be in hours.
                     double DeTr = Di / Superficie.TiempoDeRetardo;
@@ -436,7 +436,7 @@ namespace ZenviTo
                 {
                     double Di = De / 60;
                     double P = PrecipitacionDeLluvia(De);
-                    double Pe = Math.Pow((P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
+                    double Pe = (P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow((P - 5080 / Superficie.CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
                     double DeTr = Di / Superficie.TiempoDeRetardo;
 
                     double Z = 1;
@@ -477,7 +477,7 @@ namespace ZenviTo
                 {
                     double Di = De / 60;
                     double P = PrecipitacionDeLluvia(De);
-                    double Pe = Math.Pow((P - 5080 / CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / CurvaDeEscurrimiento - 203.2);
+                    double Pe = (P - 5080 / CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow((P - 5080 / CurvaDeEscurrimiento + 50.8), 2) / (P + 20320 / CurvaDeEscurrimiento - 203.2);
                     double DeTr = Di / TiempoDeRetardo;
 
                     double Z = 1;
@@ -545,7 +545,7 @@ namespace ZenviTo
                 // 0.6 = 1.6 h, and then TiempoBase = 1.6 * 2.67 = 4.272 h.
                 TiempoPico = Math.Sqrt(TiempoDeConcentracion) + 0.6 * TiempoDeConcentracion;
                 TiempoBase = TiempoPico * 2.67;
-                PrecipitacionEnExceso = Math.Pow(PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
+                PrecipitacionEnExceso = (PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow(PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
                 // The triangular hydrograph peak is 0.208 times area in km² times excess in
                 // millimetres, divided by time to peak in hours. Unlike TR-55, no areal reduction
                 // is applied here.
@@ -566,7 +566,7 @@ namespace ZenviTo
 
                 TiempoPico = Math.Sqrt(TiempoDeConcentracion) + 0.6 * TiempoDeConcentracion;
                 TiempoBase = TiempoPico * 2.67;
-                PrecipitacionEnExceso = Math.Pow(PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
+                PrecipitacionEnExceso = (PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow(PrecipitacionDeDiseño - 5080 / Superficie.CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / Superficie.CurvaDeEscurrimiento - 203.2);
                 GastoPuntualPluvial = 0.208 * Area * PrecipitacionEnExceso / TiempoPico;
             }
 
@@ -587,7 +587,7 @@ namespace ZenviTo
                 double PrecipitacionDeDiseño = IntensidadDeLluvia * 24;
 
                 TiempoPico = Math.Sqrt(TiempoDeConcentracion) + 0.6 * TiempoDeConcentracion;
-                PrecipitacionEnExceso = Math.Pow(PrecipitacionDeDiseño - 5080 / CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / CurvaDeEscurrimiento - 203.2);
+                PrecipitacionEnExceso = (PrecipitacionDeDiseño - 5080 / CurvaDeEscurrimiento + 50.8) <= 0 ? 0 : Math.Pow(PrecipitacionDeDiseño - 5080 / CurvaDeEscurrimiento + 50.8, 2) / (PrecipitacionDeDiseño + 20320 / CurvaDeEscurrimiento - 203.2);
                 return (0.208 * Area * PrecipitacionEnExceso / TiempoPico);
             }
         }

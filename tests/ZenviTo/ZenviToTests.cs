@@ -200,6 +200,15 @@ namespace Tests.ZenviTo
             Assert.Equal(0.22224, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0.8, 100), 5);
             Assert.Equal(0, global::ZenviTo.MotorParaMetodosDeGastoPico.RacionalAmericano.Gasto(10000, 0, 100));
         }
+
+        [Fact]
+        public void ElTR55NoDaGastoSiLaLluviaNoPasaDeLaAbstraccionInicial()
+        {
+            // CN 60 holds back 0.2 · (25400/60 - 254) = 33.87 mm at first; 1 mm/h over the day is 24 mm: no runoff.
+            double PrecipitacionEnExceso = -1;
+            Assert.Equal(0, global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.Gasto(10000, 60, 30, 1, 1, 2, ref PrecipitacionEnExceso));
+            Assert.Equal(0, PrecipitacionEnExceso);
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
