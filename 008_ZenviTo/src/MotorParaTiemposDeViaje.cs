@@ -172,7 +172,7 @@ namespace ZenviTo
                 // gives a diameter of 1.128 and t ≈ 1.693.
                 double t = 1.5 * Math.Sqrt(4 * Area / 3.141592653589793);
                 double TiempoDeViaje = Longitud / 1000 / t;
-                double Resultado = Math.Pow(Area / Pendiente, 0.2);
+                double Resultado = Math.Pow(Area * Area / Pendiente, 0.2);
                 Resultado *= TiempoDeViaje;
                 return Resultado * 60;
             }
@@ -275,8 +275,9 @@ namespace ZenviTo
                 do
                 {
                     // Each pass halves the bracket [a, b] around the normal depth. Starting from
-                    // [0, 100], a root is taken to lie in that range, and the loop ends only when
-                    // the residual at the midpoint falls below 1e-10 in absolute value.
+                    // [0, 100], a root is taken to lie in that range, and the loop ends when the
+                    // residual at the midpoint falls below 1e-10 in absolute value or the bracket
+                    // can no longer be halved.
                     m = (a + b) / 2d;
                     evala = Biseccion(a, Area, CoeficienteDeEscurrimiento, Ancho, KUno, KDos, NumeroDeRugosidad, Pendiente, IntensidadDeLluvia);
                     evalb = Biseccion(b, Area, CoeficienteDeEscurrimiento, Ancho, KUno, KDos, NumeroDeRugosidad, Pendiente, IntensidadDeLluvia);
@@ -301,7 +302,7 @@ namespace ZenviTo
                         evalm = Biseccion(m, Area, CoeficienteDeEscurrimiento, Ancho, KUno, KDos, NumeroDeRugosidad, Pendiente, IntensidadDeLluvia);
                     }
                 }
-                while (Math.Abs(evalm) >= 1e-10);
+                while (Math.Abs(evalm) >= 1e-10 && m != a && m != b);
                 return m;
             }
 

@@ -209,6 +209,13 @@ namespace Tests.ZenviTo
             Assert.Equal(0, global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.Gasto(10000, 60, 30, 1, 1, 2, ref PrecipitacionEnExceso));
             Assert.Equal(0, PrecipitacionEnExceso);
         }
+
+        [Fact]
+        public void BransbyWilliamsElevaElAreaAlCuadrado()
+        {
+            // 4 km², 1 km at 1 %: 1 km / (1.5 · 2.257 km) · (4² / 0.01)^0.2 h = 77.52 min.
+            Assert.Equal(77.52, global::ZenviTo.MotorParaTiemposDeViaje.TiempoDeViajeDos.CalcularAlgoritmoBransBay(4000000, 1000, 0.01), 2);
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
