@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using System.Reflection;
+using System.Globalization;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
@@ -162,9 +163,9 @@ namespace ZenviTo
             {
                 // The stored text is "X,Y,0.0", split on commas. Z is always read as zero.
                 string[] coordenadas = GALDANEXPropiedades["Posicion"].Split(new char[] { ',' });
-                return new Point3d(Convert.ToDouble(coordenadas[0]), Convert.ToDouble(coordenadas[1]), 0);
+                return new Point3d(Convert.ToDouble(coordenadas[0], CultureInfo.InvariantCulture), Convert.ToDouble(coordenadas[1], CultureInfo.InvariantCulture), 0);
             }
-            set { GALDANEXPropiedades["Posicion"] = value.X.ToString() + "," + value.Y.ToString() + ",0.0"; }
+            set { GALDANEXPropiedades["Posicion"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + ",0.0"; }
         }
 
         /// <summary>
@@ -242,9 +243,9 @@ namespace ZenviTo
             get
             {
                 string[] coordenadas = GALDANEXPropiedades["CoordenadaMaxima"].Split(new char[] { ',' });
-                return new Point3d(Convert.ToDouble(coordenadas[0]), Convert.ToDouble(coordenadas[1]), 0);
+                return new Point3d(Convert.ToDouble(coordenadas[0], CultureInfo.InvariantCulture), Convert.ToDouble(coordenadas[1], CultureInfo.InvariantCulture), 0);
             }
-            set { GALDANEXPropiedades["CoordenadaMaxima"] = value.X.ToString() + "," + value.Y.ToString() + ",0.0"; }
+            set { GALDANEXPropiedades["CoordenadaMaxima"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + ",0.0"; }
         }
 
         internal Point3d CoordenadaMinima
@@ -252,9 +253,9 @@ namespace ZenviTo
             get
             {
                 string[] coordenadas = GALDANEXPropiedades["CoordenadaMinima"].Split(new char[] { ',' });
-                return new Point3d(Convert.ToDouble(coordenadas[0]), Convert.ToDouble(coordenadas[1]), 0);
+                return new Point3d(Convert.ToDouble(coordenadas[0], CultureInfo.InvariantCulture), Convert.ToDouble(coordenadas[1], CultureInfo.InvariantCulture), 0);
             }
-            set { GALDANEXPropiedades["CoordenadaMinima"] = value.X.ToString() + "," + value.Y.ToString() + ",0.0"; }
+            set { GALDANEXPropiedades["CoordenadaMinima"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + ",0.0"; }
         }
 
         internal int DecimalesLongitud
@@ -496,7 +497,7 @@ namespace ZenviTo
             // Every entity on the profile's layer is taken as part of the profile, so anything
             // else placed on that layer will also be erased on the next rebuild.
             PromptSelectionResult POSR = Documento.Editor.SelectAll(new SelectionFilter(new TypedValue[] { new TypedValue(Convert.ToInt32(DxfCode.LayerName), Capa.Nombre) }));
-            ObjectIdCollection = new ObjectIdCollection(POSR.Value.GetObjectIds());
+            ObjectIdCollection = POSR.Status == PromptStatus.OK ? new ObjectIdCollection(POSR.Value.GetObjectIds()) : new ObjectIdCollection();
 
             UnidadEscaladaX = EscalaX(1);
             UnidadEscaladaY = EscalaY(1);
@@ -684,6 +685,7 @@ namespace ZenviTo
                 }
                 // The definition is erased once its contents are copied. The insert is not added
                 // to ObjectIdCollection.
+                BlockReference.Erase(true);
                 Transaction.GetObject(BlockTable[BlockReference.Name], OpenMode.ForWrite).Erase(true);
                 Transaction.Commit();
             }
@@ -1063,15 +1065,16 @@ namespace ZenviTo
 
                     // The terrain line runs from the start well's ground level, through each face
                     // sample at its stored distance, to the end well's ground level. Samples are
-                    // used in stored order, so they must already be sorted by distance for the
-                    // line not to double back.
+                    // sorted by distance from this reach's start in the profile, so the line does
+                    // not double back.
                     if (Tramo.Elevaciones.Count > 0)
                     {
                         Point3dCollection P3DC = new Point3dCollection();
                         P3DC.Add(PozoInicial);
-                        foreach (Tuple<double, double> Elevacion in Tramo.Elevaciones)
+                        bool Invertido = Tramo.PozoInicial.PozoBase != Tramo.TramoBase.PozoInicial;
+                        foreach (Tuple<double, double> Elevacion in Invertido ? Tramo.Elevaciones.OrderByDescending(E => E.Item1) : Tramo.Elevaciones.OrderBy(E => E.Item1))
                         {
-                            double H = EscalaX(Elevacion.Item1);
+                            double H = EscalaX(Invertido ? Tramo.Longitud - Elevacion.Item1 : Elevacion.Item1);
                             PozoFinal = new Point3d(X + H, Y + EscalaY(Math.Abs(Elevacion.Item2 - Arrastre)), 0);
                             P3DC.Add(PozoFinal);
                         }
@@ -1944,6 +1947,7 @@ namespace ZenviTo
                     Red.AgregarPerfil(Perfil);
                 }
                 else Perfil.Borrar();
+                BlockReference.Erase(true);
                 Transaction.GetObject(BlockTable[BlockReference.Name], OpenMode.ForWrite).Erase(true);
                 Transaction.Commit();
             }
@@ -2068,6 +2072,7 @@ namespace ZenviTo
                         Transaction.AddNewlyCreatedDBObject(D, true);
                         Perfil.ObjectIdCollection.Add(D.ObjectId);
                     }
+                    BlockReference.Erase(true);
                     Transaction.GetObject(BlockTable[BlockReference.Name], OpenMode.ForWrite).Erase(true);
                     Transaction.Commit();
                 }
