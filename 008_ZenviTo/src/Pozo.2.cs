@@ -273,6 +273,7 @@ namespace ZenviTo
                             // The leader from the first transaction is reopened for write in this
                             // one.
                             this.MLeader = Transaction.GetObject(this.MLeader.ObjectId, OpenMode.ForWrite) as MLeader;
+                            bool ElevacionNueva = false;
                             // Elevation must exist before the line, because a new line's length is
                             // taken from the elevation text width.
                             if (long.TryParse(this.GALDANEXPropiedades["EtiquetaDePropiedadesMTextElevacion"], out long Valor) && this.Documento.Database.TryGetObjectId(new Handle(Valor), out ObjectId ObjectId) && !ObjectId.IsErased)
@@ -289,6 +290,7 @@ namespace ZenviTo
                                 // A placeholder value gives the text a real width for sizing the
                                 // line below.
                                 this.MTextElevacion.Contents = "0.00";
+                                ElevacionNueva = true;
                                 this.MTextElevacion.Attachment = AttachmentPoint.BottomLeft;
                                 BlockTableRecord.AppendEntity(this.MTextElevacion);
                                 Transaction.AddNewlyCreatedDBObject(this.MTextElevacion, true);
@@ -303,6 +305,7 @@ namespace ZenviTo
                             {
                                 this.Line = Transaction.GetObject(ObjectId, OpenMode.ForWrite) as Line;
                                 this.Line.Layer = Pozo.SistemaDeRegulacion.Capa.Nombre;
+                                if (ElevacionNueva) this.MTextElevacion.Location = new Point3d(this.Line.StartPoint.X, this.Line.StartPoint.Y + PORCENTAJE_DE_SEPARACION * Pozo.SistemaDeRegulacion.EstiloDeTextoDePozosEtiquetas.Tamaño, 0);
                             }
                             else
                             {
@@ -316,8 +319,8 @@ namespace ZenviTo
                                 this.Line.EndPoint = new Point3d(this.MLeader.GetLastVertex(this.Indice).X + this.MLeader.DoglegLength + this.MTextElevacion.ActualWidth, this.MLeader.GetLastVertex(this.Indice).Y, 0);
                                 BlockTableRecord.AppendEntity(this.Line);
                                 Transaction.AddNewlyCreatedDBObject(this.Line, true);
-                                // A new elevation text is only placed when the line is new. A
-                                // reused line leaves the existing elevation position alone.
+                                // A new line places the elevation text on it. A reused line
+                                // places only a new elevation text and leaves an existing one alone.
                                 this.MTextElevacion.Location = new Point3d(this.Line.StartPoint.X, this.Line.StartPoint.Y + PORCENTAJE_DE_SEPARACION * Pozo.SistemaDeRegulacion.EstiloDeTextoDePozosEtiquetas.Tamaño, 0);
                                 GuardarGALDANEXPropiedades(this.Line, "ZenviTo", "ZenviToSistemaDeRegulacionHileraPozoEtiquetaDePropiedadesLine", Handle);
                                 this.GALDANEXPropiedades["EtiquetaDePropiedadesLine"] = Convert.ToString(this.Line.Handle.Value);
