@@ -685,7 +685,8 @@ namespace ZenviTo
             return CoeficientesDeRugosidad[ClaveDeMaterial] = CoeficienteDeRugosidad;
         }
         /// <summary>
-        /// True only when every pozo is reached from the first one. Pozos.First throws on a network
+        /// True only when every pozo is reached from the first one and every tramo ends on a pozo
+        /// at both ends. Pozos.First throws on a network
         /// with no pozos.
         /// </summary>
         internal bool Conectada()
@@ -694,6 +695,7 @@ namespace ZenviTo
             // themselves.
             Pozos.ForEach(Pozo => Pozo.Visitado = false);
             Conectada(Pozos.First());
+            if (Tramos.Any(T => T.PozoInicial == null || T.PozoFinal == null)) return false;
             foreach (var _Pozo in Pozos)
             {
                 if (!_Pozo.Visitado) return false;
@@ -708,7 +710,7 @@ namespace ZenviTo
         {
             // The Visitado flag stops the walk on loops. Without it, a closed ring of tramos would
             // recurse forever.
-            if (Pozo.Visitado) return;
+            if (Pozo == null || Pozo.Visitado) return;
             Pozo.Visitado = true;
             foreach (var _Tramo in Pozo.Tramos) Conectada(_Tramo.PozoFinal);
             // A regulation system joins an inlet pozo to an outlet pozo without a tramo. This jump
