@@ -6,6 +6,7 @@ namespace ZenviTo
     using static BraroMex.Catalogos;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
 
     internal partial class SistemaDeRegulacion : GALDANEXObjeto
@@ -325,13 +326,13 @@ namespace ZenviTo
             {
                 string[] Coordenadas = GALDANEXPropiedades["Posicion"].Split(',');
                 return new(
-                    Convert.ToDouble(Coordenadas[0]),
-                    Convert.ToDouble(Coordenadas[1]),
+                    Convert.ToDouble(Coordenadas[0], CultureInfo.InvariantCulture),
+                    Convert.ToDouble(Coordenadas[1], CultureInfo.InvariantCulture),
                     0);
             }
-            // Stored as "X,Y,Z" using the current culture's number format, and read back with the
+            // Stored as "X,Y,Z" using the invariant culture's number format, and read back with the
             // same conversion.
-            set => GALDANEXPropiedades["Posicion"] = value.X.ToString() + "," + value.Y.ToString() + "," + value.Z.ToString();
+            set => GALDANEXPropiedades["Posicion"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + "," + value.Z.ToString(CultureInfo.InvariantCulture);
         }
         internal double Angulo
         {
