@@ -239,13 +239,13 @@ namespace ZenviTo
                         {
                             Anterior = Anterior.Anterior;
                         }
-                        var PozoAnterior = Anterior != null && Anterior.PozoInferior != null;
+                        var PozoAnterior = Anterior != null && Anterior.PozoInferior != null && Anterior.PozoInferior == Pozo;
                         var Siguiente = Hilera.Siguiente;
                         while (Siguiente != null && Hilera.EsLinealInferiorCon(Siguiente) && (!Siguiente.TienePozoTroncalInferior || Siguiente.PozoTroncalInferior == Pozo) && Siguiente.PozoInferior == null)
                         {
                             Siguiente = Siguiente.Siguiente;
                         }
-                        var PozoSiguiente = Siguiente != null && Siguiente.PozoInferior != null;
+                        var PozoSiguiente = Siguiente != null && Siguiente.PozoInferior != null && Siguiente.PozoInferior == Pozo;
                         if (PozoAnterior)
                         {
                             Hilera.DerivacionInferior = true;
