@@ -56,14 +56,14 @@ namespace ZenviTo
                     MTs = new MText[GastosPuntualesPluviales.Length][];
                     for (int i = 0; i < MTs.Length; i++)
                     {
-                        // Every row gets exactly four slots; a source row with fewer than four
-                        // cells leaves null slots, and the width and height passes below then fail
-                        // on them.
+                        // Every row gets exactly four slots; slots past the end of a shorter
+                        // source row get empty text, so the width and height passes below can
+                        // measure them.
                         MTs[i] = new MText[4];
                     }
                     for (int i = 0; i < GastosPuntualesPluviales.Length; i++)
                     {
-                        for (int s = 0; s < GastosPuntualesPluviales[i].Length; s++)
+                        for (int s = 0; s < MTs[i].Length; s++)
                         {
                             MText MT = new MText();
                             {
@@ -71,7 +71,7 @@ namespace ZenviTo
                                 // The first row is treated as the header and drawn one unit taller
                                 // than the database default text height.
                                 if (i == 0) MT.TextHeight += 1;
-                                MT.Contents = GastosPuntualesPluviales[i][s];
+                                MT.Contents = s < GastosPuntualesPluviales[i].Length ? GastosPuntualesPluviales[i][s] : "";
                                 // Middle-centre attachment makes Location the cell centre, which
                                 // the layout below relies on when it places text at half width and
                                 // half height.
