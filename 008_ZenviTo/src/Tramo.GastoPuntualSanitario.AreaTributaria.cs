@@ -1,6 +1,7 @@
 namespace ZenviTo
 {
     using System;
+    using System.Globalization;
     using Autodesk.AutoCAD.DatabaseServices;
 
     internal partial class Tramo : BraroMex.GALDANEXObjeto
@@ -114,10 +115,10 @@ namespace ZenviTo
                     get
                     {
                         double CoeficienteDeHarmon;
-                        if (double.TryParse(this.GALDANEXPropiedades["CoeficienteDeHarmon"], out CoeficienteDeHarmon))
+                        if (double.TryParse(this.GALDANEXPropiedades["CoeficienteDeHarmon"], NumberStyles.Float, CultureInfo.CurrentCulture, out CoeficienteDeHarmon))
                             return CoeficienteDeHarmon;
                         else
-                            return Convert.ToDouble(this.GALDANEXPropiedades["CoeficienteDeHarmon"] = "1.5");
+                            return Convert.ToDouble(this.GALDANEXPropiedades["CoeficienteDeHarmon"] = Convert.ToString(1.5));
                     }
                     set { this.GALDANEXPropiedades["CoeficienteDeHarmon"] = Convert.ToString(value); }
                 }
