@@ -37,11 +37,18 @@ namespace VelviLia
             // back afterwards in the reverse order.
             doc.Database.DisableUndoRecording(true);
 
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("CMDECHO", 0);
-            AcCommandRun(doc.Editor, Params);
-            Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("CMDECHO", 1);
+            Object oldEcho = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("CMDECHO");
+            try
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("CMDECHO", 0);
+                AcCommandRun(doc.Editor, Params);
+            }
+            finally
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("CMDECHO", oldEcho);
 
-            doc.Database.DisableUndoRecording(false);
+                doc.Database.DisableUndoRecording(false);
+            }
         }
 
         private static Action<Autodesk.AutoCAD.EditorInput.Editor, Object[]> AcGenerateCommand()
