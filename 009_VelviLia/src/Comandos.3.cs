@@ -281,8 +281,8 @@ namespace VelviLia
                 // The network id is taken from the selected entity's handle; an entity outside any
                 // network gives null and ends the command.
                 LiteDB.ObjectId redId = SD.RepositorioSistema.ObtenerId(objectId.Handle.Value.ToString());
-                Sistema R = SD.RepositorioSistema.EncontrarPorId(redId);
-                if (redId == null)
+                Sistema R = redId == null ? null : SD.RepositorioSistema.EncontrarPorId(redId);
+                if (R == null)
                 {
                     Interaction.WriteLine($"Elemento invalido");
                 }
