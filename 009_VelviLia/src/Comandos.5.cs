@@ -47,6 +47,11 @@ namespace VelviLia
                 depositoModel.Nombre = embalseModel.Nombre;
                 depositoModel.Numeracion.Contenido = embalseModel.Nombre;
                 depositoModel.EtiquetaConexion.NumeroDeNodo.Contenido = embalseModel.Nombre;
+                if (!sistemaModel.Embalses.Exists(x => x.Id.Equals(embalseModel.Id)))
+                {
+                    Dreambuild.AutoCAD.Interaction.WriteLine("Error al Convertir [" + embalseModel.Nombre + "]" + sistemaModel.Embalses.Count.ToString());
+                    return;
+                }
                 // Every adjacent link is checked against pipes, pumps and valves in turn, and each
                 // match is updated by Id; a link may touch the reservoir at either end, or at
                 // both.
@@ -88,8 +93,7 @@ namespace VelviLia
                 }
 
                 // The reservoir is removed and the tank saved only when the reservoir is found in
-                // the reloaded list; otherwise the links already point at a tank that was never
-                // saved.
+                // the reloaded list; the same check runs before the links are rewired.
                 if (itemBorrar != -1)
                 {
                     // The reservoir leaves the in-memory list before its drawing is erased, so the
@@ -124,6 +128,11 @@ namespace VelviLia
                 depositoModel.Nombre = conexionModel.Nombre;
                 depositoModel.Numeracion.Contenido = conexionModel.Nombre;
                 depositoModel.EtiquetaConexion.NumeroDeNodo.Contenido = conexionModel.Nombre;
+                if (!sistemaModel.Conexiones.Exists(x => x.Id.Equals(conexionModel.Id)))
+                {
+                    Dreambuild.AutoCAD.Interaction.WriteLine("Error al Convertir [" + conexionModel.Nombre + "]");
+                    return;
+                }
                 List<ElementoT> ListaT = ESistema.ElementosTAdyacentes(SD, conexionModel);
                 foreach (var elementoT in ListaT)
                 {
