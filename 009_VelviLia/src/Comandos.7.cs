@@ -111,14 +111,14 @@ namespace VelviLia
                 // Interpolates along the straight run between the two end-node centres: slope =
                 // (elevation at start − elevation at end) / full length, applied over the distance
                 // from the start to the picked point. Example: start 10, end 6, length 100, picked
-                // 25 from the start gives slope 0.04 and 25 × 0.04 = 1; the result is then −10 + 1
-                // = −9, because the start value enters negated.
-                var e = -inicial.ElevacionDeLaTuberia + (longitudNT * inclinación);
+                // 25 from the start gives slope 0.04 and 25 × 0.04 = 1; the result is then 10 − 1
+                // = 9.
+                var e = inicial.ElevacionDeLaTuberia - (longitudNT * inclinación);
 
                 // Same interpolation as the elevation above, reusing the slope variable for
-                // Altura; the start value again enters with a negative sign.
+                // Altura; the slope term is again subtracted from the start value.
                 inclinación = (inicial.Altura - final.Altura) / longitudT;
-                var altura = -inicial.Altura + (longitudNT * inclinación);
+                var altura = inicial.Altura - (longitudNT * inclinación);
 
                 var nodointerior = EConexion.CrearConexion(resultui.PickedPoint, sistema);
                 nodointerior.ElevacionDeLaTuberia = e;
@@ -189,10 +189,10 @@ namespace VelviLia
                 var longitudT = l.Length;
                 var longitudNT = i.DistanceTo(resultui.PickedPoint);
                 var inclinación = (inicial.ElevacionDeLaTuberia - final.ElevacionDeLaTuberia) / longitudT;
-                var e = -inicial.ElevacionDeLaTuberia + (longitudNT * inclinación);
+                var e = inicial.ElevacionDeLaTuberia - (longitudNT * inclinación);
 
                 inclinación = (inicial.Altura - final.Altura) / longitudT;
-                var altura = -inicial.Altura + (longitudNT * inclinación);
+                var altura = inicial.Altura - (longitudNT * inclinación);
 
                 var nodointerior = EConexion.CrearConexion(resultui.PickedPoint, sistema);
                 nodointerior.ElevacionDeLaTuberia = e;
@@ -251,10 +251,10 @@ namespace VelviLia
                 var longitudT = l.Length;
                 var longitudNT = i.DistanceTo(resultui.PickedPoint);
                 var inclinación = (inicial.ElevacionDeLaTuberia - final.ElevacionDeLaTuberia) / longitudT;
-                var e = -inicial.ElevacionDeLaTuberia + (longitudNT * inclinación);
+                var e = inicial.ElevacionDeLaTuberia - (longitudNT * inclinación);
 
                 inclinación = (inicial.Altura - final.Altura) / longitudT;
-                var altura = -inicial.Altura + (longitudNT * inclinación);
+                var altura = inicial.Altura - (longitudNT * inclinación);
 
                 var nodointerior = EConexion.CrearConexion(resultui.PickedPoint, sistema);
                 nodointerior.ElevacionDeLaTuberia = e;
