@@ -487,6 +487,7 @@ namespace VelviLia
                         SD.GuardarDB();
                     }
                 }
+                SD.GuardarDB();
             }
         }
 
