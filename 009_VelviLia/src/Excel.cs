@@ -62,11 +62,12 @@ namespace VelviLia
                     T = "6";
                     // Resets the suggested name so the next prompt starts from the system name
                     // rather than the file just chosen.
-                    sfd.FileName = SP.Nombre;
+                    if (IsLocked) sfd.FileName = SP.Nombre;
                 }
             } while (IsLocked);
 
             Cursor.Current = Cursors.WaitCursor;
+            dynamic oExcelApp = null;
 
             try
             {
@@ -81,7 +82,7 @@ namespace VelviLia
                 T = "10";
                 var type = Type.GetTypeFromProgID("Excel.Application");
                 T = "11";
-                dynamic oExcelApp = Activator.CreateInstance(type);
+                oExcelApp = Activator.CreateInstance(type);
                 T = "12";
                 oExcelApp.Workbooks.Open(System.IO.Path.GetTempPath() + @"Plantilla.xlsx");
                 T = "13";
@@ -110,6 +111,8 @@ namespace VelviLia
             catch (System.Exception e)
             {
                 e.VerError(T);
+                try { if (oExcelApp != null) oExcelApp.Quit(); } catch { }
+                oExcelApp = null;
             }
 
             // Runs after success or failure; the file is opened only if it exists at that point.
