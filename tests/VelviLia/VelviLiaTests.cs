@@ -105,5 +105,36 @@ namespace Tests.VelviLia
             // Sin archivo de entrada: error 302, el proyecto se cierra sin resolver.
             Assert.Equal(302, ESistema.Calcular(null, null, Inp + ".no", Inp + ".out", Inp + ".rpt"));
         }
+
+        [Fact]
+        public void ElDetalleElegidoEsElQueSeInserta()
+        {
+            Directory.CreateDirectory(Path.GetTempPath() + "GALDANEX");
+            File.WriteAllText(Path.GetTempPath() + "GALDANEX/DATOS_DE_PROYECTO.dwg", "dwg");
+            var Timer = new Timer { Interval = 200 };
+            Timer.Tick += (Objeto, Evento) =>
+            {
+                foreach (Form Form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(F => F.Visible).ToList())
+                {
+                    Timer.Stop();
+                    var Arbol = (TreeView)Form.Controls.Find("TreeView", true).Single();
+                    Arbol.SelectedNode = Arbol.Nodes.Cast<TreeNode>().Single(N => N.Text == "Notas Hidráulicas");
+                    ((ListView)Form.Controls.Find("ListView", true).Single()).Items.Cast<ListViewItem>().Single(I => I.Text == "DATOS DE PROYECTO").Selected = true;
+                    // Solo el dibujo ya descargado se inserta sin conexión.
+                    var Insertar = (Button)Form.Controls.Find("ButtonInsertar", true).Single();
+                    if (Insertar.Text == "Insertar") Insertar.PerformClick(); else Form.Close();
+                }
+            };
+            Timer.Start();
+            try { Ejecutar("HTPSP_HERRAMIENTAS_INSERTARDETALLES", "0,0\n\n\n"); }
+            finally { Timer.Stop(); }
+
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var Modelo = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead);
+                Assert.Equal(new[] { "DATOS_DE_PROYECTO" }, Modelo.Cast<ObjectId>().Select(x => tr.GetObject(x, OpenMode.ForRead)).OfType<BlockReference>().Select(x => x.Name));
+            }
+        }
     }
 }

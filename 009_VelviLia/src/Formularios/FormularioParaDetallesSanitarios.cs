@@ -85,8 +85,8 @@ namespace VelviLia.Formularios
 
         private readonly string[][] NOTAS_HIDRAULICAS = new string[][]
         {
-            new string[] { "DATOS_DE_PROYECTO", "DATOS DE PROYECTO 2" },
-            new string[] { "DATOS_DE_PROYECTO_2", "DATOS DE PROYECTO" },
+            new string[] { "DATOS_DE_PROYECTO", "DATOS DE PROYECTO" },
+            new string[] { "DATOS_DE_PROYECTO_2", "DATOS DE PROYECTO 2" },
         };
 
         private readonly string[][] ZANJA = new string[][]
@@ -115,8 +115,8 @@ namespace VelviLia.Formularios
             new string[] { "CAJA_DE_OPERACION_PARA_VALVULAS_TIPO_XII", "CAJA DE OPERACIÓN PARA VÁLVULAS TIPO XII" },
             new string[] { "CAJA_DE_OPERACION_PARA_VALVULAS_TIPO_XIII", "CAJA DE OPERACIÓN PARA VÁLVULAS TIPO XIII" },
             new string[] { "CONJUNTO_DE_CAJAS_DE_OPERACION_PARA_VALVULAS", "CONJUNTO DE CAJAS DE OPERACIÓN PARA VÁLVULAS" },
-            new string[] { "DETALLE_TIPO_DE_CAJA_DE_OPERACION_PARA_VALVULAS", "DETALLE TIPO DE CAJA DE OPERACIÓN PARA VÁLVULAS PLANTA Y ELEVACIÓN" },
-            new string[] { "DETALLE_TIPO_DE_CAJA_DE_OPERACION_PARA_VALVULAS_PLANTA_Y_ELEVACION", "DETALLE TIPO DE CAJA DE OPERACIÓN PARA VÁLVULAS" },
+            new string[] { "DETALLE_TIPO_DE_CAJA_DE_OPERACION_PARA_VALVULAS", "DETALLE TIPO DE CAJA DE OPERACIÓN PARA VÁLVULAS" },
+            new string[] { "DETALLE_TIPO_DE_CAJA_DE_OPERACION_PARA_VALVULAS_PLANTA_Y_ELEVACION", "DETALLE TIPO DE CAJA DE OPERACIÓN PARA VÁLVULAS PLANTA Y ELEVACIÓN" },
             new string[] { "MARCO_Y_TAPA_PARA_CAJA_DE_VALVULAS", "MARCO Y TAPA PARA CAJA DE VÁLVULAS" },
         };
 
@@ -393,18 +393,39 @@ namespace VelviLia.Formularios
 
         /// <summary>
         /// Restores the controls after the download ends and switches the button to "Insertar" for
-        /// the same Code.
+        /// the same Code when the file arrived, or back to "Descargar" otherwise.
         /// </summary>
         private void Completed(object Object, AsyncCompletedEventArgs AsyncCompletedEventArgs)
         {
-            // The bar is filled to Maximum before it is hidden.
-            ProgressBarDownload.Value = ProgressBarDownload.Maximum;
-            ProgressBarDownload.Visible = false;
-            LabelDownload.Visible = false;
-            ButtonInsertar.Enabled = true;
-            ButtonCerrar.Enabled = true;
-            Cursor = Cursors.Default;
-            ButtonInsertar.Text = "Insertar";
+            try
+            {
+                Invoke((MethodInvoker)delegate ()
+                {
+                    // The bar is filled to Maximum before it is hidden.
+                    ProgressBarDownload.Value = ProgressBarDownload.Maximum;
+                    ProgressBarDownload.Visible = false;
+                    LabelDownload.Visible = false;
+                    ButtonInsertar.Enabled = true;
+                    ButtonCerrar.Enabled = true;
+                    Cursor = Cursors.Default;
+                    if (AsyncCompletedEventArgs.Error == null && !AsyncCompletedEventArgs.Cancelled)
+                        ButtonInsertar.Text = "Insertar";
+                    else
+                    {
+                        ButtonInsertar.Text = "Descargar";
+                        try
+                        {
+                            File.Delete(Path.GetTempPath() + "GALDANEX/" + Code + ".dwg");
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                });
+            }
+            catch (Exception)
+            {
+            }
         }
 
         private void ButtonCancelarClick(object Object, EventArgs EventArgs)
