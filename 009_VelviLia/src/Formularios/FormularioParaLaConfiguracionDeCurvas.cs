@@ -224,9 +224,9 @@ namespace VelviLia.Formularios
                     // The grid's row count includes the trailing new-row placeholder. Rows are
                     // added only for the shortfall, so existing rows are overwritten rather than
                     // duplicated.
-                    if (aux.Count > DataGridViewDatos.ColumnCount - 1)
+                    if (aux.Count > DataGridViewDatos.RowCount - 1)
                     {
-                         int faltan = aux.Count - DataGridViewDatos.RowCount;
+                         int faltan = aux.Count - (DataGridViewDatos.RowCount - 1);
                          for (int i = 0; i < faltan; i++)
                          {
                               DataGridViewDatos.Rows.Add();
@@ -237,6 +237,12 @@ namespace VelviLia.Formularios
                     {
                          DataGridViewDatos.Rows[i].Cells[0].Value = aux[i].Item1;
                          DataGridViewDatos.Rows[i].Cells[1].Value = aux[i].Item2;
+                    }
+                    for (int i = aux.Count; i < DataGridViewDatos.RowCount; i++)
+                    {
+                         if (DataGridViewDatos.Rows[i].IsNewRow) continue;
+                         DataGridViewDatos.Rows[i].Cells[0].Value = null;
+                         DataGridViewDatos.Rows[i].Cells[1].Value = null;
                     }
                }
 
@@ -270,8 +276,8 @@ namespace VelviLia.Formularios
 
                for (int k = 0; k < DataGridViewDatos.RowCount; k++)
                {
-                    double valorcasilla0 = IsNumeric(DataGridViewDatos.Rows[k].Cells[0].Value) ? Convert.ToDouble(DataGridViewDatos.Rows[k].Cells[0].Value) : double.NaN;
-                    double valorcasilla1 = IsNumeric(DataGridViewDatos.Rows[k].Cells[1].Value) ? Convert.ToDouble(DataGridViewDatos.Rows[k].Cells[1].Value) : double.NaN;
+                    double valorcasilla0 = IsNumeric(DataGridViewDatos.Rows[k].Cells[0].Value) ? Convert.ToDouble(DataGridViewDatos.Rows[k].Cells[0].Value, System.Globalization.CultureInfo.InvariantCulture) : double.NaN;
+                    double valorcasilla1 = IsNumeric(DataGridViewDatos.Rows[k].Cells[1].Value) ? Convert.ToDouble(DataGridViewDatos.Rows[k].Cells[1].Value, System.Globalization.CultureInfo.InvariantCulture) : double.NaN;
                     if (double.IsNaN(valorcasilla0) || double.IsNaN(valorcasilla1))
                     {
                     }
@@ -555,6 +561,14 @@ namespace VelviLia.Formularios
                                    TextBoxEcuacion.Text = "";
                               else
                                    TextBoxEcuacion.Text = "Altura = " + dH0.ToString("N2") + " " + dxx.ToString("N2") + "(Caudal)^" + dn.ToString("N2");
+                         }
+                         else if (numpoints > 3)
+                         {
+                              for (int i = 0; i < Valores.Count; i++)
+                              {
+                                   Grafica.Series[0].Points.AddXY(Valores[i].Item1, Valores[i].Item2);
+                                   Grafica.Series[1].Points.AddXY(Valores[i].Item1, Valores[i].Item2);
+                              }
                          }
                          else
                          {
