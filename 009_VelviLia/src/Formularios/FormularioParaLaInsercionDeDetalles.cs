@@ -9,6 +9,7 @@ namespace VelviLia.Formularios
         /// </summary>
         public FormularioParaLaInsercionDeDetalles()
         {
+            InitializeComponent();
         }
     }
 }
