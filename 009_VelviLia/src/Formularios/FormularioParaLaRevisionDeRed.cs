@@ -47,12 +47,13 @@ namespace VelviLia.Formularios
             this.Sistema.Opciones = ValidarOpciones();
 
 
-            // If the time options are invalid the form closes and reports Abort, but the
-            // constructor still goes on to load the combo boxes.
+            // If the time options are invalid the form reports Abort, closes as soon as it
+            // loads, and the constructor stops before loading the combo boxes.
             if (!ValidarYCargarTiempos())
             {
-                this.Close();
+                this.Load += (s, e) => { DialogResult = DialogResult.Abort; this.Close(); };
                 DialogResult = DialogResult.Abort;
+                return;
             }
             CargarComboBox();
 
@@ -534,7 +535,7 @@ namespace VelviLia.Formularios
                 double trunc = Math.Truncate(a);
                 double decimalPart = Math.Abs(a - trunc);
                 int minutos = Convert.ToInt32(decimalPart * 60);
-                int horas = Convert.ToInt32(a);
+                int horas = Convert.ToInt32(trunc);
                 return Tuple.Create(horas, minutos);
 
             }
@@ -936,6 +937,8 @@ namespace VelviLia.Formularios
             }
             finally
             {
+                Epanet.ENcloseH();
+                Epanet.ENclose();
                 this.ActivarEventos();
             }
         }
@@ -1038,19 +1041,19 @@ namespace VelviLia.Formularios
                 ValorActual = EC.CalidadInicial;
                 LeyendaNodo = Sistema.Opciones.Leyenda_Nodo_CalidadInicial;
             }
-            // Altura and Presión are coloured with the Cota legend, not the Altura or Presión
-            // legends kept in Opciones.
+            // Altura and Presión are coloured with the Altura and Presión legends kept in
+            // Opciones.
             if (VariablesSP.REV_Nodos[indexNodoValor].Equals("Altura"))
             {
                 Etiqueta = Nombre + " [" + AlturaTotal.ToString("N2") + "]";
                 ValorActual = AlturaTotal;
-                LeyendaNodo = Sistema.Opciones.Leyenda_Nodo_Cota;
+                LeyendaNodo = Sistema.Opciones.Leyenda_Nodo_Altura;
             }
             if (VariablesSP.REV_Nodos[indexNodoValor].Equals("Presión"))
             {
                 Etiqueta = Nombre + " [" + Presion.ToString("N2") + "]";
                 ValorActual = Presion;
-                LeyendaNodo = Sistema.Opciones.Leyenda_Nodo_Cota;
+                LeyendaNodo = Sistema.Opciones.Leyenda_Nodo_Presion;
             }
 
             Autodesk.AutoCAD.Colors.Color Color = getColor(LeyendaNodo, ValorActual);
@@ -1085,9 +1088,8 @@ namespace VelviLia.Formularios
             {
                 Etiqueta = "ID: " + Nombre + " [" + Calidad.ToString("N2") + "]";
                 LeyendaLinea = Sistema.Opciones.Leyenda_Linea_Calidad;
-                // The label shows the simulated Calidad argument, but the colour is taken from the
-                // element's stored Calidad property.
-                ValorActual = ET.Calidad;
+                // The label and the colour both use the simulated Calidad argument.
+                ValorActual = Calidad;
             }
             // The strings compared here and in ActualizarOpcionesT must match the entries of
             // REV_Tramos exactly, including the trailing dot; a spelling change stops the branch

@@ -115,6 +115,7 @@ namespace ZennoZa.EPANET
 
         public static int ENclose() { Nodos = null; Arcos = null; return 0; }
         public static int ENopenH() => Nodos == null ? 102 : 0;
+        public static int ENcloseH() => Nodos == null ? 102 : 0;
         public static int ENinitH(int flag) { if (Nodos == null) return 102; Iniciar(); return 0; }
 
         static void Iniciar()
