@@ -141,8 +141,9 @@ namespace TorraRix
                                 if (p_Punto != null)
                                 {
                                     // The name is taken only from the first label and only when
-                                    // that label has non-empty content. Otherwise stNombre keeps
-                                    // whatever value it already had.
+                                    // that label has non-empty content. Otherwise stNombre stays
+                                    // empty.
+                                    stNombre = string.Empty;
                                     if(punto.Etiquetas != null && punto.Etiquetas.Length > 0) { if(punto.Etiquetas[0] != null) { if(punto.Etiquetas[0].Contenido != string.Empty) { stNombre = punto.Etiquetas[0].Contenido; } } }
                                     // SharpKml's Vector takes latitude, then longitude, then
                                     // altitude. Item2 goes first and Item1 second, while the text
