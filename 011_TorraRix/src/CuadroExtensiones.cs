@@ -49,6 +49,8 @@ namespace TorraRix
             // ActualWidth is in drawing units at the given text height, so it can size a table
             // column directly.
             double Max = Textos.Max(x => x.ActualWidth);
+            foreach (var Texto in Textos)
+                Texto.Dispose();
 			return Max;
 		}
 
@@ -91,6 +93,8 @@ namespace TorraRix
 
             // Max throws on an empty list, so Rumbos must hold at least one entry.
             double Max = Textos.Max(x => x.ActualWidth);
+            foreach (var Texto in Textos)
+                Texto.Dispose();
             return Max;
         }
 
