@@ -71,11 +71,11 @@ namespace TorraRix.Dibujos
             System.Drawing.Color ColorCirculo = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[3].A, Cuadro.FormularioCuadro.Colores[3].R, Cuadro.FormularioCuadro.Colores[3].G, Cuadro.FormularioCuadro.Colores[3].B);
             System.Drawing.Color ColorEtiqueta = System.Drawing.Color.FromArgb(Cuadro.FormularioCuadro.Colores[4].A, Cuadro.FormularioCuadro.Colores[4].R, Cuadro.FormularioCuadro.Colores[4].G, Cuadro.FormularioCuadro.Colores[4].B);
 
-            var Tramos = Cuadro.FormularioCuadro.Tramos;
-            var Distancias = Cuadro.FormularioCuadro.Distancias;
-            var Deflexiones = Cuadro.FormularioCuadro.Deflexiones;
-            var Rumbos = Cuadro.FormularioCuadro.Rumbos;
-            var Vertices = Cuadro.FormularioCuadro.Vertices;
+            var Tramos = Cuadro.FormularioCuadro.Tramos.ToList();
+            var Distancias = Cuadro.FormularioCuadro.Distancias.ToList();
+            var Deflexiones = Cuadro.FormularioCuadro.Deflexiones.ToList();
+            var Rumbos = Cuadro.FormularioCuadro.Rumbos.ToList();
+            var Vertices = Cuadro.FormularioCuadro.Vertices.ToList();
             double TamañoCirculo = Cuadro.FormularioCuadro.TamañoCirculo;
 
             MileLio.AutoCAD.EstiloTexto EstiloCuadro = Cuadro.FormularioCuadro.Estilos[0];
@@ -90,9 +90,8 @@ namespace TorraRix.Dibujos
 
             if (Cuadro.FormularioCuadro.Invertir)
             {
-                // All five lists are reversed in place, so the caller's FormularioCuadro keeps the
-                // reversed order after this returns; calling again with Invertir set flips them
-                // back.
+                // All five lists are reversed on local copies, so the caller's FormularioCuadro
+                // keeps its original order and every draw with Invertir set shows the same order.
                 Tramos.Reverse();
                 Distancias.Reverse();
                 Deflexiones.Reverse();
