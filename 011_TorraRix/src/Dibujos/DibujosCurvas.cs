@@ -68,8 +68,8 @@ namespace TorraRix.Dibujos
         }
 
         /// <summary>
-        /// Both thick and thin curves are redrawn on the thick-curve layer, because
-        /// ActualizarCurvasTopograficas always passes CapaCurvasGruesas.
+        /// Thick and thin curves are each redrawn on their own layer, chosen by
+        /// ActualizarCurvasTopograficas from the list passed in.
         /// </summary>
         public FormularioCurvas ActualizarFormulario()
         {
@@ -131,11 +131,12 @@ namespace TorraRix.Dibujos
         }
 
         /// <summary>
-        /// Unlike creation, this always uses the thick-curve layer whatever list is passed in.
+        /// Unlike creation, the layer is not passed in: the form's thin-curve list uses the
+        /// thin-curve layer, and any other list uses the thick-curve layer.
         /// </summary>
         public List<Curva> ActualizarCurvasTopograficas(List<Curva> Curvas)
         {
-            List<Curva> CurvasN = ActualizarDibujoCurvas(Curvas, CapaCurvasGruesas, EstiloEtiquetas, NombreCapa);
+            List<Curva> CurvasN = ActualizarDibujoCurvas(Curvas, ReferenceEquals(Curvas, Formulario?.CurvasDelgadas) ? CapaCurvasDelgadas : CapaCurvasGruesas, EstiloEtiquetas, NombreCapa);
             CurvasN.ForEach(x => x.Etiquetas.ForEach(y => SD.RepositorioTextoCurvasNivel.Actualizar(y)));
             CurvasN.ForEach(x => SD.RepositorioCurva.Actualizar(x));
             return CurvasN;
