@@ -64,8 +64,8 @@ namespace TorraRix.Dibujos
         }
 
         /// <summary>
-        /// The form record is not written here directly; the stationing and axis updates called
-        /// first each write it with the values they set.
+        /// The stationing and axis updates called first each write the form record with the values
+        /// they set; it is written again once the layers and styles are assigned.
         /// </summary>
         public FormularioEje ActualizarFormulario(ObjectId IdGranPadre)
         {
@@ -74,6 +74,7 @@ namespace TorraRix.Dibujos
             var Guardar = new TorraRix.AutoCAD.Guardado(SD);
             Formulario.Capas = Guardar.ActualizarCapas(Formulario.Capas);
             Formulario.Estilos = Guardar.ActualizarEstilos(Formulario.Estilos);
+            SD.RepositorioFormularioEje.Actualizar(Formulario);
             return Formulario;
         }
 
@@ -154,18 +155,19 @@ namespace TorraRix.Dibujos
         }
 
         /// <summary>
-        /// Unlike the single version, this stores the stationing's own Linea and Etiqueta and
-        /// leaves them unchanged by the draw calls, whose results are not kept.
+        /// Like the single version, this assigns the drawn line and label to each stationing and
+        /// stores them before the stationing record is written.
         /// </summary>
         public List<Cadenamiento> CrearCadenamientosTopograficos(List<Cadenamiento> Cadenamientos, ObjectId IdGranPadre)
         {
             foreach (var Cadenamiento in Cadenamientos)
             {
                 Linea Linea = DibujarLinea(Cadenamiento.Linea, CapaCadenamientos, NombreCapa, IdGranPadre);
+                Cadenamiento.Linea = Linea;
                 SD.RepositorioLineaCadenamiento.Crear(Cadenamiento.Linea);
 
                 Texto Etiqueta = DibujarEtiquetaCadenamiento(Cadenamiento.Etiqueta, Cadenamiento.Angulo, false, CapaEtiquetas, EstiloEtiquetas, NombreCapa, IdGranPadre);
-
+                Cadenamiento.Etiqueta = Etiqueta;
                 SD.RepositorioTextoCadenamientos.Crear(Cadenamiento.Etiqueta);
                 SD.RepositorioCadenamiento.Crear(Cadenamiento);
             }
