@@ -339,9 +339,11 @@ namespace TorraRix
                         Point3d Ver2 = vuelta[j + 1].Find(x => x.Z == punto.Z);
 
                         // Skips endpoints whose X and Y are both 0 or NaN. NaN comes from a
-                        // zero-length edge, where dist_AB is 0.
+                        // zero-length edge, where dist_AB is 0. X and Y are rounded to 3 decimals
+                        // so a crossing computed from both triangles of an edge gives the same
+                        // point and the segments join; Z is the contour's own elevation.
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 0), Math.Round(Ver1.Y, 0), Math.Round(Ver1.Z, 0)), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 0), Math.Round(Ver2.Y, 0), Math.Round(Ver2.Z, 0)) }));
+                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
                     }
 
 
@@ -351,7 +353,7 @@ namespace TorraRix
                         Point3d Ver2 = vuelta[j + 2].Find(x => x.Z == punto.Z);
 
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 0), Math.Round(Ver1.Y, 0), Math.Round(Ver1.Z, 0)), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 0), Math.Round(Ver2.Y, 0), Math.Round(Ver2.Z, 0)) }));
+                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
                     }
                 }
 
@@ -363,7 +365,7 @@ namespace TorraRix
                         Point3d Ver2 = vuelta[j + 2].Find(x => x.Z == punto.Z);
 
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 0), Math.Round(Ver1.Y, 0), Math.Round(Ver1.Z, 0)), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 0), Math.Round(Ver2.Y, 0), Math.Round(Ver2.Z, 0)) }));
+                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
                     }
                 }
 
@@ -647,6 +649,7 @@ namespace TorraRix
             DC.EliminarFormulario();
                 SD.RepositorioCurvasNivel.Eliminar(CurvasNivel.Id);
 
+                ft.CurvasDeNivel = null;
                 SD.RepositorioFormularioTriangulacion.Actualizar(ft);
 
                 SD.GuardarDB();

@@ -67,7 +67,6 @@ namespace Tests.FuncionesTopograficas
         [Fact]
         public void LasCurvasDeNivelDeUnPlanoSiguenSuPendiente()
         {
-            // Contour points are rounded to whole units, so the plane spans 100 units a step.
             var (triangulos, _) = Sin<FuncionesTriangulacion>().CrearTriangulos(Malla(100), 0.001, 1000, 1, IdDB.NewObjectId());
             var (gruesas, delgadas) = Sin<FuncionesCurvasNivel>().CrearCurvas(triangulos, 10, 3, 0, 0.01, IdDB.NewObjectId());
             Assert.Equal(new[] { 15.0, 25.0 }, gruesas.Select(c => c.Vertices[0].Item3).OrderBy(z => z));
@@ -167,6 +166,15 @@ namespace Tests.FuncionesTopograficas
         {
             Assert.Equal("10°, 30', 0\"", CuadroExtensiones.ConvertToDMSfromDecDeg(10.5));
             Assert.Equal("-10°, 30', 0\"", CuadroExtensiones.ConvertToDMSfromDecDeg(-10.5));
+        }
+
+        [Fact]
+        public void LasCurvasDeNivelDeIntervaloFraccionarioConservanSuElevacion()
+        {
+            var (triangulos, _) = Sin<FuncionesTriangulacion>().CrearTriangulos(Malla(100), 0.001, 1000, 1, IdDB.NewObjectId());
+            var (_, delgadas) = Sin<FuncionesCurvasNivel>().CrearCurvas(triangulos, 10, 3.5, 0, 0.01, IdDB.NewObjectId());
+            Assert.Equal(new[] { 8.5, 12, 15.5, 19, 22.5 }, delgadas.Select(c => c.Vertices[0].Item3).OrderBy(z => z));
+            Assert.All(delgadas.SelectMany(c => c.Vertices), v => Assert.Equal(v.Item1 / 10 + 5, v.Item3, 6));
         }
     }
 }
