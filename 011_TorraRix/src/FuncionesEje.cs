@@ -1006,9 +1006,9 @@ namespace TorraRix
                     new CoordinateZ(PuntoFinal.X,PuntoFinal.Y,PuntoFinal.Z)
                 };
 
-                // The line's own coordinates are stored as text, without the Albers to Web
-                // Mercator projection applied when the tick was created.
-                caded.Linea.Geometria = (new LineString(coordenadas)).ToString();
+                // The line's coordinates are stored with the same Albers to Web Mercator
+                // projection applied when the tick was created.
+                caded.Linea.Geometria = Proyeccion.ProyeccionLineString(new LineString(coordenadas), Proyeccion.ProyeccionAlbers(), Proyeccion.WebMercator());
 
                 caded.Etiqueta.Posicion = Tuple.Create(PuntoFinal.X, PuntoFinal.Y, PuntoFinal.Z);
 
