@@ -329,7 +329,7 @@ namespace TorraRix
                 plane = new Plane(f.GetVertexAt(0), Info.Xaxis, Info.Yaxis);
                 // Collection is never cleared between faces, so it gathers the axis crossings of
                 // every triangle; duplicates are removed later by Distinct.
-                f.IntersectWith(Polyline, Intersect.ExtendThis, plane, Collection, IntPtr.Zero, IntPtr.Zero);
+                f.IntersectWith(Polyline, Intersect.OnBothOperands, plane, Collection, IntPtr.Zero, IntPtr.Zero);
                 foreach (var p in PuntosPolilinea)
                 {
                     // An axis vertex inside a triangle gets its elevation from that triangle's
