@@ -131,9 +131,9 @@ namespace TorraRix
             {
                 Plane = new Plane(TRI.GetVertexAt(0), csys.Xaxis, csys.Yaxis);
 
-                // ExtendThis extends the face, not the axis; the plane is built through the face's
-                // first vertex using the current UCS axes.
-                TRI.IntersectWith(PolilineaEje, Intersect.ExtendThis, Plane,Colission, IntPtr.Zero, IntPtr.Zero);
+                // OnBothOperands keeps only crossings within both the face and the axis; the plane is
+                // built through the face's first vertex using the current UCS axes.
+                TRI.IntersectWith(PolilineaEje, Intersect.OnBothOperands, Plane,Colission, IntPtr.Zero, IntPtr.Zero);
 
                 foreach (Point3d Vertices in Puntos)
                 {
@@ -165,10 +165,10 @@ namespace TorraRix
             foreach (var Punto in Interseccion)
             {
                 Disstancia = 0;
-                // GetDistAtPoint throws for points off the curve, so such points, including
-                // crossings found only because the face is extended, are plotted at distance 0
-                // instead of being dropped.
-                if (IsPointOnCurveGDAP(PolilineaEje, Punto)) Disstancia = PolilineaEje.GetDistAtPoint(Punto);
+                // GetDistAtPoint throws for points off the curve, so such points are plotted at
+                // distance 0 instead of being dropped.
+                Point3d EnEje = new Point3d(Punto.X, Punto.Y, PolilineaEje.Elevation);
+                if (IsPointOnCurveGDAP(PolilineaEje, EnEje)) Disstancia = PolilineaEje.GetDistAtPoint(EnEje);
                 PuntosDimension.Add(new Tuple<double, double>(Math.Round(Disstancia, 3), Math.Round(Punto.Z, 3)));
 
             }
