@@ -214,10 +214,9 @@ namespace TorraRix
             if (EnvelopeConvexo.NumPoints > 3)
             {
                 // The shared quadrilateral is convex only when its hull area equals the summed
-                // area of both triangles; the decimal cast makes the comparison exact, so rounding
-                // noise in the last bit of a double makes the areas differ and the swap is
-                // skipped.
-                if ((decimal)TriEnvelope.Area == (decimal)EnvelopeConvexo.Area)
+                // area of both triangles; the comparison allows for rounding noise in the last
+                // bits of a double.
+                if (Math.Abs(TriEnvelope.Area - EnvelopeConvexo.Area) <= EnvelopeConvexo.Area * 1e-9)
                 {
                     Geometry Comun = PTrianguloA.Intersection(PTrianguloB);
                     // The symmetric difference of the two vertex sets leaves the two vertices that
@@ -268,7 +267,7 @@ namespace TorraRix
         }
 
         /// <summary>
-        /// Metodo para agregar puntos en la triangulacion sin rehacerla completamente
+        /// Metodo para agregar puntos en la triangulacion, rehaciendo la malla con todos los puntos
         /// </summary>
         public void AgregarPuntosTriangulacion(List<Punto> PuntosGeometricos, Triangulacion Triangulacion, ObjectId IdGranPadre)
         {
@@ -277,13 +276,16 @@ namespace TorraRix
                 DibujosTriangulacion DT= new DibujosTriangulacion(SD,Triangulacion.FormularioTriangulacion);
                 List<NetTopologySuite.Geometries.Point> Puntos = PuntosGeometricos.Select(x => new NetTopologySuite.Geometries.Point(x.Posicion.Item1, x.Posicion.Item2, x.Posicion.Item3)).ToList();
                 FormularioTriangulacion Formulario = Triangulacion.FormularioTriangulacion;
-                // Only the new points are triangulated, and the result is appended to the existing
-                // triangles, so new triangles can overlap the old ones.
-                List<Triangulo> NuevosTriangulos = CrearTriangulos(PuntosGeometricos, Formulario.Tolerancia, Formulario.Id);
+                // The existing and new points are triangulated together with the form's length
+                // and angle limits, and the result replaces the existing triangles, so the new
+                // points join the mesh.
+                List<Punto> TodosPuntos = Formulario.Puntos.Concat(PuntosGeometricos.Where(p => !Formulario.Puntos.Exists(x => x.Id.Equals(p.Id)))).ToList();
+                List<Triangulo> NuevosTriangulos = CrearTriangulos(TodosPuntos, Formulario.Tolerancia, Formulario.DistanciaMaxima, Formulario.AnguloMinimo, Formulario.Id).Item1;
                 if (NuevosTriangulos.Count() > 0)
                 {
+                    DT.EliminarTriangulosTopograficos(Formulario.Triangulos);
                     DT.CrearTriangulosTopograficos(NuevosTriangulos, IdGranPadre);
-                    Formulario.Triangulos.AddRange(NuevosTriangulos);
+                    Formulario.Triangulos = NuevosTriangulos;
                     foreach (var Punto in PuntosGeometricos)
                     {
                         // Points already in the form, compared by Id, are not added again, so
@@ -292,8 +294,8 @@ namespace TorraRix
                             Triangulacion.FormularioTriangulacion.Puntos.Add(Punto);
                     }
                     SD.RepositorioFormularioTriangulacion.Actualizar(Triangulacion.FormularioTriangulacion);
-                    // The outline is rebuilt from all triangles, old and new, after the form has
-                    // been saved with the new triangles.
+                    // The outline is rebuilt from all triangles after the form has been saved with
+                    // the new triangles.
                     RegenerarContorno(Formulario,DT,  IdGranPadre);
                     SD.GuardarDB();
                 }
