@@ -36,7 +36,7 @@ namespace TorraRix.Geometrias
                 if (id.ObjectClass.Name.Equals("AcDbPoint"))
                 {
                     MileLio.Topografia.Geometrias.Punto P = Conversion.PointCADToPunto(id, Superficie.FormularioGeografico, op, Origen, Destino);
-                    if (P == null) return;
+                    if (P == null) continue;
                     Puntos1.Add(P);
                 }
 
