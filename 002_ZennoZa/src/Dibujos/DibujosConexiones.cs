@@ -345,16 +345,19 @@ namespace ZennoZa.Dibujos
                         && Db.TryGetObjectId(new Handle(Indice), out ObjectId objectId)
                     ) {
                         origen = "6";
-                        if (objectId.IsValid)
+                        if (objectId.IsValid && !objectId.IsErased)
                         {
                             origen = "7";
                             // "as Circle" gives null when the handle points to some other entity
-                            // type, so the handle has to belong to a Circle.
+                            // type, and the saved centre is then kept.
                             var Cc = Transaction.GetObject(objectId, OpenMode.ForRead) as Circle;
                             origen = "8";
-                            PuntoUbicacion = new Point3d(Cc.Center.X, Cc.Center.Y, 0);
-                            origen = "9";
-                            EC.Circulo.Centro = new Tuple<double, double, double>(PuntoUbicacion.X, PuntoUbicacion.Y, 0);
+                            if (Cc != null)
+                            {
+                                PuntoUbicacion = new Point3d(Cc.Center.X, Cc.Center.Y, 0);
+                                origen = "9";
+                                EC.Circulo.Centro = new Tuple<double, double, double>(PuntoUbicacion.X, PuntoUbicacion.Y, 0);
+                            }
                         }
                     }
 
@@ -410,13 +413,14 @@ namespace ZennoZa.Dibujos
                     long.TryParse(EC.Circulo.Handle, out Indice)
                     && Db.TryGetObjectId(new Handle(Indice), out ObjectId objectId)
                 ) {
-                    if (objectId.IsValid)
+                    if (objectId.IsValid && !objectId.IsErased)
                     {
                         var Cc = Transaction.GetObject(objectId, OpenMode.ForRead) as Circle;
                         // Corner offset from the drawn centre. For example, a centre of (10, 5)
                         // and a radius of 2 put the new label at (8, 7). The radius comes from the
                         // stored data, not from the drawn circle.
-                        PuntoUbicacion = new Point3d(Cc.Center.X - EC.Circulo.Radio, Cc.Center.Y + EC.Circulo.Radio, 0);
+                        if (Cc != null)
+                            PuntoUbicacion = new Point3d(Cc.Center.X - EC.Circulo.Radio, Cc.Center.Y + EC.Circulo.Radio, 0);
                     }
                 }
 

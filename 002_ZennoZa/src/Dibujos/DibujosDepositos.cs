@@ -181,15 +181,18 @@ namespace ZennoZa.Dibujos
                 // handle is not in the working database, the fallback position above is kept.
                 if (long.TryParse(EC.Circulo.Handle, out longHandle) && Database.TryGetObjectId(new Handle(longHandle), out objectIdFromHandle))
                 {
-                    if (objectIdFromHandle.IsValid)
+                    if (objectIdFromHandle.IsValid && !objectIdFromHandle.IsErased)
                     {
                         Circle circle = Tx.GetObject(objectIdFromHandle, OpenMode.ForRead) as Circle;
                         // Here the drawn circle's own centre is used with no radius offset, so the
                         // label follows where the circle now sits in the drawing.
-                        Centro = new Point3d(circle.Center.X , circle.Center.Y, 0);
-                        // Writing the centre back makes the data model match the drawing before
-                        // the circle is redrawn.
-                        EC.Circulo.Centro = new Tuple<double, double, double>(Centro.X, Centro.Y, 0);
+                        if (circle != null)
+                        {
+                            Centro = new Point3d(circle.Center.X , circle.Center.Y, 0);
+                            // Writing the centre back makes the data model match the drawing
+                            // before the circle is redrawn.
+                            EC.Circulo.Centro = new Tuple<double, double, double>(Centro.X, Centro.Y, 0);
+                        }
                     }
                 }
 
@@ -232,13 +235,14 @@ namespace ZennoZa.Dibujos
                 ObjectId objectIdFromHandle;
                 if (long.TryParse(EC.Circulo.Handle, out longHandle) && Database.TryGetObjectId(new Handle(longHandle), out objectIdFromHandle))
                 {
-                    if (objectIdFromHandle.IsValid)
+                    if (objectIdFromHandle.IsValid && !objectIdFromHandle.IsErased)
                     {
                         Circle circle = Tx.GetObject(objectIdFromHandle, OpenMode.ForRead) as Circle;
                         // The upper-left offset is applied to the drawn circle's centre, because
                         // GenerarEtiquetaConexion takes that corner as its origin. A circle now at
                         // (10, 20) with radius 2 yields (8, 22).
-                        Centro = new Point3d(circle.Center.X-EC.Circulo.Radio, circle.Center.Y+ EC.Circulo.Radio, 0);
+                        if (circle != null)
+                            Centro = new Point3d(circle.Center.X-EC.Circulo.Radio, circle.Center.Y+ EC.Circulo.Radio, 0);
                     }
                 }
             }
