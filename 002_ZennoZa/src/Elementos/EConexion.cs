@@ -558,13 +558,17 @@ namespace ZennoZa.Elementos
         public static void EditarNumeracion(ServicioDatosSP SD, string Nombre, Conexion Conexion, Sistema Sistema)
         {
             // The name, the number text and the label node number are kept identical so the
-            // drawing and the database match.
+            // drawing and the database match. The new name replaces the old one in
+            // Sistema.IdsElementosC, which is stored with the system.
+            Sistema.IdsElementosC.Remove(Conexion.Nombre);
+            Sistema.IdsElementosC.Add(Nombre);
             Conexion.Nombre = Nombre;
             Conexion.Numeracion.Contenido = Nombre;
             Conexion.EtiquetaConexion.NumeroDeNodo.Contenido = Nombre;
 
             ActualizarDibujoConexion(SD, Conexion, Sistema, false);
             ActualizarConexion(SD, Conexion);
+            SD.RepositorioSistema.Actualizar(Sistema);
         }
 
         /// <summary>

@@ -253,11 +253,14 @@ namespace ZennoZa.Elementos
 		/// </summary>
 		public static void EditarNumeracion(RalmeRio.ServicioDatosSP SD, string Nombre, Embalse Embalse, Sistema Sistema)
 		{
+			Sistema.IdsElementosC.Remove(Embalse.Nombre);
+			Sistema.IdsElementosC.Add(Nombre);
 			Embalse.Nombre = Nombre;
 			Embalse.Numeracion.Contenido = Nombre;
 			Embalse.EtiquetaConexion.NumeroDeNodo.Contenido = Nombre;
 			ActualizarDibujoEmbalse(SD, Embalse, Sistema, false);
 			ActualizarEmbalse(SD, Embalse);
+			SD.RepositorioSistema.Actualizar(Sistema);
 		}
 	}
 }
