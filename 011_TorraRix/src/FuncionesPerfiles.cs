@@ -360,9 +360,10 @@ namespace TorraRix
                 double dist = 0;
                 // Points that are not on the axis are kept with distance 0 rather than dropped.
                 // The sort then places them at the start of the profile.
-                if (IsPointOnCurveGDAP(Polyline, Punto))
+                Point3d EnEje = new Point3d(Punto.X, Punto.Y, Polyline.Elevation);
+                if (IsPointOnCurveGDAP(Polyline, EnEje))
                 {
-                    dist = Polyline.GetDistAtPoint(Punto);
+                    dist = Polyline.GetDistAtPoint(EnEje);
                 }
                 Interseccion.Add(new Tuple<double, double>(Math.Round(dist, 3), Math.Round(Punto.Z, 3)));
             }
