@@ -36,7 +36,7 @@ namespace NortaVia.Elementos.Eje
             else
             {
                 this.Formulario = Formulario;
-                NombreCapaUnicaTextBox.KeyUp -= NombreEjeTextBox_KeyUp;
+                NombreEjeTextBox.KeyUp -= NombreEjeTextBox_KeyUp;
                 Actualizadores.ElementosEje(this, Formulario);
                 CapasUC = Actualizadores.ElementosCapa(CapasUC, SPPrincipal, this, Formulario);
             }

@@ -49,10 +49,9 @@ namespace NortaVia.Elementos.Triangulacion
             else
             {
                 this.Formulario = Formulario;
-                // This unhooks a handler that is attached only to the name box, so the layer box
-                // changes nothing here. In edit mode the name box therefore still runs the name
-                // check.
-                NombreCapaUnicaTextBox.KeyUp -= NombreSuperficieTextBox_KeyUp;
+                // When editing an existing triangulation, typing in the name box no longer
+                // rewrites the single-layer name derived from it.
+                NombreTriangulacionTextBox.KeyUp -= NombreSuperficieTextBox_KeyUp;
                 Actualizadores.ElementosTriangulacion(this, Formulario);
                 CapasUC = Actualizadores.ElementosCapa(CapasUC, SPPrincipal, this, Formulario);
             }
