@@ -87,7 +87,7 @@ namespace BravaRix
       {
         // Failures produce an object with only an "error" key. LoginForm reads that key after a
         // false return.
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, null, JsonString);
         return false;
       }
@@ -150,7 +150,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, null, JsonString);
         return false;
       }
@@ -173,7 +173,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, null, JsonString);
         return false;
       }
@@ -218,7 +218,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, null, JsonString);
         Console.WriteLine(Exception.StackTrace);
         return false;
@@ -258,7 +258,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         SendException(System.Reflection.Assembly.GetExecutingAssembly(), Exception, null, JsonString);
         Console.WriteLine(Exception.StackTrace);
         return false;
@@ -287,7 +287,7 @@ namespace BravaRix
       }
       catch (Exception Exception)
       {
-        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message + "\"}") as GALDANEX.JsonObjectCollection;
+        JsonObjectCollection = new GALDANEX.JsonTextParser().Parse("{\"error\":\"" + Exception.Message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"}") as GALDANEX.JsonObjectCollection;
         return false;
       }
     }
