@@ -255,8 +255,7 @@ namespace TorraRix
                 j = 0;
                 for (j = 0; j < 3; j++)
                 {
-                    // 1 when the edge rises from A to B, -1 when it falls. A flat edge is left
-                    // unassigned.
+                    // 1 when the edge rises from A to B, -1 when it falls, 0 when it is flat.
                     if (ver_A[j].Z - ver_B[j].Z < 0)
                     {
                         Sentido[j] = 1;
@@ -264,6 +263,10 @@ namespace TorraRix
                     else if (ver_A[j].Z - ver_B[j].Z > 0)
                     {
                         Sentido[j] = -1;
+                    }
+                    else
+                    {
+                        Sentido[j] = 0;
                     }
                 }
 
@@ -274,7 +277,7 @@ namespace TorraRix
                     // passed first.
                     if (Sentido[jx] > 0)
                         vuelta1 = ListaAcotadaCurvas(Curvas, ver_B[jx].Z, ver_A[jx].Z);
-                    else
+                    else if (Sentido[jx] < 0)
                         vuelta1 = ListaAcotadaCurvas(Curvas, ver_A[jx].Z, ver_B[jx].Z);
 
 
@@ -343,7 +346,7 @@ namespace TorraRix
                         // so a crossing computed from both triangles of an edge gives the same
                         // point and the segments join; Z is the contour's own elevation.
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
+                            AgregarSegmento(ContorsGeometrias, Ver1, Ver2);
                     }
 
 
@@ -353,7 +356,7 @@ namespace TorraRix
                         Point3d Ver2 = vuelta[j + 2].Find(x => x.Z == punto.Z);
 
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
+                            AgregarSegmento(ContorsGeometrias, Ver1, Ver2);
                     }
                 }
 
@@ -365,7 +368,7 @@ namespace TorraRix
                         Point3d Ver2 = vuelta[j + 2].Find(x => x.Z == punto.Z);
 
                         if (((Ver1.X != 0 && !double.IsNaN(Ver1.X)) || (Ver1.Y != 0 && !double.IsNaN(Ver1.Y))) && ((Ver2.X != 0 && !double.IsNaN(Ver2.X)) || (Ver2.Y != 0 && !double.IsNaN(Ver2.Y))))
-                            ContorsGeometrias.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z) }));
+                            AgregarSegmento(ContorsGeometrias, Ver1, Ver2);
                     }
                 }
 
@@ -375,7 +378,21 @@ namespace TorraRix
         }
 
         /// <summary>
-        /// Contour elevations start one step above the truncated minimum, not at multiples of
+        /// Adds the segment Ver1-Ver2 unless it has no length or is already listed: a level at a vertex puts the vertex
+        /// on both edges that meet there, and a segment along an edge at the level comes from both triangles.
+        /// </summary>
+        private static void AgregarSegmento(List<NetTopologySuite.Geometries.LineString> Lineas, Point3d Ver1, Point3d Ver2)
+        {
+            Ver1 = new Point3d(Math.Round(Ver1.X, 3), Math.Round(Ver1.Y, 3), Ver1.Z);
+            Ver2 = new Point3d(Math.Round(Ver2.X, 3), Math.Round(Ver2.Y, 3), Ver2.Z);
+            Func<NetTopologySuite.Geometries.Coordinate, Point3d, bool> Igual = (c, p) => new Point3d(c.X, c.Y, c.Z).IsEqualTo(p);
+            if (Ver1.IsEqualTo(Ver2) || Lineas.Exists(l => (Igual(l.Coordinates[0], Ver1) && Igual(l.Coordinates[1], Ver2)) || (Igual(l.Coordinates[0], Ver2) && Igual(l.Coordinates[1], Ver1))))
+                return;
+            Lineas.Add(new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.CoordinateZ(Ver1.X, Ver1.Y, Ver1.Z), new NetTopologySuite.Geometries.CoordinateZ(Ver2.X, Ver2.Y, Ver2.Z) }));
+        }
+
+        /// <summary>
+        /// Contour elevations start one step above the whole number at or below the minimum, not at multiples of
         /// Separacion. Example: Min=102.7, Max=130, Separacion=5 gives 107, 112, 117, 122, 127.
         /// Separacion must be positive, or the loop never ends.
         /// </summary>
@@ -383,7 +400,7 @@ namespace TorraRix
         {
             List<double> ListaDeCurvas = new List<double>();
 
-            double n = Math.Truncate(Min) + Separacion;
+            double n = Math.Floor(Min) + Separacion;
 
             while (n <= Max)
             {
