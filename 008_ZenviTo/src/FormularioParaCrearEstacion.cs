@@ -87,9 +87,9 @@ namespace ZenviTo
 
                 foreach (DataGridViewRow Registro in DataGridViewPrecipitaciones.Rows)
                 {
-                    // The date column holds text written as "dd/MM/yyyy". It is parsed back with
-                    // the current culture's date rules.
-                    var FechaRegistro = DateTime.Parse(Registro.Cells[ColumnaFecha].Value.ToString());
+                    // The date column holds text written as "dd/MM/yyyy", and it is parsed back
+                    // with that same pattern.
+                    var FechaRegistro = DateTime.ParseExact(Registro.Cells[ColumnaFecha].Value.ToString(), "dd/MM/yyyy", null);
                     var PrecipitacionRegistro = Convert.ToDouble(Registro.Cells[ColumnaPrecipitacion].Value);
 
                     Registros.Add(Tuple.Create(FechaRegistro, PrecipitacionRegistro));
@@ -222,7 +222,7 @@ namespace ZenviTo
 
             // Min and Max throw on an empty sequence, so this requires the station to carry at
             // least one rainfall record.
-            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => Convert.ToDateTime(X.Cells[ColumnaFecha].Value));
+            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => DateTime.ParseExact(Convert.ToString(X.Cells[ColumnaFecha].Value), "dd/MM/yyyy", null));
             TextBoxAñoInicial.Text = Anios.Min().Year.ToString();
             TextBoxAñoFinal.Text = Anios.Max().Year.ToString();
 
@@ -517,7 +517,7 @@ namespace ZenviTo
                 // Each element must be an object with both "fecha" and "precipitacion" fields.
                 foreach (JsonObjectCollection Dato in Arreglo)
                 {
-                    if (!DateTime.TryParse(Convert.ToString(Dato["fecha"].GetValue()), out DateTime Fecha))
+                    if (!DateTime.TryParseExact(Convert.ToString(Dato["fecha"].GetValue()), "dd/MM/yyyy", null, System.Globalization.DateTimeStyles.None, out DateTime Fecha))
                     {
                         MessageBox.Show("El formato del campo \"fecha\" en alguna de las precipitaciones es incorrecto.", "Importar Estación", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -586,7 +586,7 @@ namespace ZenviTo
 
             // Rows imported here are added to any rows already in the grid. The year range
             // therefore spans both sets.
-            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => Convert.ToDateTime(X.Cells[ColumnaFecha].Value));
+            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => DateTime.ParseExact(Convert.ToString(X.Cells[ColumnaFecha].Value), "dd/MM/yyyy", null));
             TextBoxAñoInicial.Text = Anios.Min().Year.ToString();
             TextBoxAñoFinal.Text = Anios.Max().Year.ToString();
 
@@ -739,7 +739,7 @@ namespace ZenviTo
 
             // The year range is recomputed from every row after each addition. For example, rows
             // dated 2018 and 2021 show 2018 and 2021.
-            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => Convert.ToDateTime(X.Cells[ColumnaFecha].Value));
+            var Anios = DataGridViewPrecipitaciones.Rows.Cast<DataGridViewRow>().Select(X => DateTime.ParseExact(Convert.ToString(X.Cells[ColumnaFecha].Value), "dd/MM/yyyy", null));
             TextBoxAñoInicial.Text = Anios.Min().Year.ToString();
             TextBoxAñoFinal.Text = Anios.Max().Year.ToString();
         }
