@@ -311,7 +311,7 @@ namespace VelviLia.Formularios
                 else
                     ButtonInsertar.Text = "Descargar";
 
-                ButtonInsertar.Enabled = true;
+                ButtonInsertar.Enabled = ButtonCerrar.Enabled;
             }
             else
             {
