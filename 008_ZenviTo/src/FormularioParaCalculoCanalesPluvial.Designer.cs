@@ -618,16 +618,16 @@ namespace ZenviTo
       var black = Brushes.Black;
 
       double Escala;
-      if (this.y + (Convert.ToDouble(this.TBBordeLibre.Text) / 100) >= (this.Ancho + (this.y * this.K1) + (this.y * this.K2)))
+      if (this.y + (this.LeerValor(this.TBBordeLibre.Text, 0) / 100) >= (this.Ancho + (this.y * this.K1) + (this.y * this.K2)))
       {
-        Escala = MaxV / (this.y + (Convert.ToDouble(this.TBBordeLibre.Text) / 100));
+        Escala = MaxV / (this.y + (this.LeerValor(this.TBBordeLibre.Text, 0) / 100));
       }
       else
       {
         Escala = MaxH / (this.Ancho + (this.y * this.K1) + (this.y * this.K2));
       }
 
-      int bl = (int)(Convert.ToDouble(this.TBBordeLibre.Text) / 100 * Escala);
+      int bl = (int)(this.LeerValor(this.TBBordeLibre.Text, 0) / 100 * Escala);
       int y = (int)(this.y * Escala);
       int yc1 = (int)(yc * Escala);
       int b = (int)(this.Ancho * Escala);
