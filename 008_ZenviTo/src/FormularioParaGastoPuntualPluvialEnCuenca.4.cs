@@ -199,8 +199,12 @@ namespace ZenviTo
 
                     DataGridViewRacionalAhora.CellValueChanged -= DataGridViewRacionalAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewRacionalAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewRacionalAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewRacionalAhora.CellValueChanged += DataGridViewRacionalAhoraCellValueChanged;
                     break;
             }
@@ -368,8 +372,12 @@ namespace ZenviTo
                     // resumes, as in the rational grid.
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -393,8 +401,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -409,8 +421,12 @@ namespace ZenviTo
                     // updated.
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -428,8 +444,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
             }
