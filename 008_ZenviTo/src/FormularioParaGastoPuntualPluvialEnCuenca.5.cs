@@ -109,8 +109,12 @@ namespace ZenviTo
                         // come back through here.
                         this.DataGridViewVenTChowAhora.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewVenTChowAhoraCellValueChanged);
                             ActualizarSuperficiesAhora();
-                            this.DataGridViewVenTChowAhora.CurrentCell = this.DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                            this.DataGridViewVenTChowAhora.BeginEdit(true);
+                            try
+                            {
+                                this.DataGridViewVenTChowAhora.CurrentCell = this.DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                                this.DataGridViewVenTChowAhora.BeginEdit(true);
+                            }
+                            catch (InvalidOperationException) { }
                         this.DataGridViewVenTChowAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewVenTChowAhoraCellValueChanged);
                     }
                     break;
@@ -321,9 +325,13 @@ namespace ZenviTo
                         // cell, so the rebuild's writes to cells do not re-enter it.
                         this.DataGridViewHUTAhora.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
                             ActualizarSuperficiesAhora();
-                            this.DataGridViewHUTAhora.CurrentCell = 
-                            this.DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                            this.DataGridViewHUTAhora.BeginEdit(true);
+                            try
+                            {
+                                this.DataGridViewHUTAhora.CurrentCell = 
+                                this.DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                                this.DataGridViewHUTAhora.BeginEdit(true);
+                            }
+                            catch (InvalidOperationException) { }
                         this.DataGridViewHUTAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
                     }
                     break;
@@ -356,8 +364,12 @@ namespace ZenviTo
                         // for the same reason.
                         this.DataGridViewHUTAhora.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
                             ActualizarSuperficiesAhora();
-                            this.DataGridViewHUTAhora.CurrentCell = this.DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                            this.DataGridViewHUTAhora.BeginEdit(true);
+                            try
+                            {
+                                this.DataGridViewHUTAhora.CurrentCell = this.DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                                this.DataGridViewHUTAhora.BeginEdit(true);
+                            }
+                            catch (InvalidOperationException) { }
                         this.DataGridViewHUTAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
                     }
                     break;
@@ -568,9 +580,13 @@ namespace ZenviTo
                         // handler.
                         this.DataGridViewRacionalAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
                             ActualizarSuperficiesAntes();
-                            this.DataGridViewRacionalAntes.CurrentCell = 
-                            this.DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                            this.DataGridViewRacionalAntes.BeginEdit(true);
+                            try
+                            {
+                                this.DataGridViewRacionalAntes.CurrentCell = 
+                                this.DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                                this.DataGridViewRacionalAntes.BeginEdit(true);
+                            }
+                            catch (InvalidOperationException) { }
                         this.DataGridViewRacionalAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
                     }
                     break;
@@ -603,9 +619,13 @@ namespace ZenviTo
                         // not re-enter this handler.
                         this.DataGridViewRacionalAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
                             ActualizarSuperficiesAntes();
-                            this.DataGridViewRacionalAntes.CurrentCell = 
-                            this.DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                            this.DataGridViewRacionalAntes.BeginEdit(true);
+                            try
+                            {
+                                this.DataGridViewRacionalAntes.CurrentCell = 
+                                this.DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                                this.DataGridViewRacionalAntes.BeginEdit(true);
+                            }
+                            catch (InvalidOperationException) { }
                         this.DataGridViewRacionalAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
                     }
                     break;
