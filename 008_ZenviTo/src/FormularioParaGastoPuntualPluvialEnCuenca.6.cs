@@ -69,8 +69,12 @@ namespace ZenviTo
                     ActualizarSuperficiesAntes();
                     // Refocusing the edited cell and reopening its editor keeps the user on the
                     // same cell after the refresh.
-                    DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Antes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Antes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Antes.CellValueChanged += DataGridViewTR55AntesCellValueChanged;
                     break;
                 case 3:
@@ -94,8 +98,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Antes.CellValueChanged -= DataGridViewTR55AntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Antes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Antes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Antes.CellValueChanged += DataGridViewTR55AntesCellValueChanged;
                     break;
                 case 13:
@@ -107,8 +115,12 @@ namespace ZenviTo
                     SuperficiesAntes.ForEach(SuperficieAntes => SuperficieAntes.IndiceDeTipoDeTormenta = IndiceDeTipoDeTormenta);
                     DataGridViewTR55Antes.CellValueChanged -= DataGridViewTR55AntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Antes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Antes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Antes.CellValueChanged += DataGridViewTR55AntesCellValueChanged;
                     break;
                 case 14:
@@ -122,8 +134,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Antes.CellValueChanged -= DataGridViewTR55AntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Antes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Antes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Antes.CellValueChanged += DataGridViewTR55AntesCellValueChanged;
                     break;
             }
@@ -325,8 +341,12 @@ namespace ZenviTo
 
                     DataGridViewVenTChowAntes.CellValueChanged -= DataGridViewVenTChowAntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewVenTChowAntes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewVenTChowAntes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewVenTChowAntes.CellValueChanged += DataGridViewVenTChowAntesCellValueChanged;
                     break;
                 case 3:
@@ -346,8 +366,12 @@ namespace ZenviTo
 
                     DataGridViewVenTChowAntes.CellValueChanged -= DataGridViewVenTChowAntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewVenTChowAntes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewVenTChowAntes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewVenTChowAntes.CellValueChanged += DataGridViewVenTChowAntesCellValueChanged;
                     break;
             }
@@ -511,8 +535,12 @@ namespace ZenviTo
 
                     DataGridViewHUTAntes.CellValueChanged -= DataGridViewHUTAntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewHUTAntes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewHUTAntes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewHUTAntes.CellValueChanged += DataGridViewHUTAntesCellValueChanged;
                     break;
                 case 3:
@@ -532,8 +560,12 @@ namespace ZenviTo
 
                     DataGridViewHUTAntes.CellValueChanged -= DataGridViewHUTAntesCellValueChanged;
                     ActualizarSuperficiesAntes();
-                    DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewHUTAntes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewHUTAntes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewHUTAntes.CellValueChanged += DataGridViewHUTAntesCellValueChanged;
                     break;
             }
