@@ -60,8 +60,12 @@ namespace ZenviTo
                     // after BeginEdit, so reopening the editor cannot trigger it either.
                     DataGridViewRacionalAhora.CellValueChanged -= DataGridViewRacionalAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewRacionalAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewRacionalAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewRacionalAhora.CellValueChanged += DataGridViewRacionalAhoraCellValueChanged;
                     break;
 
@@ -88,8 +92,12 @@ namespace ZenviTo
 
                     DataGridViewRacionalAhora.CellValueChanged -= DataGridViewRacionalAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewRacionalAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewRacionalAhora.CurrentCell = DataGridViewRacionalAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewRacionalAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewRacionalAhora.CellValueChanged += DataGridViewRacionalAhoraCellValueChanged;
                     break;
             }
@@ -307,8 +315,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -335,8 +347,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -351,8 +367,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
 
@@ -371,8 +391,12 @@ namespace ZenviTo
 
                     DataGridViewTR55Ahora.CellValueChanged -= DataGridViewTR55AhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewTR55Ahora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewTR55Ahora.CurrentCell = DataGridViewTR55Ahora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewTR55Ahora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewTR55Ahora.CellValueChanged += DataGridViewTR55AhoraCellValueChanged;
                     break;
             }
@@ -592,8 +616,12 @@ namespace ZenviTo
 
                     DataGridViewVenTChowAhora.CellValueChanged -= DataGridViewVenTChowAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewVenTChowAhora.CurrentCell = DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewVenTChowAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewVenTChowAhora.CurrentCell = DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewVenTChowAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewVenTChowAhora.CellValueChanged += DataGridViewVenTChowAhoraCellValueChanged;
                     break;
 
@@ -616,8 +644,12 @@ namespace ZenviTo
 
                     DataGridViewVenTChowAhora.CellValueChanged -= DataGridViewVenTChowAhoraCellValueChanged;
                     ActualizarSuperficiesAhora();
-                    DataGridViewVenTChowAhora.CurrentCell = DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewVenTChowAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewVenTChowAhora.CurrentCell = DataGridViewVenTChowAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewVenTChowAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridViewVenTChowAhora.CellValueChanged += DataGridViewVenTChowAhoraCellValueChanged;
                     break;
             }
