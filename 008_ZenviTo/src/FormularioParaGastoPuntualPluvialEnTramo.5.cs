@@ -56,8 +56,12 @@ namespace ZenviTo
 					// The refresh can move the current cell, so the edited cell is made current
 					// again and put back in edit mode. This lets the user keep typing in the same
 					// cell.
-					DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewTR55Antes.BeginEdit(true);
+					try
+					{
+						DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewTR55Antes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewTR55Antes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					break;
 				case 3:
@@ -81,8 +85,12 @@ namespace ZenviTo
 
 					DataGridViewTR55Antes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewTR55Antes.BeginEdit(true);
+					try
+					{
+						DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewTR55Antes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewTR55Antes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					break;
 				case 13:
@@ -93,8 +101,12 @@ namespace ZenviTo
 					SuperficiesAntes.ForEach(S => S.IndiceDeTipoDeTormenta = IndiceDeTipoDeTormenta);
 					DataGridViewTR55Antes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewTR55Antes.BeginEdit(true);
+					try
+					{
+						DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewTR55Antes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewTR55Antes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					break;
 				case 14:
@@ -107,8 +119,12 @@ namespace ZenviTo
 
 					DataGridViewTR55Antes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewTR55Antes.BeginEdit(true);
+					try
+					{
+						DataGridViewTR55Antes.CurrentCell = DataGridViewTR55Antes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewTR55Antes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewTR55Antes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewTR55AntesCellValueChanged);
 					break;
 			}
@@ -299,8 +315,12 @@ namespace ZenviTo
 
 					DataGridViewVenTChowAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewVenTChowAntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewVenTChowAntes.BeginEdit(true);
+					try
+					{
+						DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewVenTChowAntes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewVenTChowAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewVenTChowAntesCellValueChanged);
 					break;
 				case 3:
@@ -320,8 +340,12 @@ namespace ZenviTo
 
 					DataGridViewVenTChowAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewVenTChowAntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewVenTChowAntes.BeginEdit(true);
+					try
+					{
+						DataGridViewVenTChowAntes.CurrentCell = DataGridViewVenTChowAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewVenTChowAntes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewVenTChowAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewVenTChowAntesCellValueChanged);
 					break;
 			}
@@ -478,8 +502,12 @@ namespace ZenviTo
 
 					DataGridViewHUTAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewHUTAntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewHUTAntes.BeginEdit(true);
+					try
+					{
+						DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewHUTAntes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewHUTAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAntesCellValueChanged);
 					break;
 				case 3:
@@ -499,8 +527,12 @@ namespace ZenviTo
 
 					DataGridViewHUTAntes.CellValueChanged -= new DataGridViewCellEventHandler(DataGridViewHUTAntesCellValueChanged);
 					ActualizarSuperficiesAntes();
-					DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-					DataGridViewHUTAntes.BeginEdit(true);
+					try
+					{
+						DataGridViewHUTAntes.CurrentCell = DataGridViewHUTAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+						DataGridViewHUTAntes.BeginEdit(true);
+					}
+					catch (InvalidOperationException) { }
 					DataGridViewHUTAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAntesCellValueChanged);
 					break;
 			}
