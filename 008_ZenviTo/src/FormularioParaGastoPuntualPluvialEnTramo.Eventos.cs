@@ -229,8 +229,12 @@ namespace ZenviTo
 
                     ActualizarSuperficiesAhora();
 
-                    DataGridViewHUTAhora.CurrentCell = DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewHUTAhora.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewHUTAhora.CurrentCell = DataGridViewHUTAhora.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewHUTAhora.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
 
                     DataGridViewHUTAhora.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewHUTAhoraCellValueChanged);
 
@@ -450,8 +454,12 @@ namespace ZenviTo
 
                     // The edited cell is selected again and reopened for editing after the rows
                     // are rebuilt.
-                    DataGridViewRacionalAntes.CurrentCell = DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridViewRacionalAntes.BeginEdit(true);
+                    try
+                    {
+                        DataGridViewRacionalAntes.CurrentCell = DataGridViewRacionalAntes.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridViewRacionalAntes.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
 
                     DataGridViewRacionalAntes.CellValueChanged += new DataGridViewCellEventHandler(DataGridViewRacionalAntesCellValueChanged);
 
