@@ -471,8 +471,12 @@ namespace ZenviTo
 
                     DataGridView.CellValueChanged -= DataGridViewCellValueChanged;
                     ActualizarGastosPuntualesPluviales();
-                    DataGridView.CurrentCell = DataGridView.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridView.BeginEdit(true);
+                    try
+                    {
+                        DataGridView.CurrentCell = DataGridView.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridView.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridView.CellValueChanged += DataGridViewCellValueChanged;
                     break;
                 case ColumnaTipo:
@@ -486,8 +490,12 @@ namespace ZenviTo
 
                     DataGridView.CellValueChanged -= DataGridViewCellValueChanged;
                     ActualizarGastosPuntualesPluviales();
-                    DataGridView.CurrentCell = DataGridView.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
-                    DataGridView.BeginEdit(true);
+                    try
+                    {
+                        DataGridView.CurrentCell = DataGridView.Rows[DataGridViewCellEventArgs.RowIndex].Cells[DataGridViewCellEventArgs.ColumnIndex];
+                        DataGridView.BeginEdit(true);
+                    }
+                    catch (InvalidOperationException) { }
                     DataGridView.CellValueChanged += DataGridViewCellValueChanged;
                     break;
             }
