@@ -2104,10 +2104,10 @@ namespace ZenviTo
                 {
                     get
                     {
-                        // This coefficient has no square root and its upper limit is exclusive,
-                        // unlike the static Gasto below.
+                        // This coefficient's upper limit is exclusive, unlike the static Gasto
+                        // below.
                         if (this.Poblacion < 1000) return 3.8;
-                        else if (this.Poblacion < 100000) return (1 + (14 / (4 + (this.Poblacion / 1000))));
+                        else if (this.Poblacion < 100000) return (1 + (14 / (4 + Math.Sqrt(this.Poblacion / 1000))));
                         else return 2;
                     }
                 }
@@ -3035,16 +3035,16 @@ namespace ZenviTo
                 }
 
                 /// <summary>
-                /// This variant divides the population without a square root. Example: 25,000
-                /// inhabitants gives 1 + 14/29 ≈ 1.483, against 2.556 from
-                /// CalcularCoeficienteDeHarmon.
+                /// This variant uses the square root of the population in thousands, as
+                /// CalcularCoeficienteDeHarmon does. Example: 25,000 inhabitants gives
+                /// 1 + 14/(4 + 5) ≈ 2.556.
                 /// </summary>
                 public double CoeficienteDeHarmon_Poblacional
                 {
                     get
                     {
                         if( this.PoblacionTotal < 1000) return 3.8; 
-                        else if( this.PoblacionTotal < 100000) return (1 + (14 / (4 + (this.PoblacionTotal / 1000))));
+                        else if( this.PoblacionTotal < 100000) return (1 + (14 / (4 + Math.Sqrt(this.PoblacionTotal / 1000))));
                         else return 2;
                     }
                 }
@@ -3784,8 +3784,8 @@ namespace ZenviTo
                 }
                 /// <summary>
                 /// This form uses the square root of population in thousands. Example: 25,000
-                /// inhabitants gives 1 + 14/(4 + 5) ≈ 2.556. The form at 2853 omits the root, and
-                /// the limits differ slightly: 1000 counts as 3.8 here, and 100,000 gives 2 here.
+                /// inhabitants gives 1 + 14/(4 + 5) ≈ 2.556. The limits differ slightly from
+                /// CoeficienteDeHarmon_Poblacional: 1000 counts as 3.8 here, and 100,000 gives 2 here.
                 /// </summary>
                 public double CalcularCoeficienteDeHarmon()
                 {
