@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
@@ -195,10 +196,10 @@ namespace ZenviTo
                 // Index 0 is latitude and index 1 is longitude. Text without a comma fails on
                 // Temporal[1].
                 var Temporal = GALDANEXPropiedades["Ubicacion"].Split(',');
-                return new PointLatLng(Convert.ToDouble(Temporal[0]), Convert.ToDouble(Temporal[1]));
+                return new PointLatLng(Convert.ToDouble(Temporal[0], CultureInfo.InvariantCulture), Convert.ToDouble(Temporal[1], CultureInfo.InvariantCulture));
             }
             // Writes the same "lat,lng" layout that the getter splits.
-            set { GALDANEXPropiedades["Ubicacion"] = value.Lat.ToString() + "," + value.Lng.ToString(); }
+            set { GALDANEXPropiedades["Ubicacion"] = value.Lat.ToString(CultureInfo.InvariantCulture) + "," + value.Lng.ToString(CultureInfo.InvariantCulture); }
         }
 
         internal int Zoom

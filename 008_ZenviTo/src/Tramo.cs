@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -256,9 +257,9 @@ namespace ZenviTo
                 // Expects "x,y,z" text as written by the setter. An empty value or fewer than two
                 // parts throws here, since this getter has no fallback.
                 var SPI = GALDANEXPropiedades["PuntoInicial"].Split(',');
-                return new Point3d(Convert.ToDouble(SPI[0]), Convert.ToDouble(SPI[1]), 0.0);
+                return new Point3d(Convert.ToDouble(SPI[0], CultureInfo.InvariantCulture), Convert.ToDouble(SPI[1], CultureInfo.InvariantCulture), 0.0);
             }
-            set => GALDANEXPropiedades["PuntoInicial"] = value.X.ToString() + "," + value.Y.ToString() + ",0.0";
+            set => GALDANEXPropiedades["PuntoInicial"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + ",0.0";
         }
         internal Point3d PuntoFinal
         {
@@ -266,9 +267,9 @@ namespace ZenviTo
             {
 
                 var SPF = GALDANEXPropiedades["PuntoFinal"].Split(',');
-                return new Point3d(Convert.ToDouble(SPF[0]), Convert.ToDouble(SPF[1]), 0.0);
+                return new Point3d(Convert.ToDouble(SPF[0], CultureInfo.InvariantCulture), Convert.ToDouble(SPF[1], CultureInfo.InvariantCulture), 0.0);
             }
-            set => GALDANEXPropiedades["PuntoFinal"] = value.X.ToString() + "," + value.Y.ToString() + ",0.0";
+            set => GALDANEXPropiedades["PuntoFinal"] = value.X.ToString(CultureInfo.InvariantCulture) + "," + value.Y.ToString(CultureInfo.InvariantCulture) + ",0.0";
         }
         internal Point3d StartPoint => Line.StartPoint;
         internal double UnidadesDrenadas
