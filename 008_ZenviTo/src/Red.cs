@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -185,7 +186,7 @@ namespace ZenviTo
         }
         internal string ClaveDeMaterial => Catalogos.Diametros[GALDANEXPropiedades["ClaveDeDiametro"]].Material.Clave;
         internal double CoeficienteDeSeguridad {
-            get { return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], out double _CoeficienteDeSeguridad) ? _CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = "1.5"); }
+            get { return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _CoeficienteDeSeguridad) ? _CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(1.5)); }
             set { GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(value); }
         }
         internal double ColchonMinimo {
@@ -259,7 +260,7 @@ namespace ZenviTo
         }
         internal string Sufijo => GALDANEXPropiedades["Sufijo"];
         internal double TiranteMinimo {
-            get { return double.TryParse(GALDANEXPropiedades["TiranteMinimo"], out double _TiranteMinimo) ? _TiranteMinimo : Convert.ToDouble(GALDANEXPropiedades["TiranteMinimo"] = "1.5"); }
+            get { return double.TryParse(GALDANEXPropiedades["TiranteMinimo"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _TiranteMinimo) ? _TiranteMinimo : Convert.ToDouble(GALDANEXPropiedades["TiranteMinimo"] = Convert.ToString(1.5)); }
             set { GALDANEXPropiedades["TiranteMinimo"] = Convert.ToString(value); }
         }
         internal bool UsarConservarDensidadDeTramos {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
@@ -417,7 +418,7 @@ namespace ZenviTo
                     get
                     {
                         double CoeficienteDeSeguridad;
-                        return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], out CoeficienteDeSeguridad) ? CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = "1.5");
+                        return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], NumberStyles.Float, CultureInfo.CurrentCulture, out CoeficienteDeSeguridad) ? CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(1.5));
                     }
                     set => GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(value);
                 }
@@ -597,7 +598,7 @@ namespace ZenviTo
                     get
                     {
                         double CoeficienteDeSeguridad;
-                        return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], out CoeficienteDeSeguridad) ? CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = "1.5");
+                        return double.TryParse(GALDANEXPropiedades["CoeficienteDeSeguridad"], NumberStyles.Float, CultureInfo.CurrentCulture, out CoeficienteDeSeguridad) ? CoeficienteDeSeguridad : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(1.5));
                     }
                     set => GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(value);
                 }

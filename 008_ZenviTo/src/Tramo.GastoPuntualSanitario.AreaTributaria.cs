@@ -128,10 +128,10 @@ namespace ZenviTo
                     get
                     {
                         double CoeficienteDeSeguridad;
-                        if (double.TryParse(this.GALDANEXPropiedades["CoeficienteDeSeguridad"], out CoeficienteDeSeguridad))
+                        if (double.TryParse(this.GALDANEXPropiedades["CoeficienteDeSeguridad"], NumberStyles.Float, CultureInfo.CurrentCulture, out CoeficienteDeSeguridad))
                             return CoeficienteDeSeguridad;
                         else
-                            return Convert.ToDouble(this.GALDANEXPropiedades["CoeficienteDeSeguridad"] = "1.5");
+                            return Convert.ToDouble(this.GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(1.5));
                     }
                     set { this.GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(value); }
                 }
