@@ -11,6 +11,7 @@ using GALDANEX;
 using BraroMex;
 using ZenviTo;
 using System;
+using System.Globalization;
 using EntObj = Autodesk.AutoCAD.DatabaseServices.DBObject;
 
 namespace ZenviTo
@@ -574,8 +575,8 @@ namespace ZenviTo
                     }
                     internal double NumeroDeRugosidad
                     {
-                        get => double.TryParse(GALDANEXPropiedades["NumeroDeRugosidad"], out double dato) ?
-                            dato : Convert.ToDouble(GALDANEXPropiedades["NumeroDeRugosidad"] = "0.015");
+                        get => double.TryParse(GALDANEXPropiedades["NumeroDeRugosidad"], NumberStyles.Float, CultureInfo.CurrentCulture, out double dato) ?
+                            dato : Convert.ToDouble(GALDANEXPropiedades["NumeroDeRugosidad"] = Convert.ToString(0.015));
                         set => GALDANEXPropiedades["NumeroDeRugosidad"] = Convert.ToString(value);
                     }
                     internal double Inclinacion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 using AutoCAD = Autodesk.AutoCAD.DatabaseServices;
@@ -535,10 +536,10 @@ namespace ZenviTo
                     get
                     {
                         double Valor;
-                        if (double.TryParse(GALDANEXPropiedades["FactorDeAjusteParaEstanques"], out Valor))
+                        if (double.TryParse(GALDANEXPropiedades["FactorDeAjusteParaEstanques"], NumberStyles.Float, CultureInfo.CurrentCulture, out Valor))
                             return Valor;
                         else
-                            return System.Convert.ToDouble(GALDANEXPropiedades["FactorDeAjusteParaEstanques"] = "1.0");
+                            return System.Convert.ToDouble(GALDANEXPropiedades["FactorDeAjusteParaEstanques"] = System.Convert.ToString(1.0));
                     }
                     set
                     {

@@ -173,8 +173,8 @@ namespace ZenviTo
         {
             get
             {
-                if (double.TryParse(GALDANEXPropiedades["TriangulacionAnguloMinimo"], out var Valor)) return Valor;
-                else return Convert.ToDouble(GALDANEXPropiedades["TriangulacionAnguloMinimo"] = "0.1");
+                if (double.TryParse(GALDANEXPropiedades["TriangulacionAnguloMinimo"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                else return Convert.ToDouble(GALDANEXPropiedades["TriangulacionAnguloMinimo"] = Convert.ToString(0.1));
             }
             set { GALDANEXPropiedades["TriangulacionAnguloMinimo"] = Convert.ToString(value); }
         }
@@ -183,8 +183,8 @@ namespace ZenviTo
         {
             get
             {
-                if (double.TryParse(GALDANEXPropiedades["TriangulacionDistanciaMaxima"], out var Valor)) return Valor;
-                else return Convert.ToDouble(GALDANEXPropiedades["TriangulacionDistanciaMaxima"] = "1000000.0");
+                if (double.TryParse(GALDANEXPropiedades["TriangulacionDistanciaMaxima"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                else return Convert.ToDouble(GALDANEXPropiedades["TriangulacionDistanciaMaxima"] = Convert.ToString(1000000.0));
             }
             set { GALDANEXPropiedades["TriangulacionDistanciaMaxima"] = Convert.ToString(value); }
         }
@@ -1001,8 +1001,8 @@ namespace ZenviTo
             {
                 get
                 {
-                    if (double.TryParse(GALDANEXPropiedades["FactorDeCorreccion"], out var Valor)) return Valor;
-                    else return Convert.ToDouble(GALDANEXPropiedades["FactorDeCorreccion"] = "1.13");
+                    if (double.TryParse(GALDANEXPropiedades["FactorDeCorreccion"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                    else return Convert.ToDouble(GALDANEXPropiedades["FactorDeCorreccion"] = Convert.ToString(1.13));
                 }
                 set { GALDANEXPropiedades["FactorDeCorreccion"] = Convert.ToString(value); }
             }
@@ -1011,8 +1011,8 @@ namespace ZenviTo
             {
                 get
                 {
-                    if (double.TryParse(GALDANEXPropiedades["FactorDeConveccionR"], out var Valor)) return Valor;
-                    else return Convert.ToDouble(GALDANEXPropiedades["FactorDeConveccionR"] = "0.65");
+                    if (double.TryParse(GALDANEXPropiedades["FactorDeConveccionR"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                    else return Convert.ToDouble(GALDANEXPropiedades["FactorDeConveccionR"] = Convert.ToString(0.65));
                 }
                 set { GALDANEXPropiedades["FactorDeConveccionR"] = Convert.ToString(value); }
             }
@@ -1199,8 +1199,8 @@ namespace ZenviTo
             {
                 get
                 {
-                    if (double.TryParse(GALDANEXPropiedades["TiempoDeConcentracionMinimo"], out var Valor)) return Valor;
-                    else return Convert.ToDouble(GALDANEXPropiedades["TiempoDeConcentracionMinimo"] = "5.0");
+                    if (double.TryParse(GALDANEXPropiedades["TiempoDeConcentracionMinimo"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                    else return Convert.ToDouble(GALDANEXPropiedades["TiempoDeConcentracionMinimo"] = Convert.ToString(5.0));
                 }
                 set { GALDANEXPropiedades["TiempoDeConcentracionMinimo"] = Convert.ToString(value); }
             }
@@ -1209,8 +1209,8 @@ namespace ZenviTo
             {
                 get
                 {
-                    if (double.TryParse(GALDANEXPropiedades["TiempoDeRetorno"], out var Valor)) return Valor;
-                    else return Convert.ToDouble(GALDANEXPropiedades["TiempoDeRetorno"] = "10.0");
+                    if (double.TryParse(GALDANEXPropiedades["TiempoDeRetorno"], NumberStyles.Float, CultureInfo.CurrentCulture, out var Valor)) return Valor;
+                    else return Convert.ToDouble(GALDANEXPropiedades["TiempoDeRetorno"] = Convert.ToString(10.0));
                 }
                 set { GALDANEXPropiedades["TiempoDeRetorno"] = Convert.ToString(value); }
             }

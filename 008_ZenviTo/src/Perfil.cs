@@ -221,8 +221,8 @@ namespace ZenviTo
             get
             {
                 double valor;
-                if (double.TryParse(GALDANEXPropiedades["ReticulaX"], out valor)) return valor;
-                else return Convert.ToDouble(GALDANEXPropiedades["ReticulaX"] = "5.0");
+                if (double.TryParse(GALDANEXPropiedades["ReticulaX"], NumberStyles.Float, CultureInfo.CurrentCulture, out valor)) return valor;
+                else return Convert.ToDouble(GALDANEXPropiedades["ReticulaX"] = Convert.ToString(5.0));
             }
             set { GALDANEXPropiedades["ReticulaX"] = Convert.ToString(value); }
         }
@@ -232,8 +232,8 @@ namespace ZenviTo
             get
             {
                 double valor;
-                if (double.TryParse(GALDANEXPropiedades["ReticulaY"], out valor)) return valor;
-                else return Convert.ToDouble(GALDANEXPropiedades["ReticulaY"] = "5.0");
+                if (double.TryParse(GALDANEXPropiedades["ReticulaY"], NumberStyles.Float, CultureInfo.CurrentCulture, out valor)) return valor;
+                else return Convert.ToDouble(GALDANEXPropiedades["ReticulaY"] = Convert.ToString(5.0));
             }
             set { GALDANEXPropiedades["ReticulaY"] = Convert.ToString(value); }
         }

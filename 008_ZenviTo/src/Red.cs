@@ -190,7 +190,7 @@ namespace ZenviTo
             set { GALDANEXPropiedades["CoeficienteDeSeguridad"] = Convert.ToString(value); }
         }
         internal double ColchonMinimo {
-            get { return double.TryParse(GALDANEXPropiedades["ColchonMinimo"], out double _ColchonMinimo) ? _ColchonMinimo : Convert.ToDouble(GALDANEXPropiedades["ColchonMinimo"] = "0.9"); }
+            get { return double.TryParse(GALDANEXPropiedades["ColchonMinimo"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _ColchonMinimo) ? _ColchonMinimo : Convert.ToDouble(GALDANEXPropiedades["ColchonMinimo"] = Convert.ToString(0.9)); }
             set { GALDANEXPropiedades["ColchonMinimo"] = Convert.ToString(value); }
         }
         internal double DotacionPorPersona {
@@ -198,7 +198,7 @@ namespace ZenviTo
             set { GALDANEXPropiedades["DotacionPorPersona"] = Convert.ToString(value); }
         }
         internal double EscalaDeFlechasDeFlujo {
-            get { return double.TryParse(GALDANEXPropiedades["EscalaDeFlechasDeFlujo"], out double _EscalaDeFlechasDeFlujo) ? _EscalaDeFlechasDeFlujo : Convert.ToDouble(GALDANEXPropiedades["EscalaDeFlechasDeFlujo"] = "3.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["EscalaDeFlechasDeFlujo"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _EscalaDeFlechasDeFlujo) ? _EscalaDeFlechasDeFlujo : Convert.ToDouble(GALDANEXPropiedades["EscalaDeFlechasDeFlujo"] = Convert.ToString(3.0)); }
             set { GALDANEXPropiedades["EscalaDeFlechasDeFlujo"] = Convert.ToString(value); }
         }
         internal string Estado {
@@ -210,11 +210,11 @@ namespace ZenviTo
             set { GALDANEXPropiedades["FechaDeProyecto"] = value; }
         }
         internal double GastoMinimoPorTramo {
-            get { return double.TryParse(GALDANEXPropiedades["GastoMinimoPorTramo"], out double _GastoMinimoPorTramo) ? _GastoMinimoPorTramo : Convert.ToDouble(GALDANEXPropiedades["GastoMinimoPorTramo"] = "1.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["GastoMinimoPorTramo"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _GastoMinimoPorTramo) ? _GastoMinimoPorTramo : Convert.ToDouble(GALDANEXPropiedades["GastoMinimoPorTramo"] = Convert.ToString(1.0)); }
             set { GALDANEXPropiedades["GastoMinimoPorTramo"] = Convert.ToString(value); }
         }
         internal double HabitantesPorUnidadesDrenadas {
-            get { return double.TryParse(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"], out double _HabitantesPorUnidadesDrenadas) ? _HabitantesPorUnidadesDrenadas : Convert.ToDouble(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = "5.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _HabitantesPorUnidadesDrenadas) ? _HabitantesPorUnidadesDrenadas : Convert.ToDouble(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = Convert.ToString(5.0)); }
             set { GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = Convert.ToString(value); }
         }
         internal string Id => GALDANEXPropiedades["Id"];
@@ -243,7 +243,7 @@ namespace ZenviTo
         /// </summary>
         internal int NumeracionDePozos => Pozos.Count + 1;
         internal double PendienteMinima {
-            get { return double.TryParse(GALDANEXPropiedades["PendienteMinima"], out double _PendienteMinima) ? _PendienteMinima : Convert.ToDouble(GALDANEXPropiedades["PendienteMinima"] = "4.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["PendienteMinima"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _PendienteMinima) ? _PendienteMinima : Convert.ToDouble(GALDANEXPropiedades["PendienteMinima"] = Convert.ToString(4.0)); }
             set { GALDANEXPropiedades["PendienteMinima"] = Convert.ToString(value); }
         }
         internal int PeriodoDeDiseño {
@@ -255,7 +255,7 @@ namespace ZenviTo
             set { GALDANEXPropiedades["PoblacionTotal"] = Convert.ToString(value); }
         }
         internal double RadioDePozos {
-            get { return double.TryParse(GALDANEXPropiedades["RadioDePozos"], out double _RadioDePozos) ? _RadioDePozos : Convert.ToDouble(GALDANEXPropiedades["RadioDePozos"] = "3.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["RadioDePozos"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _RadioDePozos) ? _RadioDePozos : Convert.ToDouble(GALDANEXPropiedades["RadioDePozos"] = Convert.ToString(3.0)); }
             set { GALDANEXPropiedades["RadioDePozos"] = Convert.ToString(value); }
         }
         internal string Sufijo => GALDANEXPropiedades["Sufijo"];
@@ -316,11 +316,11 @@ namespace ZenviTo
             set { GALDANEXPropiedades["UsarGenerarMemoriaDeCalculo"] = Convert.ToString(value); }
         }
         internal double VelocidadMaxima {
-            get { return double.TryParse(GALDANEXPropiedades["VelocidadMaxima"], out double _VelocidadMaxima) ? _VelocidadMaxima : Convert.ToDouble(GALDANEXPropiedades["VelocidadMaxima"] = "5.0"); }
+            get { return double.TryParse(GALDANEXPropiedades["VelocidadMaxima"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _VelocidadMaxima) ? _VelocidadMaxima : Convert.ToDouble(GALDANEXPropiedades["VelocidadMaxima"] = Convert.ToString(5.0)); }
             set { GALDANEXPropiedades["VelocidadMaxima"] = Convert.ToString(value); }
         }
         internal double VelocidadMinima {
-            get { return double.TryParse(GALDANEXPropiedades["VelocidadMinima"], out double _VelocidadMinima) ? _VelocidadMinima : Convert.ToDouble(GALDANEXPropiedades["VelocidadMinima"] = "0.3"); }
+            get { return double.TryParse(GALDANEXPropiedades["VelocidadMinima"], NumberStyles.Float, CultureInfo.CurrentCulture, out double _VelocidadMinima) ? _VelocidadMinima : Convert.ToDouble(GALDANEXPropiedades["VelocidadMinima"] = Convert.ToString(0.3)); }
             set { GALDANEXPropiedades["VelocidadMinima"] = Convert.ToString(value); }
         }
         /// <summary>

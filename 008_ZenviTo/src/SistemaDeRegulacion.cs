@@ -456,9 +456,9 @@ namespace ZenviTo
         internal double CargaHidraulicaDeTroncal
         {
             get =>
-                double.TryParse(GALDANEXPropiedades["CargaHidraulicaDeTroncal"], out double Valor) ?
+                double.TryParse(GALDANEXPropiedades["CargaHidraulicaDeTroncal"], NumberStyles.Float, CultureInfo.CurrentCulture, out double Valor) ?
                     Valor :
-                    Convert.ToDouble(GALDANEXPropiedades["CargaHidraulicaDeTroncal"] = "0.5");
+                    Convert.ToDouble(GALDANEXPropiedades["CargaHidraulicaDeTroncal"] = Convert.ToString(0.5));
             set
             {
                 GALDANEXPropiedades["CargaHidraulicaDeTroncal"] = Convert.ToString(value);
@@ -467,9 +467,9 @@ namespace ZenviTo
         internal double CoeficienteDeDescargaDeTroncal
         {
             get =>
-                double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeTroncal"], out double Valor) ?
+                double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeTroncal"], NumberStyles.Float, CultureInfo.CurrentCulture, out double Valor) ?
                     Valor :
-                    Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeTroncal"] = "0.75");
+                    Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeTroncal"] = Convert.ToString(0.75));
             set
             {
                 GALDANEXPropiedades["CoeficienteDeDescargaDeTroncal"] = Convert.ToString(value);
@@ -645,9 +645,9 @@ namespace ZenviTo
         internal double CargaHidraulicaDeDerivaciones
         {
             get =>
-                double.TryParse(GALDANEXPropiedades["CargaHidraulicaDeDerivaciones"], out double Valor) ?
+                double.TryParse(GALDANEXPropiedades["CargaHidraulicaDeDerivaciones"], NumberStyles.Float, CultureInfo.CurrentCulture, out double Valor) ?
                     Valor :
-                    Convert.ToDouble(GALDANEXPropiedades["CargaHidraulicaDeDerivaciones"] = "0.5");
+                    Convert.ToDouble(GALDANEXPropiedades["CargaHidraulicaDeDerivaciones"] = Convert.ToString(0.5));
             set
             {
                 GALDANEXPropiedades["CargaHidraulicaDeDerivaciones"] = Convert.ToString(value);

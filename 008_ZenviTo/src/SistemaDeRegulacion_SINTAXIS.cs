@@ -3,6 +3,7 @@ using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Collections.Generic;
+using System.Globalization;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -16,12 +17,12 @@ namespace ZenviTo
         /// the default, written back, and then returned, so a read can change the stored
         /// properties.
         /// </summary>
-        internal double CoeficienteDeDescargaDeDerivaciones { get => Double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"], out double result) ? result : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"] = "0.75"); set => GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"] = Convert.ToString(value); }
+        internal double CoeficienteDeDescargaDeDerivaciones { get => Double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"], NumberStyles.Float, CultureInfo.CurrentCulture, out double result) ? result : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"] = Convert.ToString(0.75)); set => GALDANEXPropiedades["CoeficienteDeDescargaDeDerivaciones"] = Convert.ToString(value); }
         internal int IndiceDeDiametroDeDerivaciones { get => Int32.TryParse(GALDANEXPropiedades["IndiceDeDiametroDeDerivaciones"], out int result) ? result : Convert.ToInt32(GALDANEXPropiedades["IndiceDeDiametroDeDerivaciones"] = "0"); set => GALDANEXPropiedades["IndiceDeDiametroDeDerivaciones"] = Convert.ToString(value); }
         internal bool ConsiderarUnicamenteDren { get => Boolean.TryParse(GALDANEXPropiedades["ConsiderarUnicamenteDren"], out bool result) ? result : Convert.ToBoolean(GALDANEXPropiedades["ConsiderarUnicamenteDren"] = "false"); set => GALDANEXPropiedades["ConsiderarUnicamenteDren"] = Convert.ToString(value); }
         internal int IndiceDeDiametroDeSalida { get => Int32.TryParse(GALDANEXPropiedades["IndiceDeDiametroDeSalida"], out int result) ? result : Convert.ToInt32(GALDANEXPropiedades["IndiceDeDiametroDeSalida"] = "0"); set => GALDANEXPropiedades["IndiceDeDiametroDeSalida"] = Convert.ToString(value); }
         internal double AlturaDeSalida { get => Double.TryParse(GALDANEXPropiedades["AlturaDeSalida"], out double result) ? result : Convert.ToDouble(GALDANEXPropiedades["AlturaDeSalida"] = "0.0"); set => GALDANEXPropiedades["AlturaDeSalida"] = Convert.ToString(value); }
-        internal double CoeficienteDeDescargaDeSalida { get => Double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"], out double result) ? result : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"] = "0.82"); set => GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"] = Convert.ToString(value); }
+        internal double CoeficienteDeDescargaDeSalida { get => Double.TryParse(GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"], NumberStyles.Float, CultureInfo.CurrentCulture, out double result) ? result : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"] = Convert.ToString(0.82)); set => GALDANEXPropiedades["CoeficienteDeDescargaDeSalida"] = Convert.ToString(value); }
         internal int IndiceDeDiametroDeDren { get => Int32.TryParse(GALDANEXPropiedades["IndiceDeDiametroDeDren"], out int result) ? result : Convert.ToInt32(GALDANEXPropiedades["IndiceDeDiametroDeDren"] = "0"); set => GALDANEXPropiedades["IndiceDeDiametroDeDren"] = Convert.ToString(value); }
         /// <summary>
         /// The drain diameter list is in inches; 0.0254 converts it to metres, e.g. 6 in gives

@@ -5,6 +5,7 @@ using Autodesk.AutoCAD.Runtime;
 using GALDANEX;
 using BraroMex;
 using System;
+using System.Globalization;
 using System.Reflection;
 
 namespace ZenviTo
@@ -625,8 +626,8 @@ namespace ZenviTo
                         {
                             double Valor;
                             // This fallback must match the 0.015 default in the dictionary.
-                            if (double.TryParse(GALDANEXPropiedades["NumeroDeRugosidad"], out Valor)) return Valor;
-                            else return Convert.ToDouble(GALDANEXPropiedades["NumeroDeRugosidad"] = "0.015");
+                            if (double.TryParse(GALDANEXPropiedades["NumeroDeRugosidad"], NumberStyles.Float, CultureInfo.CurrentCulture, out Valor)) return Valor;
+                            else return Convert.ToDouble(GALDANEXPropiedades["NumeroDeRugosidad"] = Convert.ToString(0.015));
                         }
                         set => GALDANEXPropiedades["NumeroDeRugosidad"] = Convert.ToString(value);
                     }

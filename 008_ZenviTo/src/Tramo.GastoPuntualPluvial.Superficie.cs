@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Geometry;
@@ -107,7 +108,7 @@ namespace ZenviTo
                 {
                     // Defaults to 1.0, the neutral value for a multiplicative adjustment, and
                     // stores it when missing or unparseable.
-                    get => double.TryParse(GALDANEXPropiedades["FactorDeAjusteParaEstanques"], out double D) ? D : System.Convert.ToDouble(GALDANEXPropiedades["FactorDeAjusteParaEstanques"] = "1.0");
+                    get => double.TryParse(GALDANEXPropiedades["FactorDeAjusteParaEstanques"], NumberStyles.Float, CultureInfo.CurrentCulture, out double D) ? D : System.Convert.ToDouble(GALDANEXPropiedades["FactorDeAjusteParaEstanques"] = System.Convert.ToString(1.0));
                     set => GALDANEXPropiedades["FactorDeAjusteParaEstanques"] = System.Convert.ToString(value);
                 }
                 /// <summary>

@@ -84,7 +84,7 @@ namespace ZenviTo
         {
             get
             {
-                return double.TryParse(GALDANEXPropiedades["CoeficienteDeRugosidad"], out var D) ? D : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeRugosidad"] = "0.010");
+                return double.TryParse(GALDANEXPropiedades["CoeficienteDeRugosidad"], NumberStyles.Float, CultureInfo.CurrentCulture, out var D) ? D : Convert.ToDouble(GALDANEXPropiedades["CoeficienteDeRugosidad"] = Convert.ToString(0.010));
             }
             set => GALDANEXPropiedades["CoeficienteDeRugosidad"] = Convert.ToString(value);
         }
@@ -189,7 +189,7 @@ namespace ZenviTo
             get
             {
                 // The fallback writes "5.0", while the initial default is "5"; both parse to 5.
-                return double.TryParse(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"], out var D) ? D : Convert.ToDouble(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = "5.0");
+                return double.TryParse(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"], NumberStyles.Float, CultureInfo.CurrentCulture, out var D) ? D : Convert.ToDouble(GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = Convert.ToString(5.0));
             }
             set => GALDANEXPropiedades["HabitantesPorUnidadesDrenadas"] = Convert.ToString(value);
         }
