@@ -42,8 +42,8 @@ namespace VelviLia
                 // The handle is looked up as its numeric value in decimal text form; every command
                 // here uses the same key format.
                 LiteDB.ObjectId pIdPadre = this.SD.RepositorioSistema.ObtenerId(id.Handle.Value.ToString());
-                Sistema pSistema = this.SD.RepositorioSistema.EncontrarPorId(pIdPadre);
-                if (pIdPadre == null)
+                Sistema pSistema = pIdPadre == null ? null : this.SD.RepositorioSistema.EncontrarPorId(pIdPadre);
+                if (pSistema == null)
                 {
                     Interaction.WriteLine("Elemento invalido");
                     return;
