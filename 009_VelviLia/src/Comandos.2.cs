@@ -105,6 +105,11 @@ namespace VelviLia
                     nConexion.Numeracion.Contenido = pEmbalse.Nombre;
                     nConexion.EtiquetaConexion.NumeroDeNodo.Contenido = pEmbalse.Nombre;
 
+                    if (!pSistema.Embalses.Exists(x => x.Id.Equals(pEmbalse.Id)))
+                    {
+                        Interaction.WriteLine($"Error al Convertir [{pEmbalse.Nombre}]");
+                        return;
+                    }
                     // The attached links are collected before anything is deleted, while the old
                     // element can still be found.
                     List<ElementoT> pElementos = ESistema.ElementosTAdyacentes(this.SD, pEmbalse);
@@ -165,8 +170,6 @@ namespace VelviLia
                     }
                     else
                     {
-                        // Nothing is deleted in this case, but the link ends written above already
-                        // point to the unsaved node id.
                         Interaction.WriteLine($"Error al Convertir [{pEmbalse.Nombre}]");
                         return;
                     }
@@ -185,6 +188,11 @@ namespace VelviLia
                     nConexion.EtiquetaConexion.NumeroDeNodo.Contenido = pDeposito.Nombre;
 
 
+                    if (!pSistema.Depositos.Exists(x => x.Id.Equals(pDeposito.Id)))
+                    {
+                        Interaction.WriteLine($"Error al Convertir [{pDeposito.Nombre}]");
+                        return;
+                    }
                     List<ElementoT> pElementos = ESistema.ElementosTAdyacentes(this.SD, pDeposito);
                     foreach (ElementoT pElementoT in pElementos)
                     {
