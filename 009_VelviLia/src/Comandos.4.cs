@@ -101,6 +101,11 @@ namespace VelviLia
                 em.Numeracion.Contenido = c.Nombre;
                 em.EtiquetaConexion.NumeroDeNodo.Contenido = c.Nombre;
 
+                if (!red.Conexiones.Exists(x => x.Id.Equals(c.Id)))
+                {
+                    Interaction.WriteLine("Error al Convertir [" + c.Nombre + "]");
+                    return;
+                }
                 // Lista de Elementos T que se van a reconectar
                 var ets = ESistema.ElementosTAdyacentes(SD, c);
 
@@ -147,8 +152,7 @@ namespace VelviLia
                 // Remover la conexion
                 var idx = -1;
                 // Only the last match is kept. If the id is absent, idx stays -1 and the
-                // conversion is reported as an error, but the pipes, pumps and valves above have
-                // already been reattached to the new reservoir.
+                // conversion is reported as an error.
                 for (var i = 0; i < red.Conexiones.Count; i++)
                 {
                     if (red.Conexiones[i].Id.Equals(c.Id)) idx = i;
@@ -193,6 +197,11 @@ namespace VelviLia
                 em.Numeracion.Contenido = d.Nombre;
                 em.EtiquetaConexion.NumeroDeNodo.Contenido = d.Nombre;
 
+                if (!red.Depositos.Exists(x => x.Id.Equals(d.Id)))
+                {
+                    Interaction.WriteLine("Error al Convertir [" + d.Nombre + "]");
+                    return;
+                }
                 // Lista de Elementos T que se van a reconectar
                 var ets = ESistema.ElementosTAdyacentes(SD, d);
 
