@@ -269,6 +269,7 @@ namespace VelviLia
                         SD.GuardarDB();
                     }
                 }
+                SD.GuardarDB();
             }
         }
 
