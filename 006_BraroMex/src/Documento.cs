@@ -327,10 +327,11 @@ namespace BraroMex
         }
         internal void Comando(params object[] Params)
         {
+            object Eco = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("CMDECHO");
             Document.Database.DisableUndoRecording(true); try
             {
-                // CMDECHO 0 hides the command's echo on the command line. Afterwards it is set to 1,
-                // not to the value it held before.
+                // CMDECHO 0 hides the command's echo on the command line. Afterwards it gets back
+                // the value it held before.
                 Application.SetSystemVariable("CMDECHO", 0);
                 // The params array is handed over as is. It is expected to hold the command name
                 // followed by its inputs, as in Regen's "._REGEN".
@@ -338,7 +339,7 @@ namespace BraroMex
             }
             finally
             {
-                Application.SetSystemVariable("CMDECHO", 1);
+                Application.SetSystemVariable("CMDECHO", Eco);
                 Document.Database.DisableUndoRecording(false);
             }
         }
