@@ -311,6 +311,7 @@ namespace VelviLia.Formularios
                 else
                     ButtonInsertar.Text = "Descargar";
 
+                // While a download runs the close button is off, and so the insert button stays.
                 ButtonInsertar.Enabled = ButtonCerrar.Enabled;
             }
             else
@@ -344,9 +345,8 @@ namespace VelviLia.Formularios
                         WebClient.DownloadProgressChanged += Downloading;
                         WebClient.DownloadFileCompleted += Completed;
 
-                        // Insert and close stay disabled until Completed runs, so Code and Url
-                        // cannot change and the dialog cannot close while the file is being
-                        // written.
+                        // Insert and close stay disabled until Completed runs, so the dialog
+                        // cannot close while the file is being written.
                         ButtonInsertar.Enabled = false;
                         ButtonCerrar.Enabled = false;
                         ProgressBarDownload.Visible = true;
@@ -355,13 +355,14 @@ namespace VelviLia.Formularios
 
                         Cursor = Cursors.WaitCursor;
 
+                        string Destino = Path.GetTempPath() + "GALDANEX/" + Code + ".dwg";
                         new Thread(() =>
                         {
                             try
                             {
-                                // Url and Code are read when this line runs on the new thread, not
-                                // when the button was clicked.
-                                WebClient.DownloadFileAsync(new Uri(Url), Path.GetTempPath() + "GALDANEX/" + Code + ".dwg");
+                                // Url is read when this line runs on the new thread, not when the
+                                // button was clicked.
+                                WebClient.DownloadFileAsync(new Uri(Url), Destino, Destino);
                             }
                             catch (Exception)
                             {
@@ -415,12 +416,14 @@ namespace VelviLia.Formularios
                         ButtonInsertar.Text = "Descargar";
                         try
                         {
-                            File.Delete(Path.GetTempPath() + "GALDANEX/" + Code + ".dwg");
+                            File.Delete(Convert.ToString(AsyncCompletedEventArgs.UserState));
                         }
                         catch (Exception)
                         {
                         }
                     }
+                    // The item selected now may not be the one downloaded.
+                    ListViewSelectedIndexChanged(ListView, EventArgs.Empty);
                 });
             }
             catch (Exception)
