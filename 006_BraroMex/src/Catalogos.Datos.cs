@@ -13,7 +13,7 @@ namespace BraroMex
 internal static partial class Catalogos
 {
     /// <summary>
-    /// Set by the static constructor (Catalogos.2.cs) when it loads the catalogue.
+    /// Set by the static constructor (Catalogos.Carga.cs) when it loads the catalogue.
     /// </summary>
     private static readonly bool Inicializado;
     /// <summary>
