@@ -18,10 +18,10 @@ namespace NortaVia
         public static readonly RegistryView RegistryView =  Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
 
         /// <summary>
-        /// The key is opened again on every read. The result is null when no uninstall entry named
+        /// The key is opened again on every read, for reading only. The result is null when no uninstall entry named
         /// GALDANEXVersion exists under HKLM.
         /// </summary>
-        public static RegistryKey RegistryKey => RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView).OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + GALDANEXVersion, true);
+        public static RegistryKey RegistryKey => RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView).OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + GALDANEXVersion, false);
 
         /// <summary>
         /// True only for a non-empty name that matches no existing name, ignoring case. "Eje1" is
@@ -72,10 +72,8 @@ namespace NortaVia
         /// </summary>
         public static bool ComprobacionGALDANEX()
         {
-            using (var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView))
-            using (var key = baseKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + GALDANEXVersion, false))
-                if (key != null)
-                    return true;
+            if (RegistryKey != null)
+                return true;
 
             return false;
         }
