@@ -581,26 +581,26 @@ namespace GALDANEXCommon
 
         #region Bloque
         /// <summary>
-        /// Inserts the block by name at PuntoInsercion with the stored scale and rotation; a block
+        /// Inserts the block by name at PuntoBase with the stored scale and rotation; a block
         /// the drawing lacks is brought in first from the drawing file OrigenDWG.
         /// </summary>
         public static Bloque DibujarBloque(Bloque Bloque, Capa Capa, string NombreCapa)
         {
-            var E = new BlockReference(P(Bloque.PuntoInsercion), ObtenerBloque(Bloque)) { Rotation = Bloque.Rotacion, ScaleFactors = new Scale3d(Bloque.Escala) };
+            var E = new BlockReference(P(Bloque.PuntoBase), ObtenerBloque(Bloque)) { Rotation = Bloque.Rotacion, ScaleFactors = new Scale3d(Bloque.Escala) };
             Bloque.Handle = Agregar(E, Capa, NombreCapa);
             return Bloque;
         }
 
         public static Bloque ActualizarDibujoBloque(Bloque Bloque, Capa Capa)
         {
-            Modificar<BlockReference>(Bloque.Handle, Capa, null, E => { E.Position = P(Bloque.PuntoInsercion); E.Rotation = Bloque.Rotacion; E.ScaleFactors = new Scale3d(Bloque.Escala); });
+            Modificar<BlockReference>(Bloque.Handle, Capa, null, E => { E.Position = P(Bloque.PuntoBase); E.Rotation = Bloque.Rotacion; E.ScaleFactors = new Scale3d(Bloque.Escala); });
             return Bloque;
         }
 
         /// <summary>Moves the block so that it is inserted at PuntoBase.</summary>
         public static Bloque ActualizarDibujoBloque(Bloque Bloque, Capa Capa, Point3d PuntoBase)
         {
-            Bloque.PuntoInsercion = Tuple.Create(PuntoBase.X, PuntoBase.Y, PuntoBase.Z);
+            Bloque.PuntoBase = Tuple.Create(PuntoBase.X, PuntoBase.Y, PuntoBase.Z);
             return ActualizarDibujoBloque(Bloque, Capa);
         }
 
