@@ -860,11 +860,14 @@ namespace ZennoZa.Elementos
         /// </summary>
         public static void EditarNumeracion(ServicioDatosSP SD, string Nombre, Bomba Tuberia, Sistema Sistema)
         {
+            Sistema.IdsElementosT.Remove(Tuberia.Nombre);
+            Sistema.IdsElementosT.Add(Nombre);
             Tuberia.Nombre = Nombre;
             // Only the lower label contains the name, so the upper label is left as it is.
             Tuberia.EtiquetaInferior.Texto.Contenido = GenerarTextoEtiquetaInferior(Tuberia);
             ActualizarDibujoBomba(SD, Tuberia, Sistema);
             ActualizarBomba(SD, Tuberia); 
+            SD.RepositorioSistema.Actualizar(Sistema);
         }
     }
 }

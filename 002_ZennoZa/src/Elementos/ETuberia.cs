@@ -577,10 +577,13 @@ namespace ZennoZa.Elementos
         /// </summary>
         public static void EditarNumeracion(ServicioDatosSP SD, string Nombre, Tuberia Tuberia, Sistema Sistema)
         {
+            Sistema.IdsElementosT.Remove(Tuberia.Nombre);
+            Sistema.IdsElementosT.Add(Nombre);
             Tuberia.Nombre = Nombre;
             Tuberia.EtiquetaInferior.Texto.Contenido = GenerarTextoEtiquetaInferior(Tuberia);
             ActualizarDibujoTuberia(SD, Tuberia, Sistema);
             ActualizarTuberia(SD, Tuberia);
+            SD.RepositorioSistema.Actualizar(Sistema);
         }
         public static void NumerarTuberias(ServicioDatosSP SD, Sistema Sistema, ElementoT Raiz, int NumeroInicial)
         {

@@ -820,12 +820,15 @@ namespace ZennoZa.Elementos
         /// </summary>
         public static void EditarNumeracion(ServicioDatosSP SD, string Nombre, Valvula Valvula,Sistema Sistema) 
         {
+            Sistema.IdsElementosT.Remove(Valvula.Nombre);
+            Sistema.IdsElementosT.Add(Nombre);
             // The name must be set before the label text is generated, since
             // GenerarTextoEtiquetaInferior reads Valvula.Nombre.
             Valvula.Nombre = Nombre;
             Valvula.EtiquetaInferior.Texto.Contenido = GenerarTextoEtiquetaInferior(Valvula);
             ActualizarDibujoValvula(SD, Valvula, Sistema);
             ActualizarValvula(SD, Valvula);
+            SD.RepositorioSistema.Actualizar(Sistema);
         }
     }
 }
