@@ -633,6 +633,7 @@ namespace ZennoZa.Elementos
                 T.EtiquetaInferior.Texto.Contenido = GenerarTextoEtiquetaInferior(T);
                 T.EtiquetaSuperior.Texto.Contenido = GenerarTextoEtiquetaSuperior(T);
                 ActualizarDibujoTuberia(SD, T, Sistema);
+                ActualizarTuberia(SD, T);
             }
 
             foreach (Bomba B in Sistema.Bombas)
@@ -641,6 +642,7 @@ namespace ZennoZa.Elementos
                 B.EtiquetaInferior.Texto.Contenido = EBomba.GenerarTextoEtiquetaInferior(B);
                 B.EtiquetaSuperior.Texto.Contenido = EBomba.GenerarTextoEtiquetaSuperior(B);
                 EBomba.ActualizarDibujoBomba(SD, B, Sistema);
+                EBomba.ActualizarBomba(SD, B);
             }
 
             foreach (Valvula V in Sistema.Valvulas)
@@ -649,6 +651,7 @@ namespace ZennoZa.Elementos
                 V.EtiquetaInferior.Texto.Contenido = EValvula.GenerarTextoEtiquetaInferior(V);
                 V.EtiquetaSuperior.Texto.Contenido = EValvula.GenerarTextoEtiquetaSuperior(V);
                 EValvula.ActualizarDibujoValvula(SD, V, Sistema);
+                EValvula.ActualizarValvula(SD, V);
             }
 
 
