@@ -124,10 +124,8 @@ namespace VelviLia
                 nodointerior.ElevacionDeLaTuberia = e;
                 nodointerior.Altura = altura;
 
-                // The old element's name leaves the T id list before the two new pipes are
-                // created, and the element itself is suppressed only after both new names are
-                // added.
-                sistema.IdsElementosT.Remove(tuberia.Nombre);
+                // The old pipe's name stays in the T id list while the two new pipes are named,
+                // and leaves it when SuprimirElementoT removes the pipe.
                 var tnueva = ETuberia.CrearTuberia(inicial, nodointerior, geometriaTuberia, sistema);
                 sistema.IdsElementosT.Add(tnueva.Nombre);
                 var tnueva2 = ETuberia.CrearTuberia(nodointerior, final, geometriaNueva, sistema);
@@ -291,6 +289,7 @@ namespace VelviLia
             {
                 Interaction.WriteLine("Objeto invalido");
             }
+            SD.GuardarDB();
         }
 
         [CommandMethod("HTPSP_GEOMETRIA_CONEXION_MOVER", CommandFlags.Modal)]
@@ -404,6 +403,7 @@ namespace VelviLia
                     numero = "25";
                     SD.RepositorioSistema.Actualizar(sistema);
                 }
+                SD.GuardarDB();
 
             }
             catch (Exception Ex)
