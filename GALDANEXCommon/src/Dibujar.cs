@@ -529,11 +529,11 @@ namespace GALDANEXCommon
             return Triangulos;
         }
 
-        /// <summary>The face is drawn anew at the triangle's vertices in place of the old one.</summary>
+        /// <summary>The drawn face takes the triangle's vertices in place; the fourth repeats the third, as when it was drawn.</summary>
         public static Triangulo ActualizarDibujoTriangulo(Triangulo Triangulo, Capa Capa, string NombreCapa = null)
         {
-            EliminarDibujoTriangulo(Triangulo);
-            return DibujarTriangulo(Triangulo, Capa, NombreCapa, Triangulo.IdGranPadre);
+            Modificar<Face>(Triangulo.Handle, Capa, NombreCapa, E => { E.SetVertexAt(0, P(Triangulo.Vertice1)); E.SetVertexAt(1, P(Triangulo.Vertice2)); E.SetVertexAt(2, P(Triangulo.Vertice3)); E.SetVertexAt(3, P(Triangulo.Vertice3)); });
+            return Triangulo;
         }
 
         public static List<Triangulo> ActualizarDibujoTriangulos(List<Triangulo> Triangulos, Capa Capa, string NombreCapa)

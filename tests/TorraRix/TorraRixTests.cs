@@ -176,5 +176,22 @@ namespace Tests.FuncionesTopograficas
             Assert.Equal(new[] { 8.5, 12, 15.5, 19, 22.5 }, delgadas.Select(c => c.Vertices[0].Item3).OrderBy(z => z));
             Assert.All(delgadas.SelectMany(c => c.Vertices), v => Assert.Equal(v.Item1 / 10 + 5, v.Item3, 6));
         }
+
+        [Fact]
+        public void ElCambioDeDiagonalActualizaLaCaraEnSuCapa()
+        {
+            CommandLine.NewDrawing();
+            var id = IdDB.NewObjectId();
+            var (triangulos, _) = Sin<FuncionesTriangulacion>().CrearTriangulos(Malla(), 0.001, 100, 1, id);
+            var triangulo = Dibujar.DibujarTriangulo(triangulos[0], null, "TIN", id);
+            var handle = triangulo.Handle;
+            triangulo.Vertice3 = Tuple.Create(30.0, 30.0, 8.0);
+            // The diagonal swap updates each face with its layer but no layer name (DibujosTriangulacion.ActualizarTrianguloTopografico).
+            Dibujar.ActualizarDibujoTriangulo(triangulo, null);
+            Assert.Equal(handle, triangulo.Handle);
+            var cara = EnModelo<Face>().Single(c => c.ObjectId.Handle.Value.ToString() == handle);
+            Assert.Equal("TIN", cara.Layer);
+            Assert.Equal(new Point3d(30, 30, 8), cara.GetVertexAt(2));
+        }
     }
 }

@@ -304,6 +304,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return vertices[index];
         }
 
+        public void SetVertexAt(short index, Point3d point)
+        {
+            if (index < 0 || index > 3) throw new Runtime.Exception(ErrorStatus.InvalidIndex);
+            vertices[index] = point;
+        }
+
         internal override IEnumerable<Point3d> ExtentPoints() => vertices;
         public override void TransformBy(Matrix3d transform) { for (int i = 0; i < 4; i++) vertices[i] = vertices[i].TransformBy(transform); }
 
