@@ -248,7 +248,7 @@ namespace ZennoZa.Elementos
 
 		}
 		/// <summary>
-		/// The new name is not checked against IdsElementosC, and that list is not updated, so
+		/// The new name replaces the old one in IdsElementosC, but is not checked against it, so
 		/// duplicates are possible.
 		/// </summary>
 		public static void EditarNumeracion(RalmeRio.ServicioDatosSP SD, string Nombre, Embalse Embalse, Sistema Sistema)
