@@ -113,8 +113,9 @@ namespace VelviLia.Formularios
         public List<Tuple<int, int>> GenerarListaHoras()
         {
             List<Tuple<int, int>> Res = new List<Tuple<int, int>>();
-            double LimiteSuperior = TiempoADouble(DuracionTotal) + TiempoADouble(TiempoInicioInforme);
-            double LimiteInferior = TiempoADouble(TiempoInicioInforme);
+            // Times run from the report start to the end of the run; a report start past the end counts as 0, as the engine takes it.
+            double LimiteSuperior = TiempoADouble(DuracionTotal);
+            double LimiteInferior = TiempoADouble(TiempoInicioInforme) > LimiteSuperior ? 0 : TiempoADouble(TiempoInicioInforme);
             double Intervalo = TiempoADouble(IntervaloInforme);
             double X = LimiteInferior;
             while (X <= LimiteSuperior)
@@ -703,6 +704,7 @@ namespace VelviLia.Formularios
                 var Origen = "C:/temp/EjemploC.inp";
                 var SalidaBinariaTemporal = "C:/temp/EjemploC.out";
                 var InformeComprobación = "C:/temp/EjemploC.rpt";
+                System.IO.Directory.CreateDirectory("C:/temp/");
                 ESistema.GenerarINP(Sistema, Origen);
 
 
