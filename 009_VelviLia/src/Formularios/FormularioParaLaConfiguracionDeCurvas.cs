@@ -209,8 +209,8 @@ namespace VelviLia.Formularios
                                      new Char[] { ' ' });
                          if (split.Count() == 3)
                          {
-                              double valorcasilla = IsNumeric(split[0]) ? Convert.ToDouble(split[0]) : double.NaN;
-                              double valorcasilla2 = IsNumeric(split[2]) ? Convert.ToDouble(split[2]) : double.NaN;
+                              double valorcasilla = IsNumeric(split[0]) ? Convert.ToDouble(split[0], System.Globalization.CultureInfo.InvariantCulture) : double.NaN;
+                              double valorcasilla2 = IsNumeric(split[2]) ? Convert.ToDouble(split[2], System.Globalization.CultureInfo.InvariantCulture) : double.NaN;
                               if (!double.IsNaN(valorcasilla) && !double.IsNaN(valorcasilla2))
                               {
                                    aux.Add(Tuple.Create(valorcasilla, valorcasilla2));
