@@ -47,7 +47,7 @@ namespace ZenviTo
             this.DateTimePickerNuevoRegistro = new System.Windows.Forms.DateTimePicker();
             this.TextBoxAñoFinal = new System.Windows.Forms.TextBox();
             this.label9 = new System.Windows.Forms.Label();
-            this.DataGridViewPrecipitaciones = new System.Windows.Forms.DataGridView();
+            this.DataGridViewPrecipitaciones = new RejillaDeDatos();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column3 = new System.Windows.Forms.DataGridViewButtonColumn();
@@ -734,7 +734,7 @@ namespace ZenviTo
         private System.Windows.Forms.NumericUpDown NumericUpDownLongitud;
         private System.Windows.Forms.NumericUpDown NumericUpDownAltitud;
         private GMap.NET.WindowsForms.GMapControl GMapa;
-        private System.Windows.Forms.DataGridView DataGridViewPrecipitaciones;
+        private RejillaDeDatos DataGridViewPrecipitaciones;
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.DateTimePicker DateTimePickerNuevoRegistro;
         private System.Windows.Forms.Label label14;
