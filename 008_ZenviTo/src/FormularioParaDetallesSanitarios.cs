@@ -346,7 +346,7 @@ namespace ZenviTo
 						WebClient.DownloadFileCompleted += Completed;
 
 						// Both buttons stay disabled until Completed runs, which keeps the user
-						// from closing or starting a second download mid-transfer.
+						// from starting a second download mid-transfer; the close box still closes.
 						ButtonInsertar.Enabled = false;
 						ButtonCerrar.Enabled = false;
 						ProgressBarDownload.Visible = true;
@@ -396,18 +396,25 @@ namespace ZenviTo
 
 		private void Completed(object Object, AsyncCompletedEventArgs AsyncCompletedEventArgs)
 		{
-			Invoke((MethodInvoker)(() => {
-				if((AsyncCompletedEventArgs.Error != null || AsyncCompletedEventArgs.Cancelled) && File.Exists(Convert.ToString(AsyncCompletedEventArgs.UserState)))
-					File.Delete(Convert.ToString(AsyncCompletedEventArgs.UserState));
-				ProgressBarDownload.Value = ProgressBarDownload.Maximum;
-				ProgressBarDownload.Visible = false;
-				LabelDownload.Visible = false;
-				ButtonInsertar.Enabled = true;
-				ButtonCerrar.Enabled = true;
-				Cursor = Cursors.Default;
-				ButtonInsertar.Text = "Insertar";
-				ListViewSelectedIndexChanged(ListView, EventArgs.Empty);
-			}));
+			try
+			{
+				Invoke((MethodInvoker)(() => {
+					if((AsyncCompletedEventArgs.Error != null || AsyncCompletedEventArgs.Cancelled) && File.Exists(Convert.ToString(AsyncCompletedEventArgs.UserState)))
+						File.Delete(Convert.ToString(AsyncCompletedEventArgs.UserState));
+					ProgressBarDownload.Value = ProgressBarDownload.Maximum;
+					ProgressBarDownload.Visible = false;
+					LabelDownload.Visible = false;
+					ButtonInsertar.Enabled = true;
+					ButtonCerrar.Enabled = true;
+					Cursor = Cursors.Default;
+					ButtonInsertar.Text = "Insertar";
+					ListViewSelectedIndexChanged(ListView, EventArgs.Empty);
+				}));
+			}
+			catch(Exception Ex)
+			{
+				GALDANEX.WebService.SendException(Assembly.GetExecutingAssembly(), Ex, this, null);
+			}
 		}
 
 		private void ButtonCancelarClick(object Object, EventArgs EventArgs)
