@@ -57,8 +57,8 @@ namespace BraroMex
                 }
 
                 // Each JSON file is one state, and its file name without extension becomes the
-                // state name.
-                string[] Archivos = Directory.GetFiles(Ruta + "\\Hidrologia\\", "*.json");
+                // state name; the files are read in name order, the order of NombresDeEstados.
+                string[] Archivos = Directory.GetFiles(Ruta + "\\Hidrologia\\", "*.json").OrderBy(Path.GetFileNameWithoutExtension, StringComparer.Ordinal).ToArray();
                 foreach (string Archivo in Archivos)
                 {
                     JsonArrayCollection Collection = new JsonTextParser().Parse(File.ReadAllText(Archivo)) as JsonArrayCollection;

@@ -134,8 +134,8 @@ namespace ZenviTo
                     ComboBoxRH.Items.Add(Estacion.RH);
             }
 
-            // Index 0 requires that the chosen municipality has at least one station with an RH.
-            ComboBoxRH.SelectedIndex = 0;
+            // A municipality without stations offers no RH, and then none is selected.
+            ComboBoxRH.SelectedIndex = ComboBoxRH.Items.Count > 0 ? 0 : -1;
 
             ComboBoxStatus.Items.Add("Operando");
             ComboBoxStatus.Items.Add("Suspendida");
@@ -303,7 +303,7 @@ namespace ZenviTo
                     ComboBoxRH.Items.Add(Estacion.RH);
             }
 
-            ComboBoxRH.SelectedIndex = 0;
+            ComboBoxRH.SelectedIndex = ComboBoxRH.Items.Count > 0 ? 0 : -1;
         }
 
         private void ButtonExportarEstacionClick(object Object, EventArgs EventArgs)

@@ -134,7 +134,7 @@ namespace Tests
             Assert.Equal("Cuernavaca", Estacion.Municipio.Nombre);
             Assert.Equal("Chapultepec" + System.Environment.NewLine + "17002" + System.Environment.NewLine + "Suspendida", Estacion.Description);
             Assert.Equal(240, Estacion.RegistrosPluviales.Count);
-            Assert.Equal(new[] { "Aguascalientes", "Morelos" }, Hidrologia.Estados.Select(E => E.Nombre).OrderBy(N => N));
+            Assert.Equal(Hidrologia.NombresDeEstados, Hidrologia.Estados.Select(E => E.Nombre));
         }
 
         [Fact]

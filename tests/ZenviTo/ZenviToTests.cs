@@ -216,6 +216,18 @@ namespace Tests.ZenviTo
             // 4 km², 1 km at 1 %: 1 km / (1.5 · 2.257 km) · (4² / 0.01)^0.2 h = 77.52 min.
             Assert.Equal(77.52, global::ZenviTo.MotorParaTiemposDeViaje.TiempoDeViajeDos.CalcularAlgoritmoBransBay(4000000, 1000, 0.01), 2);
         }
+
+        [Fact]
+        public void CrearEstacionAbreConPueblaYSuMunicipio64Elegidos()
+        {
+            using (var Formulario = new global::ZenviTo.FormularioParaCrearEstacion(new List<int>()))
+            {
+                Assert.Equal(32, ((ComboBox)Usuario.Campo(Formulario, "ComboBoxEstados")).Items.Count);
+                Assert.Equal("Puebla", ((ComboBox)Usuario.Campo(Formulario, "ComboBoxEstados")).Text);
+                // Puebla's municipalities by name: the 64th is Esperanza.
+                Assert.Equal("Esperanza", ((ComboBox)Usuario.Campo(Formulario, "ComboBoxMunicipios")).Text);
+            }
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
