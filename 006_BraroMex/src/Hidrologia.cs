@@ -196,8 +196,8 @@ namespace BraroMex
                 this.Y = Y;
             }
             /// <summary>
-            /// Builds a station from supplied series; X and Y stay 0 and Generada marks it as not
-            /// loaded from the archive.
+            /// Builds a station from supplied series, placed by its latitude and longitude in the
+            /// Albers grid of the archive's X and Y; Generada marks it as not loaded from the archive.
             /// </summary>
             internal Estacion(Municipio Municipio, int Clave, string Nombre, bool Operando, string RH, double Latitud, double Longitud, double Altitud, List<Tuple<DateTime, double>> RegistrosPluviales)
             {
@@ -209,12 +209,15 @@ namespace BraroMex
                 this.Latitud = Latitud;
                 this.Longitud = Longitud;
                 this.Altitud = Altitud;
+                var Punto = GALDANEXCommon.Proyeccion.ProyeccionA(new NetTopologySuite.Geometries.Point(Longitud, Latitud), GALDANEXCommon.Proyeccion.WGS_1984(), GALDANEXCommon.Proyeccion.ProyeccionAlbers());
+                X = Punto.Item1;
+                Y = Punto.Item2;
                 Generada = true;
                 foreach (Tuple<DateTime, double> Rp in RegistrosPluviales) { this.RegistrosPluviales.Add(new RegistroPluvial(this, Rp.Item1.Day, Rp.Item1.Month, Rp.Item1.Year, Rp.Item2)); }
             }
             /// <summary>
-            /// Copies a station with fresh records pointing to the copy; X, Y and the selection
-            /// flags are not carried over and Generada is set.
+            /// Copies a station with fresh records pointing to the copy; the selection flags are not
+            /// carried over and Generada is set.
             /// </summary>
             internal Estacion(Estacion Estacion)
             {
@@ -226,6 +229,8 @@ namespace BraroMex
                 Latitud = Estacion.Latitud;
                 Longitud = Estacion.Longitud;
                 Altitud = Estacion.Altitud;
+                X = Estacion.X;
+                Y = Estacion.Y;
                 Generada = true;
                 foreach (RegistroPluvial Rp in Estacion.RegistrosPluviales) { RegistrosPluviales.Add(new RegistroPluvial(this, Rp.Dia, Rp.Mes, Rp.Año, Rp.Precipitacion)); }
             }

@@ -228,6 +228,27 @@ namespace Tests.ZenviTo
                 Assert.Equal("Esperanza", ((ComboBox)Usuario.Campo(Formulario, "ComboBoxMunicipios")).Text);
             }
         }
+
+        [Fact]
+        public void UnaEstacionDelUsuarioEntraALaNubeEnSuPuntoProyectado()
+        {
+            CommandLine.NewDrawing();
+            var Documento = global::ZenviTo.Aplicacion.Documentos.Single();
+            int Estado = BraroMex.Hidrologia.Estados.FindIndex(E => E.Nombre == "Morelos");
+            var Registros = Enumerable.Range(0, 36).Select(M => Tuple.Create(new DateTime(2000 + M / 12, M % 12 + 1, 15), 20.0 + M % 7 * 10)).ToList();
+            // As Mis estaciones' Aceptar does: a station of the user's in Cuautla, at 18.85°, -99°.
+            Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion> { new global::ZenviTo.FormularioParaMisEstaciones.MiEstacion(99001, "Mi estación", Estado,
+                BraroMex.Hidrologia.Estados[Estado].Municipios.FindIndex(M => M.Nombre == "Cuautla"), true, "RH18", 18.85, -99, 1300, Registros) });
+            try
+            {
+                Ejecutar("HTPDU_ESTACIONES_INSERTAR_MODIFICAR\nInsertar\n", ("TextBoxSufijoDeCapa", "E"), ("CheckedListBoxEstados", "Morelos"), ("CheckBoxMostrarTodasLasEstaciones", "True"));
+                // The KML import's Albers grid puts that point at (2 815 455.83, 757 650.95).
+                var Punto = Documento.NubesDeEstaciones.Values.Single().Estaciones.Values.Single(E => E.Clave == 99001).Ubicacion;
+                Assert.Equal(2815455.83, Punto.X, 2);
+                Assert.Equal(757650.95, Punto.Y, 2);
+            }
+            finally { Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion>()); }
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
