@@ -298,7 +298,7 @@ namespace ZenviTo
         /// <summary>
         /// Rebuilds a station from the drawing and re-registers it in Hidrologia using its stored
         /// state and municipality indexes. A station whose Clave is already in
-        /// Hidrologia.Estaciones makes the Add call throw.
+        /// Hidrologia.Estaciones (the drawing opened again) keeps that entry, once in its municipality.
         /// </summary>
         internal Estacion CrearEstacion(ObjectId ObjectId)
         {
@@ -306,8 +306,8 @@ namespace ZenviTo
             Estaciones.AddIfNotExists(Estacion.Handle, Estacion);
             // IndiceDeEstado and IndiceDeMunicipio are positions in the loaded catalog, so they
             // must still be valid against the catalog currently in Hidrologia.Estados.
-            Hidrologia.Estaciones.Add(Estacion.Clave, new BraroMex.Hidrologia.Estacion(Hidrologia.Estados[Estacion.IndiceDeEstado].Municipios[Estacion.IndiceDeMunicipio], Estacion.Clave, Estacion.Nombre, Estacion.Operando, Estacion.RH, Estacion.Latitud, Estacion.Longitud, Estacion.Altitud, Estacion.RegistrosPluviales.ToList()));
-            Estacion.Municipio.Estaciones.Add(Hidrologia.Estaciones.Last().Value);
+            Hidrologia.Estaciones.AddIfNotExists(Estacion.Clave, new BraroMex.Hidrologia.Estacion(Hidrologia.Estados[Estacion.IndiceDeEstado].Municipios[Estacion.IndiceDeMunicipio], Estacion.Clave, Estacion.Nombre, Estacion.Operando, Estacion.RH, Estacion.Latitud, Estacion.Longitud, Estacion.Altitud, Estacion.RegistrosPluviales.ToList()));
+            Estacion.Municipio.Estaciones.AddIfNotExists(Hidrologia.Estaciones[Estacion.Clave]);
             return Estacion;
         }
 

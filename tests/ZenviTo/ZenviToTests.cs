@@ -249,6 +249,26 @@ namespace Tests.ZenviTo
             }
             finally { Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion>()); }
         }
+
+        [Fact]
+        public void UnDibujoConUnaEstacionDelUsuarioAbiertoDosVecesLaRegistraUnaVez()
+        {
+            CommandLine.NewDrawing();
+            var Documento = global::ZenviTo.Aplicacion.Documentos.Single();
+            int Estado = BraroMex.Hidrologia.Estados.FindIndex(E => E.Nombre == "Morelos");
+            Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion> { new global::ZenviTo.FormularioParaMisEstaciones.MiEstacion(99002, "Mi estación", Estado,
+                BraroMex.Hidrologia.Estados[Estado].Municipios.FindIndex(M => M.Nombre == "Cuautla"), true, "RH18", 18.85, -99, 1300, new List<Tuple<DateTime, double>>()) });
+            try
+            {
+                // The same drawing opened again in the session: AutoCAD makes a new document of it and raises DocumentCreated.
+                var Dibujos = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager;
+                typeof(DocumentCollection).GetMethod("Add", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Dibujos, new object[] { Documento.Document.Database });
+                var Otro = global::ZenviTo.Aplicacion.Documentos.Single(D => D.Equals(Dibujos.MdiActiveDocument));
+                Assert.Equal(99002, Otro.Estaciones.Values.Single().Clave);
+                Assert.Single(BraroMex.Hidrologia.Estaciones[99002].Municipio.Estaciones, E => E.Clave == 99002);
+            }
+            finally { Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion>()); }
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
