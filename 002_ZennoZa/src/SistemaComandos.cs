@@ -265,6 +265,7 @@ namespace ZennoZa
             EValvula.DibujarValvula(SD, Elemento, Sistema);
             EValvula.GuardarValvula(SD, Elemento);
             Sistema.Valvulas.Add(Elemento);
+            Sistema.IdsElementosT.Add(Elemento.Nombre);
             ESistema.ActualizarSistema(SD, Sistema);
         }
 
@@ -275,6 +276,7 @@ namespace ZennoZa
             EBomba.DibujarBomba(SD, Elemento, Sistema);
             EBomba.GuardarBomba(SD, Elemento);
             Sistema.Bombas.Add(Elemento);
+            Sistema.IdsElementosT.Add(Elemento.Nombre);
             ESistema.ActualizarSistema(SD, Sistema);
             SD.GuardarDB();
         }

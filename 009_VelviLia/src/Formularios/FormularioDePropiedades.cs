@@ -44,11 +44,10 @@ namespace VelviLia.Formularios
         public FormularioParaLaConfiguracionDelSistema(Sistema Sistema) : this(Sistema ?? ESistema.CrearSistema(), 0) { }
         private FormularioParaLaConfiguracionDelSistema(Sistema Sistema, int _) : base("Configuración del sistema", Sistema) { this.Sistema = Sistema; }
 
-        /// <summary>A new network gets its name as project name when none was typed, its ten layers on and red, and its three text styles.</summary>
+        /// <summary>A new network gets its ten layers on and red, and its three text styles.</summary>
         public void AsignarRed(bool Nueva)
         {
             if (!Nueva) return;
-            if (string.IsNullOrEmpty(Sistema.NombreDeProyecyto)) Sistema.NombreDeProyecyto = Sistema.Nombre;
             foreach (var Capa in new[] { Sistema.CapaDeConexion_Anotaciones, Sistema.CapaDeTuberia_Anotacion, Sistema.CapaDeConexion_Numeracion, Sistema.CapaDeTuberia_Bomba, Sistema.CapaDeConexion_Simbolo, Sistema.CapaDeConexion_Embalse, Sistema.CapaDeConexion_Deposito, Sistema.CapaDeTuberia_Linea, Sistema.CapaDeTuberia_Valvula, Sistema.CapaDeTuberia_SentidoDeFlujo }) { Capa.Act = true; Capa.Color = System.Windows.Media.Colors.Red; }
             string Nombre = GALDANEXCommon.Variables.ModuloSistemasPresurizados + "_" + Sistema.Id + "_EstiloTexto";
             Sistema.EstiloTextoDeConexion_Anotacion = new EstiloTexto { Nombre = Nombre + "_Conexion_Anotacion", Fuente = "Arial Narrow, 3pt" };

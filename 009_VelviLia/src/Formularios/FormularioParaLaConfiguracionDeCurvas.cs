@@ -167,7 +167,7 @@ namespace VelviLia.Formularios
                     {
                          // Two spaces between the values form the layout that CargarArchivoDeTexto
                          // splits back into three parts.
-                         Lines.Add(item.Item1.ToString() + "  " + item.Item2.ToString());
+                         Lines.Add(item.Item1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "  " + item.Item2.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     }
                     string aux = "";
                     foreach (var item in Lines)
