@@ -434,6 +434,7 @@ namespace ZenviTo
             this.DataGridViewPrecipitaciones.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.DataGridViewPrecipitacionesCellMouseClick);
             this.DataGridViewPrecipitaciones.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DataGridViewCellValueChanged);
             this.DataGridViewPrecipitaciones.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.DataGridViewEditingControlShowing);
+            this.DataGridViewPrecipitaciones.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this.DataGridViewPrecipitacionesSortCompare);
             // 
             // Column1
             // 

@@ -269,6 +269,22 @@ namespace Tests.ZenviTo
             }
             finally { Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion>()); }
         }
+
+        [Fact]
+        public void CrearEstacionOrdenaLosRegistrosPorFecha()
+        {
+            using (var Formulario = new global::ZenviTo.FormularioParaCrearEstacion(new List<int>()))
+            {
+                Formulario.Show();
+                foreach (var Fecha in new[] { new DateTime(2018, 7, 15), new DateTime(2019, 8, 3), new DateTime(2017, 1, 1) })
+                {
+                    ((DateTimePicker)Usuario.Campo(Formulario, "DateTimePickerNuevoRegistro")).Value = Fecha;
+                    ((Button)Usuario.Campo(Formulario, "ButtonAgregarRegistro")).PerformClick();
+                }
+                var Rejilla = (DataGridView)Usuario.Campo(Formulario, "DataGridViewPrecipitaciones");
+                Assert.Equal(new[] { "01/01/2017", "15/07/2018", "03/08/2019" }, Rejilla.Rows.Cast<DataGridViewRow>().Select(R => (string)R.Cells[0].Value));
+            }
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked
