@@ -621,10 +621,14 @@ namespace ZenviTo
             switch (DataGridViewCellMouseEventArgs.ColumnIndex)
             {
                 case ColumnaEliminar:
-                    // After removal, the rows are re-sorted by the date column.
-                    DataGridViewPrecipitaciones.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-                    DataGridViewPrecipitaciones.Invalidate();
-                    DataGridViewPrecipitaciones.Sort(DataGridViewPrecipitaciones.Columns[ColumnaFecha], ListSortDirection.Ascending);
+                    // Mono's grid still reads the clicked cell once this handler returns, so the row
+                    // is removed after the click. The rows are then re-sorted by the date column.
+                    BeginInvoke(new Action(() =>
+                    {
+                        DataGridViewPrecipitaciones.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+                        DataGridViewPrecipitaciones.Invalidate();
+                        DataGridViewPrecipitaciones.Sort(DataGridViewPrecipitaciones.Columns[ColumnaFecha], ListSortDirection.Ascending);
+                    }));
                     break;
                 default:
                     break;

@@ -239,14 +239,19 @@ namespace ZenviTo
                 case ColumnaEliminar:
 
                     DialogResult Respuesta = MyMessageBox.Show("Eliminar", "¿Realmente desea eliminar el cauce?", MyMessageBoxIcon.Question, MyMessageBoxButtons.YesNo);
-                    if (Respuesta == DialogResult.Yes)
+                    // Mono's grid still reads the clicked cell once this handler returns, so the
+                    // row is removed after the click.
+                    BeginInvoke(new Action(() =>
                     {
-                        // The row goes only from the grid. Superficie changes on Aceptar, so
-                        // Cancelar keeps the deleted path.
-                        DataGridView.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-                    }
+                        if (Respuesta == DialogResult.Yes)
+                        {
+                            // The row goes only from the grid. Superficie changes on Aceptar, so
+                            // Cancelar keeps the deleted path.
+                            DataGridView.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+                        }
 
-                    DataGridView.Invalidate();
+                        DataGridView.Invalidate();
+                    }));
 
                     break;
             }

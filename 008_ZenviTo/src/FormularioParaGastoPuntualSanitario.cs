@@ -304,10 +304,14 @@ namespace ZenviTo
 					var Id = Convert.ToString(DataGridViewRow.Cells[ColumnaGastosHabitacionalesId].Value);
 					var DialogResult = HTPC.MyMessageBox.Show("Eliminar", "¿Realmente desea eliminar el Gasto Habitacional \"" + Id + "\"?", HTPC.MyMessageBoxIcon.Question, HTPC.MyMessageBoxButtons.YesNo);
 					// The row is only removed on Yes. The subtotal is still recalculated either
-					// way.
-					if (DialogResult == SWF.DialogResult.Yes) DataGridViewGastosHabitacionales.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-					DataGridViewGastosHabitacionales.Invalidate();
-					ActualizarGastosHabitacionales();
+					// way. Mono's grid still reads the clicked cell once this handler returns, so
+					// this runs after the click.
+					BeginInvoke(new Action(() =>
+					{
+						if (DialogResult == SWF.DialogResult.Yes) DataGridViewGastosHabitacionales.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+						DataGridViewGastosHabitacionales.Invalidate();
+						ActualizarGastosHabitacionales();
+					}));
 					break;
 			}
 		}
@@ -441,9 +445,13 @@ namespace ZenviTo
 				case ColumnaUnidadesDrenadasEliminar:
 					var Id = Convert.ToString(DataGridViewRow.Cells[ColumnaUnidadesDrenadasId].Value);
 					var DialogResult = HTPC.MyMessageBox.Show("Eliminar", "¿Realmente desea eliminar el Gasto por Unidades Drenadas \"" + Id + "\"?", HTPC.MyMessageBoxIcon.Question, HTPC.MyMessageBoxButtons.YesNo);
-					if (DialogResult == SWF.DialogResult.Yes) DataGridViewUnidadesDrenadas.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-					DataGridViewUnidadesDrenadas.Invalidate();
-					ActualizarUnidadesDrenadas();
+					// Run after the click, as for the habitational grid.
+					BeginInvoke(new Action(() =>
+					{
+						if (DialogResult == SWF.DialogResult.Yes) DataGridViewUnidadesDrenadas.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+						DataGridViewUnidadesDrenadas.Invalidate();
+						ActualizarUnidadesDrenadas();
+					}));
 					break;
 			}
 		}
@@ -576,9 +584,13 @@ namespace ZenviTo
 				case ColumnaAreasTributariasEliminar:
 					var Id = Convert.ToString(DataGridViewRow.Cells[ColumnaAreasTributariasId].Value);
 					var Respuesta = HTPC.MyMessageBox.Show("Eliminar", "¿Realmente desea eliminar el Gasto por Área Tributaria \"" + Id + "\"?", HTPC.MyMessageBoxIcon.Question, HTPC.MyMessageBoxButtons.YesNo);
-					if (Respuesta == SWF.DialogResult.Yes) DataGridViewAreasTributarias.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-					DataGridViewAreasTributarias.Invalidate();
-					ActualizarAreasTributarias();
+					// Run after the click, as for the habitational grid.
+					BeginInvoke(new Action(() =>
+					{
+						if (Respuesta == SWF.DialogResult.Yes) DataGridViewAreasTributarias.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+						DataGridViewAreasTributarias.Invalidate();
+						ActualizarAreasTributarias();
+					}));
 					break;
 			}
 		}

@@ -284,10 +284,13 @@ namespace ZenviTo {
 						DialogResult DialogResult = MyMessageBox.Show ( "Mis Estaciones", "¿Realmente desea eliminar la estación \"" + MiEstacion.Nombre + "\"?",
 									MyMessageBoxIcon.Question, MyMessageBoxButtons.YesNo );
 						// The row is removed only on "Yes". The export button is then
-						// re-evaluated, because the grid may now be empty.
-						if ( DialogResult == DialogResult.Yes ) DataGridViewEstaciones.Rows.RemoveAt ( DataGridViewCellMouseEventArgs.RowIndex );
-						DataGridViewEstaciones.Invalidate ( );
-						ButtonExportarEstaciones.Enabled = DataGridViewEstaciones.Rows.Count > 0;
+						// re-evaluated, because the grid may now be empty. Mono's grid still reads
+						// the clicked cell once this handler returns, so this runs after the click.
+						BeginInvoke ( new Action ( ( ) => {
+							if ( DialogResult == DialogResult.Yes ) DataGridViewEstaciones.Rows.RemoveAt ( DataGridViewCellMouseEventArgs.RowIndex );
+							DataGridViewEstaciones.Invalidate ( );
+							ButtonExportarEstaciones.Enabled = DataGridViewEstaciones.Rows.Count > 0;
+						} ) );
 						break;
 					}
 				default:

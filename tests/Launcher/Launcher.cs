@@ -185,6 +185,8 @@ namespace Tests
             Assert.Equal(new object[] { "Planta", "Perfil" }, Files.Rows.Cast<DataGridViewRow>().Select(Row => Row.Cells[2].Value));
 
             Answering(() => Call(Control, "DataGridViewFilesCellMouseClick", null, new DataGridViewCellMouseEventArgs(4, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))), DialogResult.Yes);
+            // The handler removes the row once the click is done.
+            Application.DoEvents();
             Assert.Equal("Perfil", Assert.Single(Files.Rows.Cast<DataGridViewRow>()).Cells[2].Value);
             Assert.Single(Registry.CurrentUser.OpenSubKey(@"Software\GALDANEX").GetSubKeyNames());
         }

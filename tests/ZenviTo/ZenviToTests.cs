@@ -285,6 +285,26 @@ namespace Tests.ZenviTo
                 Assert.Equal(new[] { "01/01/2017", "15/07/2018", "03/08/2019" }, Rejilla.Rows.Cast<DataGridViewRow>().Select(R => (string)R.Cells[0].Value));
             }
         }
+
+        [Fact]
+        public void LaXDelUltimoRegistroLoQuitaYLaVentanaSigue()
+        {
+            using (var Formulario = new global::ZenviTo.FormularioParaCrearEstacion(new List<int>()))
+            {
+                Formulario.Show();
+                foreach (var Fecha in new[] { new DateTime(2018, 7, 15), new DateTime(2019, 8, 3) })
+                {
+                    ((DateTimePicker)Usuario.Campo(Formulario, "DateTimePickerNuevoRegistro")).Value = Fecha;
+                    ((Button)Usuario.Campo(Formulario, "ButtonAgregarRegistro")).PerformClick();
+                }
+                var Rejilla = (DataGridView)Usuario.Campo(Formulario, "DataGridViewPrecipitaciones");
+                // The grid's own click on the last row's X, as the mouse gives it.
+                var X = Rejilla.GetCellDisplayRectangle(2, 1, false);
+                typeof(DataGridView).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Rejilla, new object[] { new MouseEventArgs(MouseButtons.Left, 1, X.X + X.Width / 2, X.Y + X.Height / 2, 0) });
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal("15/07/2018", Assert.Single(Rejilla.Rows.Cast<DataGridViewRow>()).Cells[0].Value);
+            }
+        }
     }
 
     /// <summary>The user at the drainage windows: a timer gives each window the text box values (a check box or a checked

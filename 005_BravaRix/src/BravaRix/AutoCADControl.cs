@@ -309,8 +309,13 @@ namespace BravaRix {
 
                     (DataGridViewFiles.Rows[DataGridViewCellMouseEventArgs.RowIndex].Tag as DWGFile).Delete();
 
-                    DataGridViewFiles.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
-                    LabelSelectedFiles.Text = DataGridViewFiles.Rows.Count > 0 ? DataGridViewSelectedFiles() + " Archivo(s) Seleccionado(s)" : "";
+                    // Mono's grid still reads the clicked cell once this handler returns, so the
+                    // row is removed after the click.
+                    BeginInvoke(new Action(() =>
+                    {
+                        DataGridViewFiles.Rows.RemoveAt(DataGridViewCellMouseEventArgs.RowIndex);
+                        LabelSelectedFiles.Text = DataGridViewFiles.Rows.Count > 0 ? DataGridViewSelectedFiles() + " Archivo(s) Seleccionado(s)" : "";
+                    }));
                 }
                 else
                 {
