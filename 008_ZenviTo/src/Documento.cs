@@ -287,9 +287,7 @@ namespace ZenviTo
                 // miEstacion.Clave, so a repeated key in the new list fails at that point.
                 Estaciones.Add(estacion.Handle, estacion);
                 Hidrologia.Estaciones.Add(miEstacion.Clave, new BraroMex.Hidrologia.Estacion((BraroMex.Hidrologia.Estacion)miEstacion));
-                // The municipality receives whatever entry Last() returns, and this relies on the
-                // station just added being the last one enumerated.
-                estacion.Municipio.Estaciones.Add(Hidrologia.Estaciones.Last().Value);
+                estacion.Municipio.Estaciones.Add(Hidrologia.Estaciones[miEstacion.Clave]);
             }
             GALDANEXPropiedades["Estaciones"] = string.Join("_", Estaciones.Values.Select(E => E.Handle));
         }

@@ -255,9 +255,9 @@ namespace ZenviTo {
 						List<Int32> Claves = Hidrologia.Estaciones.Keys.ToList ( );
 						foreach ( DataGridViewRow Row in DataGridViewEstaciones.Rows )
 							Claves.Add ( System.Convert.ToInt32 ( Row.Cells [ ColumnaClave ].Value ) );
-						// Removes the edited station's own key, so it may keep its key. Remove
-						// takes out only the first match.
-						Claves.Remove ( MiEstacion.Clave );
+						// Removes the edited station's own key, so it may keep its key. A station
+						// already in the drawing is also in the catalogue's keys.
+						Claves.RemoveAll ( Clave => Clave == MiEstacion.Clave );
 
 						FormularioParaCrearEstacion FormularioParaCrearEstacion = new FormularioParaCrearEstacion ( Claves, MiEstacion );
 						if ( FormularioParaCrearEstacion.ShowDialog ( ) != DialogResult.OK ) return;

@@ -190,6 +190,11 @@ namespace Tests.ZenviTo
                 Assert.Equal(1000, Fila.Cells[1].Value);
                 // 1000 · 200 l/día · 80 %, times Harmon's 3.8 and 1.5 of safety.
                 Assert.Equal("10.556", Fila.Cells[5].Value);
+                // A header's click on that stored number and a new row's text sorts them by number, as the grid sorts.
+                Fila.DataGridView.CancelEdit();
+                ((Button)Usuario.Campo(Formulario, "ButtonAgregarGastoHabitacional")).PerformClick();
+                Fila.DataGridView.Sort(Fila.DataGridView.Columns[1], System.ComponentModel.ListSortDirection.Descending);
+                Assert.Equal(new object[] { 1000, "0" }, Fila.DataGridView.Rows.Cast<DataGridViewRow>().Select(R => R.Cells[1].Value));
             }
         }
 
@@ -304,6 +309,28 @@ namespace Tests.ZenviTo
                 System.Windows.Forms.Application.DoEvents();
                 Assert.Equal("15/07/2018", Assert.Single(Rejilla.Rows.Cast<DataGridViewRow>()).Cells[0].Value);
             }
+        }
+
+        [Fact]
+        public void MisEstacionesAceptadasDosVecesDejanCadaEstacionEnSuMunicipio()
+        {
+            CommandLine.NewDrawing();
+            var Documento = global::ZenviTo.Aplicacion.Documentos.Single();
+            var Lugares = new[] { ("Morelos", "Cuautla", 99003), ("Aguascalientes", "Aguascalientes", 99004) };
+            var Estaciones = Lugares.Select(E =>
+            {
+                int Estado = BraroMex.Hidrologia.Estados.FindIndex(X => X.Nombre == E.Item1);
+                return new global::ZenviTo.FormularioParaMisEstaciones.MiEstacion(E.Item3, "Mi estación", Estado, BraroMex.Hidrologia.Estados[Estado].Municipios.FindIndex(M => M.Nombre == E.Item2),
+                    true, "RH18", 18.85, -99, 1300, new List<Tuple<DateTime, double>>());
+            }).ToList();
+            try
+            {
+                Documento.CrearEstaciones(Estaciones);
+                Documento.CrearEstaciones(Estaciones);
+                foreach (var (Estado, Municipio, Clave) in Lugares)
+                    Assert.Single(BraroMex.Hidrologia.Estados.Single(E => E.Nombre == Estado).Municipios.Single(M => M.Nombre == Municipio).Estaciones, E => E.Clave == Clave);
+            }
+            finally { Documento.CrearEstaciones(new List<global::ZenviTo.FormularioParaMisEstaciones.MiEstacion>()); }
         }
     }
 

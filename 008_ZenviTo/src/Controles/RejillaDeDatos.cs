@@ -39,16 +39,21 @@ namespace ZenviTo
             if (!AgregandoFila) base.OnCellValueChanged(e);
         }
 
-        // Mono sorts by a column on its cells' text and never raises SortCompare: the rows are compared as .NET compares them,
-        // by the form's SortCompare, else by their values. Sorting by a comparer keeps no sorted column, so a header's click
-        // sorts ascending each time.
-        public override void Sort(DataGridViewColumn dataGridViewColumn, System.ComponentModel.ListSortDirection direction) =>
-            Sort(System.Collections.Generic.Comparer<DataGridViewRow>.Create((Fila1, Fila2) =>
+        // Mono never raises SortCompare: a grid with the form's SortCompare sorts by a column through it, as .NET does, and
+        // the others as the grid sorts them. Sorting by a comparer keeps no sorted column, so such a header's click sorts
+        // ascending each time.
+        public new event DataGridViewSortCompareEventHandler SortCompare;
+
+        public override void Sort(DataGridViewColumn dataGridViewColumn, System.ComponentModel.ListSortDirection direction)
+        {
+            if (SortCompare == null) base.Sort(dataGridViewColumn, direction);
+            else Sort(System.Collections.Generic.Comparer<DataGridViewRow>.Create((Fila1, Fila2) =>
             {
                 var Evento = new DataGridViewSortCompareEventArgs(dataGridViewColumn, Fila1.Cells[dataGridViewColumn.Index].Value, Fila2.Cells[dataGridViewColumn.Index].Value, Fila1.Index, Fila2.Index);
-                OnSortCompare(Evento);
+                SortCompare(this, Evento);
                 return (direction == System.ComponentModel.ListSortDirection.Ascending ? 1 : -1) * (Evento.Handled ? Evento.SortResult : System.Collections.Comparer.Default.Compare(Evento.CellValue1, Evento.CellValue2));
             }));
+        }
 
         private class Filas : DataGridViewRowCollection
         {
