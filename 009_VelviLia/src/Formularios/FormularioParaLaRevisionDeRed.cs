@@ -115,7 +115,8 @@ namespace VelviLia.Formularios
             List<Tuple<int, int>> Res = new List<Tuple<int, int>>();
             // Times run from the report start to the end of the run; a report start past the end counts as 0, as the engine takes it.
             double LimiteSuperior = TiempoADouble(DuracionTotal);
-            double LimiteInferior = TiempoADouble(TiempoInicioInforme) > LimiteSuperior ? 0 : TiempoADouble(TiempoInicioInforme);
+            double LimiteInferior = TiempoADouble(TiempoInicioInforme);
+            if (LimiteInferior > LimiteSuperior) LimiteInferior = 0;
             double Intervalo = TiempoADouble(IntervaloInforme);
             double X = LimiteInferior;
             while (X <= LimiteSuperior)
