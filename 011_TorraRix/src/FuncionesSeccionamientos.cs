@@ -62,10 +62,10 @@ namespace TorraRix
             Interaction.WriteLine("Si entré 2.3");
 
             // RY is passed as the X length and RX as the Y length of the axis line and labels.
-            AgregarAditamentosSecciones(Origen, RY, RX);
+            AgregarAditamentosSecciones(Origen, RY, RX, Cadenamiento.Distancia);
             AgregarPerfil(Origen, DistanciaElevacion, Holguras);
         }
-        public void AgregarAditamentosSecciones(Point3d Origen,double LongitudX,double LongitudY)
+        public void AgregarAditamentosSecciones(Point3d Origen,double LongitudX,double LongitudY,double Distancia)
         {
             double tHeight = 1.5;
             Line Eje = new Line()
@@ -85,7 +85,7 @@ namespace TorraRix
             Draw.AddToCurrentSpace(Texto);
             MText TextoCantidad = new MText()
             {
-                Contents = "0+000",
+                Contents = Formato(Distancia),
                 Location = new Point3d(Origen.X+LongitudX, Origen.Y + LongitudY + tHeight * 0.3, Origen.Z),
                 Attachment = AttachmentPoint.BottomCenter,
                 TextHeight = tHeight,

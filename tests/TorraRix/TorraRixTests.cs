@@ -162,6 +162,15 @@ namespace Tests.FuncionesTopograficas
         }
 
         [Fact]
+        public void LaSeccionRotulaSuCadenamiento()
+        {
+            CommandLine.NewDrawing();
+            var perfil = new List<Tuple<double, double>> { Tuple.Create(0.0, 100.0), Tuple.Create(20.0, 110.0) };
+            Sin<FuncionesSeccionamientos>().CrearPerfilSeccion(Point3d.Origin, 110, 100, 10, 10, new double[] { 1, 1, 1, 1 }, new double[] { 1, 1 }, null, perfil, new global::MileLio.Topografia.Extra.Cadenamiento { Distancia = 1234.5 });
+            Assert.Equal(new[] { "1+234.50", "EJE" }, EnModelo<MText>().Select(t => t.Contents).OrderBy(t => t));
+        }
+
+        [Fact]
         public void LasDeflexionesSeEscribenEnGradosMinutosYSegundos()
         {
             Assert.Equal("10°, 30', 0\"", CuadroExtensiones.ConvertToDMSfromDecDeg(10.5));

@@ -204,9 +204,7 @@ namespace TorraRix.Dibujos
 
         public Polilinea ActualizarPolilineaTopografica(Polilinea Polilinea)
         {
-            // The return value of the drawing update is discarded, and the object passed in is
-            // what gets stored.
-            ActualizarDibujoPolilinea(Polilinea, CapaGeometrias, NombreCapa);
+            Polilinea = ActualizarDibujoPolilinea(Polilinea, CapaGeometrias, NombreCapa);
             SD.RepositorioPolilineaGeografica.Actualizar(Polilinea);
             return Polilinea;
         }

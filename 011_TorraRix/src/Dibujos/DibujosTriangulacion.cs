@@ -173,13 +173,9 @@ namespace TorraRix.Dibujos
             return Poligono;
         }
 
-        /// <summary>
-        /// The value returned by the drawing update is discarded, so the record stores the caller's
-        /// Poligono as the update left it.
-        /// </summary>
         public Poligono ActualizarContornoTopografico(Poligono Poligono)
         {
-            ActualizarDibujoPoligono(Poligono, CapaContorno, NombreCapa);
+            Poligono = ActualizarDibujoPoligono(Poligono, CapaContorno, NombreCapa);
             SD.RepositorioPoligonoContorno.Actualizar(Poligono);
             return Poligono;
         }
