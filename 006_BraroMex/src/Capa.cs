@@ -55,9 +55,11 @@ namespace BraroMex
             {
                 using (Transaction tr = this.Documento.Database.TransactionManager.StartTransaction())
                 {
-                    // The line type record is opened for write inside a transaction that is never
-                    // committed. The record is returned after that transaction has been disposed.
-                    return (tr.GetObject(LayerTableRecord.LinetypeObjectId, OpenMode.ForWrite) as LinetypeTableRecord);
+                    // The line type record is opened for read and the transaction is committed, so
+                    // inside a caller's transaction the record stays open until that one ends.
+                    var TipoDeLinea = tr.GetObject(LayerTableRecord.LinetypeObjectId, OpenMode.ForRead) as LinetypeTableRecord;
+                    tr.Commit();
+                    return TipoDeLinea;
                 }
             }
         }

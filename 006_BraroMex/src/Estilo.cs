@@ -62,9 +62,11 @@ namespace BraroMex
             get
             {
                 using Transaction tr = Documento.Database.TransactionManager.StartTransaction();
-                // The linetype record is opened in a transaction that is disposed on return, so
-                // only values such as ObjectId should be read from the returned record.
-                return (LinetypeTableRecord)tr.GetObject(DBText!.LinetypeId, OpenMode.ForWrite)!;
+                // The linetype record is opened for read and the transaction is committed, so
+                // inside a caller's transaction the record stays open until that one ends.
+                LinetypeTableRecord TipoDeLinea = (LinetypeTableRecord)tr.GetObject(DBText!.LinetypeId, OpenMode.ForRead)!;
+                tr.Commit();
+                return TipoDeLinea;
             }
         }
         internal ObjectId UltimoTipoDeLinea;
@@ -256,11 +258,6 @@ namespace BraroMex
         internal Estilo Actualizar(bool Visible, DrawingColor Color, int Transparencia)
         {
             Documento.Database.DisableUndoRecording(true);
-            // Remembers the values from before the update so that TieneCambiosDeUsuario can
-            // compare shapes against the style they were last given. This overload records only
-            // colour and transparency.
-            UltimoColorIndex = DBText!.ColorIndex;
-            UltimaTransparencia = DBText.Transparency.Alpha;
             try
             {
                 using Transaction tr = Documento.Database.TransactionManager.StartTransaction();
@@ -268,7 +265,12 @@ namespace BraroMex
                 BlockTableRecord btr = (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite)!;
                 // Reopens the object by id because the cached DBText may belong to an already
                 // closed transaction.
-                DBText = (DBText)tr.GetObject(DBText.ObjectId, OpenMode.ForWrite)!;
+                DBText = (DBText)tr.GetObject(DBText!.ObjectId, OpenMode.ForWrite)!;
+                // Remembers the values from before the update, read from the reopened object, so
+                // that TieneCambiosDeUsuario can compare shapes against the style they were last
+                // given. This overload records only colour and transparency.
+                UltimoColorIndex = DBText.ColorIndex;
+                UltimaTransparencia = DBText.Transparency.Alpha;
                 DBText.TextString = string.Empty;
                 DBText.Visible = Visible;
                 DBText.Color = Colors.Color.FromRgb(Color.R, Color.G, Color.B);
@@ -288,18 +290,19 @@ namespace BraroMex
         internal Estilo Actualizar(bool Visible, DrawingColor Color, int Transparencia, ObjectId Tipo, LineWeight Grosor)
         {
             Documento.Database.DisableUndoRecording(true);
-            // Remembers all four values from before the update for TieneCambiosDeUsuario. Until an
-            // Actualizar overload has run, the Ultimo fields keep their default values.
-            UltimoColorIndex = DBText!.ColorIndex;
-            UltimaTransparencia = DBText.Transparency.Alpha;
-            UltimoTipoDeLinea = DBText.LinetypeId;
-            UltimoGrosorDeLinea = DBText.LineWeight;
             try
             {
                 using Transaction tr = Documento.Database.TransactionManager.StartTransaction();
                 BlockTable bt = (BlockTable)tr.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead)!;
                 BlockTableRecord btr = (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite)!;
-                DBText = (DBText)tr.GetObject(DBText.ObjectId, OpenMode.ForWrite)!;
+                DBText = (DBText)tr.GetObject(DBText!.ObjectId, OpenMode.ForWrite)!;
+                // Remembers all four values from before the update, read from the reopened object,
+                // for TieneCambiosDeUsuario. Until an Actualizar overload has run, the Ultimo fields
+                // keep their default values.
+                UltimoColorIndex = DBText.ColorIndex;
+                UltimaTransparencia = DBText.Transparency.Alpha;
+                UltimoTipoDeLinea = DBText.LinetypeId;
+                UltimoGrosorDeLinea = DBText.LineWeight;
                 DBText.TextString = string.Empty;
                 DBText.Visible = Visible;
                 DBText.Color = Colors.Color.FromRgb(Color.R, Color.G, Color.B);

@@ -87,10 +87,12 @@ namespace BraroMex
                             TypedValue[] TypedValues = Xrecord.Data.AsArray();
                             foreach (TypedValue TypedValue in TypedValues)
                             {
-                                // Pairs are stored as key_value; the split stops at the first
-                                // underscore, so a key containing an underscore splits wrongly.
-                                string[] Pair = TypedValue.Value.ToString().Split(new[] { '_' }, 2);
-                                Diccionario.Add(Pair[0], (T)ConvertValue(Pair[1]));
+                                // Pairs are stored as key_value. An int or double value holds no
+                                // underscore, so those split at the last one and their keys may hold
+                                // underscores; string values split at the first one, as before.
+                                string Pair = TypedValue.Value.ToString();
+                                int Separador = typeof(T) == typeof(string) ? Pair.IndexOf('_') : Pair.LastIndexOf('_');
+                                Diccionario.Add(Pair.Substring(0, Separador), (T)ConvertValue(Pair.Substring(Separador + 1)));
                             }
                         }
                     }

@@ -127,6 +127,23 @@ namespace Tests
         }
 
         [Fact]
+        public void UnDiccionarioConGuionesBajosSeLeeDelDibujoComoSeGuardo()
+        {
+            var Documento = new DocumentoDePrueba();
+            // As 008's Red keeps a roughness coefficient per material key.
+            var Coeficientes = new GALDANEXDiccionario<double>(Documento);
+            Coeficientes.Add("PEAD_C", 0.009);
+            Coeficientes.Add("PVC", 0.011);
+            var Textos = new GALDANEXDiccionario<string>(Documento);
+            Textos.Add("Nota", "tramo_1");
+
+            var Leidos = new GALDANEXDiccionario<double>(Documento, Coeficientes.Handle);
+            Assert.Equal(new[] { "PEAD_C", "PVC" }, Leidos.Keys);
+            Assert.Equal(new[] { 0.009, 0.011 }, Leidos.Values);
+            Assert.Equal("tramo_1", new GALDANEXDiccionario<string>(Documento, Textos.Handle)["Nota"]);
+        }
+
+        [Fact]
         public void LasEstacionesPluviometricasSeLeenDelArchivoIncluido()
         {
             var Estacion = Hidrologia.Estaciones[17002];
