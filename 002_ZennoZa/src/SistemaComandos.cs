@@ -195,7 +195,7 @@ namespace ZennoZa
             // Builds the system, draws it and saves it in that order. Each step returns the
             // instance the next step uses, and the caller's reference is not updated.
             Sistema = ESistema.CrearSistema(Lineas, Sistema);
-            Sistema = ESistema.DibujarSistema(Sistema);
+            Sistema = ESistema.DibujarSistema(SD, Sistema);
             Sistema = ESistema.GuardarSistema(SD, Sistema);
         }
 

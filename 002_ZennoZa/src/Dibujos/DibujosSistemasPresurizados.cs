@@ -35,11 +35,12 @@ namespace ZennoZa.Dibujos
         EstiloTexto FuenteDeConexion_Numeracion;
         EstiloTexto FuenteDeTuberia_Anotacion;
         /// <summary>
-        /// Copies the system's layers and text styles into fields; SD is never assigned here, so
-        /// the drawing helpers below receive whatever SD holds.
+        /// Keeps the data service and copies the system's layers and text styles into fields; the
+        /// drawing helpers below receive that data service.
         /// </summary>
-        public DibujosSistemasPresurizados(Sistema Sistema)
+        public DibujosSistemasPresurizados(ServicioDatosSP SD, Sistema Sistema)
         {
+            this.SD = SD;
             this.Sistema = Sistema;
             NombreCapa = Sistema.NombreCapa;
             CapaDeConexion_Anotaciones = Sistema.CapaDeConexion_Anotaciones;

@@ -201,7 +201,7 @@ namespace ZennoZa.Dibujos
       }
 
       /// <summary>
-      /// Dibuja bloque, dimensiones y polilínea de una lista de Tuberia y los registra en la base de datos.
+      /// Elimina bloque, dimensiones y polilínea de una lista de Tuberia y sus registros en la base de datos.
       /// Implementa cambios a la base de datos.
       /// </summary>
       /// <param name="Tuberias"></param>
@@ -210,19 +210,18 @@ namespace ZennoZa.Dibujos
       {
          foreach (Tuberia x in Tuberias)
          {
-            // Despite the method's name, this draws the block, labels and line of each pipe and
-            // then stores them, as the summary states.
-            x.Bloque = GALDANEXCommon.Dibujar.DibujarBloque(x.Bloque, CapaDeTuberia_SentidoDeFlujo, NombreCapa);
-            x.EtiquetaSuperior = GALDANEXCommon.Dibujar.DibujarDimension(x.EtiquetaSuperior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
-            x.EtiquetaInferior = GALDANEXCommon.Dibujar.DibujarDimension(x.EtiquetaInferior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
-            x.Polilinea = GALDANEXCommon.Dibujar.DibujarPolilinea(x.Polilinea, CapaDeTuberia_Linea, NombreCapa);
+            // The block, labels and line of each pipe are erased before any record is deleted.
+            x.Bloque = GALDANEXCommon.Dibujar.EliminarDibujoBloque(x.Bloque);
+            x.EtiquetaSuperior = GALDANEXCommon.Dibujar.EliminarDibujoDimension(x.EtiquetaSuperior);
+            x.EtiquetaInferior = GALDANEXCommon.Dibujar.EliminarDibujoDimension(x.EtiquetaInferior);
+            x.Polilinea = GALDANEXCommon.Dibujar.EliminarDibujoPolilinea(x.Polilinea);
          }
-         // Records are created only after every pipe is drawn, so each stored label and block
-         // carries the values returned by the drawing calls; labels, then blocks, then pipes.
-         Tuberias.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaSuperior));
-         Tuberias.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaInferior));
-         Tuberias.ForEach(x => SD.RepositorioBloque.Crear(x.Bloque));
-         Tuberias.ForEach(x => SD.RepositorioTuberia.Crear(x));
+         // Records are deleted only after every pipe is erased; labels, then blocks (a pipe may
+         // have none), then pipes.
+         Tuberias.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaSuperior.Id));
+         Tuberias.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaInferior.Id));
+         Tuberias.FindAll(x => x.Bloque != null).ForEach(x => SD.RepositorioBloque.Eliminar(x.Bloque.Id));
+         Tuberias.ForEach(x => SD.RepositorioTuberia.Eliminar(x.Id));
          return Tuberias;
       }
 

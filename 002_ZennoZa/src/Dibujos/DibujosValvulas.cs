@@ -142,22 +142,21 @@ namespace ZennoZa.Dibujos
         }
         public List<Valvula> EliminarValvulas(List<Valvula> Valvulas)
         {
-            // Every valve is drawn before anything is stored, so the repository calls see the
-            // values returned by drawing.
+            // Every valve's drawing is erased before any record is deleted.
             foreach (var item in Valvulas)
             {
-                item.Bloque = Dibujar.DibujarBloque(item.Bloque, CapaDeTuberia_SentidoDeFlujo, NombreCapa);
-                item.EtiquetaSuperior = Dibujar.DibujarDimension(item.EtiquetaSuperior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
-                item.EtiquetaInferior = Dibujar.DibujarDimension(item.EtiquetaInferior, CapaDeTuberia_Anotacion, NombreCapa, EstiloTextoDeTuberia_Anotacion);
-                item.Polilinea = Dibujar.DibujarPolilinea(item.Polilinea, CapaDeTuberia_Linea, NombreCapa);
+                item.Bloque = Dibujar.EliminarDibujoBloque(item.Bloque);
+                item.EtiquetaSuperior = Dibujar.EliminarDibujoDimension(item.EtiquetaSuperior);
+                item.EtiquetaInferior = Dibujar.EliminarDibujoDimension(item.EtiquetaInferior);
+                item.Polilinea = Dibujar.EliminarDibujoPolilinea(item.Polilinea);
             }
 
-            // Storing follows the order upper labels, lower labels, blocks, then valves. Each pass
+            // Deleting follows the order upper labels, lower labels, blocks, then valves. Each pass
             // covers the whole list before the next begins.
-            Valvulas.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaSuperior));
-            Valvulas.ForEach(x => SD.RepositorioDimension.Crear(x.EtiquetaInferior));
-            Valvulas.ForEach(x => SD.RepositorioBloque.Crear(x.Bloque));
-            Valvulas.ForEach(x => SD.RepositorioValvula.Crear(x));
+            Valvulas.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaSuperior.Id));
+            Valvulas.ForEach(x => SD.RepositorioDimension.Eliminar(x.EtiquetaInferior.Id));
+            Valvulas.ForEach(x => SD.RepositorioBloque.Eliminar(x.Bloque.Id));
+            Valvulas.ForEach(x => SD.RepositorioValvula.Eliminar(x.Id));
 
             return Valvulas;
         }

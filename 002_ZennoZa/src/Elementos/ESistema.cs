@@ -689,9 +689,9 @@ namespace ZennoZa.Elementos
 
         #region MÉTODOS PRÁCTICOS - GRÁFICA
 
-        public static Sistema DibujarSistema(Sistema Sistema)
+        public static Sistema DibujarSistema(ServicioDatosSP SD, Sistema Sistema)
         {
-            DibujosSistemasPresurizados Dibujos = new DibujosSistemasPresurizados(Sistema);
+            DibujosSistemasPresurizados Dibujos = new DibujosSistemasPresurizados(SD, Sistema);
             Sistema = Dibujos.DibujarSistema(Sistema);
             return Sistema;
         }
@@ -2021,12 +2021,12 @@ namespace ZennoZa.Elementos
 
                     Daros = "";
                     Daros += " " + Deposito.Nombre.ToString().PadRight(16, ' ') + separador;
-                    Daros += Deposito.ElevacionDeLaTuberia.ToString().PadRight(16, ' ');
-                    Daros += Deposito.NivelInicial.ToString().PadRight(12, ' ');
-                    Daros += Deposito.NivelMinimo.ToString().PadRight(12, ' ');
-                    Daros += Deposito.NivelMaximo.ToString().PadRight(12, ' ');
-                    Daros += Deposito.Diametro.ToString().PadRight(12, ' ');
-                    Daros += Deposito.VolumenMinimo.ToString().PadRight(12, ' ');
+                    Daros += Deposito.ElevacionDeLaTuberia.ToString().PadRight(16, ' ') + separador;
+                    Daros += Deposito.NivelInicial.ToString().PadRight(12, ' ') + separador;
+                    Daros += Deposito.NivelMinimo.ToString().PadRight(12, ' ') + separador;
+                    Daros += Deposito.NivelMaximo.ToString().PadRight(12, ' ') + separador;
+                    Daros += Deposito.Diametro.ToString().PadRight(12, ' ') + separador;
+                    Daros += Deposito.VolumenMinimo.ToString().PadRight(12, ' ') + separador;
                     Daros += CV.PadRight(16, ' ') + ";";
 
                     lineas.Add(Daros);
@@ -2052,10 +2052,9 @@ namespace ZennoZa.Elementos
                     DESC = "PIPES - 3";
                     ElementoC N2 = EElemento.BuscarElementoC(Sistema, Tuberia.Final);
                     DESC = "PIPES - 4";
-                    // With both end nodes missing the element is silently left out. With only one
-                    // missing, the Nombre access below throws and the catch aborts the whole
-                    // export.
-                    if (N1 == null & N2 == null)
+                    // A link with either end node missing has no row to write, so it is left out,
+                    // as are pumps and valves below.
+                    if (N1 == null | N2 == null)
                     {
                     }
                     else
@@ -2115,7 +2114,7 @@ namespace ZennoZa.Elementos
                     DESC = "PUMPS [3]";
                     ElementoC eY = EElemento.BuscarElementoC(Sistema, Bomba.Final);
                     DESC = "PUMPS [4]";
-                    if (eX == null & eY == null)
+                    if (eX == null | eY == null)
                     {
                         
 
@@ -2185,7 +2184,7 @@ namespace ZennoZa.Elementos
                     ElementoC eX = EElemento.BuscarElementoC(Sistema, Valvula.Inicial);
                     ElementoC eY = EElemento.BuscarElementoC(Sistema, Valvula.Final);
 
-                    if (eX == null & eY == null)
+                    if (eX == null | eY == null)
                     {
                         
                     }
