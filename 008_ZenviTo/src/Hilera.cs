@@ -163,8 +163,9 @@ namespace ZenviTo
                         BlockTable BT = T.GetObject(Documento.Database.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord BTRMS = T.GetObject(BT[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                         // A cap is taken up only if its stored handle parses, resolves in this
-                        // database and has not been erased. Otherwise TapaSuperior keeps whatever
-                        // value it already had, and Actualizar dereferences it without checking.
+                        // database and has not been erased. Otherwise it stays null and is left
+                        // out, as erased chambers and collectors are, and Actualizar and
+                        // ActualizarCamaras skip it.
                         if (long.TryParse(GALDANEXPropiedades["TapaSuperior"], out long Handle) && Documento.Database.TryGetObjectId(new Handle(Handle), out ObjectId) && !ObjectId.IsErased)
                         {
                             TapaSuperior = T.GetObject(ObjectId, OpenMode.ForWrite) as BlockReference;
@@ -205,23 +206,29 @@ namespace ZenviTo
                     {
                         Polyline = T.GetObject(Polyline.ObjectId, OpenMode.ForWrite) as Polyline;
                         Polyline.Layer = SistemaDeRegulacion.Capa.Nombre;
-                        TapaSuperior = T.GetObject(TapaSuperior.ObjectId, OpenMode.ForWrite) as BlockReference;
-                        TapaSuperior.Layer = SistemaDeRegulacion.Capa.Nombre;
-                        TapaInferior = T.GetObject(TapaInferior.ObjectId, OpenMode.ForWrite) as BlockReference;
-                        TapaInferior.Layer = SistemaDeRegulacion.Capa.Nombre;
+                        if (TapaSuperior != null)
+                        {
+                            TapaSuperior = T.GetObject(TapaSuperior.ObjectId, OpenMode.ForWrite) as BlockReference;
+                            TapaSuperior.Layer = SistemaDeRegulacion.Capa.Nombre;
+                        }
+                        if (TapaInferior != null)
+                        {
+                            TapaInferior = T.GetObject(TapaInferior.ObjectId, OpenMode.ForWrite) as BlockReference;
+                            TapaInferior.Layer = SistemaDeRegulacion.Capa.Nombre;
+                        }
                         if (SistemaDeRegulacion.Capa.Encendida)
                         {
                             if (ConservarCambiosDeUsuario)
                             {
                                 if (!SistemaDeRegulacion.EstiloDeArea.TieneCambiosDeUsuario(Polyline)) SistemaDeRegulacion.EstiloDeArea.Aplicar(Polyline);
-                                if (!SistemaDeRegulacion.EstiloDeTapas.TieneCambiosDeUsuario(TapaSuperior)) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaSuperior);
-                                if (!SistemaDeRegulacion.EstiloDeTapas.TieneCambiosDeUsuario(TapaInferior)) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaInferior);
+                                if (TapaSuperior != null && !SistemaDeRegulacion.EstiloDeTapas.TieneCambiosDeUsuario(TapaSuperior)) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaSuperior);
+                                if (TapaInferior != null && !SistemaDeRegulacion.EstiloDeTapas.TieneCambiosDeUsuario(TapaInferior)) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaInferior);
                             }
                             else
                             {
                                 SistemaDeRegulacion.EstiloDeArea.Aplicar(Polyline);
-                                SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaSuperior);
-                                SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaInferior);
+                                if (TapaSuperior != null) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaSuperior);
+                                if (TapaInferior != null) SistemaDeRegulacion.EstiloDeTapas.Aplicar(TapaInferior);
                             }                            
                             foreach (var LS in TroncalSuperior)
                             {
@@ -256,13 +263,13 @@ namespace ZenviTo
                         }
                         // Visibility follows Activa whether or not the layer is on. The gravel
                         // outline and the collectors are not hidden here.
-                        TapaSuperior.Visible = Activa;
+                        if (TapaSuperior != null) TapaSuperior.Visible = Activa;
                         foreach (var BR in Camaras)
                         {
                             var BR2 = T.GetObject(BR.ObjectId, OpenMode.ForWrite) as BlockReference;
                             BR2.Visible = Activa;
                         }
-                        TapaInferior.Visible = Activa;
+                        if (TapaInferior != null) TapaInferior.Visible = Activa;
                         T.Commit();
                     }
                 }
@@ -289,16 +296,19 @@ namespace ZenviTo
                         var YPol = Polyline.GetPoint2dAt(0).Y;
                         Polyline.SetPointAt(0, new Point2d(X1, YPol));
                         Polyline.SetPointAt(1, new Point2d(X2, YPol));
-                        TapaSuperior = T.GetObject(TapaSuperior.ObjectId, OpenMode.ForWrite) as BlockReference;
-                        TapaSuperior.Visible = Activa; 
-                        if (Activa)
+                        if (TapaSuperior != null)
                         {
-                            // Transparency only changes while the row is active. A disabled row is
-                            // shown at transparency value 75; an enabled one is fully opaque.
-                            if (Habilitada) TapaSuperior.Transparency = new Transparency(Convert.ToByte(255));
-                            else TapaSuperior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
-                        }                        
-                        TapaSuperior.Position = new Point3d(MX, TapaSuperior.Position.Y, 0);
+                            TapaSuperior = T.GetObject(TapaSuperior.ObjectId, OpenMode.ForWrite) as BlockReference;
+                            TapaSuperior.Visible = Activa; 
+                            if (Activa)
+                            {
+                                // Transparency only changes while the row is active. A disabled row is
+                                // shown at transparency value 75; an enabled one is fully opaque.
+                                if (Habilitada) TapaSuperior.Transparency = new Transparency(Convert.ToByte(255));
+                                else TapaSuperior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
+                            }                        
+                            TapaSuperior.Position = new Point3d(MX, TapaSuperior.Position.Y, 0);
+                        }
                         foreach (var BR in Camaras)
                         {
                             var BR2 = T.GetObject(BR.ObjectId, OpenMode.ForWrite) as BlockReference;
@@ -310,14 +320,17 @@ namespace ZenviTo
                             }
                             BR2.Position = new Point3d(MX, BR2.Position.Y, 0);
                         }
-                        TapaInferior = T.GetObject(TapaInferior.ObjectId, OpenMode.ForWrite) as BlockReference;
-                        TapaInferior.Visible = Activa;
-                        if (Activa)
+                        if (TapaInferior != null)
                         {
-                            if (Habilitada) TapaInferior.Transparency = new Transparency(Convert.ToByte(255));
-                            else TapaInferior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
+                            TapaInferior = T.GetObject(TapaInferior.ObjectId, OpenMode.ForWrite) as BlockReference;
+                            TapaInferior.Visible = Activa;
+                            if (Activa)
+                            {
+                                if (Habilitada) TapaInferior.Transparency = new Transparency(Convert.ToByte(255));
+                                else TapaInferior.Transparency = new Transparency(Convert.ToByte(255 * (100 - 75) / 100));
+                            }
+                            TapaInferior.Position = new Point3d(MX, TapaInferior.Position.Y, 0);
                         }
-                        TapaInferior.Position = new Point3d(MX, TapaInferior.Position.Y, 0);
                         T.Commit();
                     }
                 }

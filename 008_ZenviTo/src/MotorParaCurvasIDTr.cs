@@ -2040,7 +2040,7 @@ namespace ZenviTo
                 Calcular();
             }
 
-            internal void MOD_ModificarFactorDeCorreccion(int nuevoR)
+            internal void MOD_ModificarFactorDeCorreccion(double nuevoR)
             {
                 // ActualizarFactorDeCorreccion rescales both Registros and MisRegistros, so a
                 // later setUsarAño rebuilds from the newly scaled values.

@@ -41,9 +41,9 @@ namespace ZenviTo
         internal class TR55
         {
             internal const int IndiceDeTipoDeTormentaI = 0;
-            internal const int IndiceDeTipoDeTormentaII = 1;
-            internal const int IndiceDeTipoDeTormentaIII = 2;
-            internal const int IndiceDeTipoDeTormentaIV = 3;
+            internal const int IndiceDeTipoDeTormentaIA = 1;
+            internal const int IndiceDeTipoDeTormentaII = 2;
+            internal const int IndiceDeTipoDeTormentaIII = 3;
 
             internal static readonly string[] NombresTiposDeTormenta =
             {
@@ -207,8 +207,8 @@ namespace ZenviTo
             private static double[] Interpolacion(int IndiceDeTipoDeTormenta, double IAPC)
             {
                 // The index must fall in 0..3 and selects by position in TiposDeTormenta, whose
-                // order is I, IA, II, III, the same order as NombresTiposDeTormenta. The
-                // IndiceDeTipoDeTormenta* constants map 3 to a table named for type III, not IV.
+                // order is I, IA, II, III, the same order as NombresTiposDeTormenta and the
+                // IndiceDeTipoDeTormenta* constants.
                 double[][] TipoDeTormenta = TiposDeTormenta[IndiceDeTipoDeTormenta];
                 double PrimerIAPCMenor = TipoDeTormenta[0][0];
                 double PrimerIAPCMAyor = TipoDeTormenta[TipoDeTormenta.Length - 1][0];

@@ -214,18 +214,18 @@ namespace ZenviTo
         }
 
         /// <summary>
-        /// Overload that builds the table from the section's own data under a fixed block name.
-        /// Total flow is the sum of GastoAhora over the section's point flows, and the area total
-        /// stays zero.
+        /// Overload that builds the table from the section's own data under a fixed block name:
+        /// a header and one row per point flow (Id, method, type and flow in l/s, as the section's
+        /// label shows it). Total flow is the sum of GastoAhora over the section's point flows, in
+        /// l/s, and the area total stays zero.
         /// </summary>
         private static BlockTableRecord DibujarGastoPuntualesPluviales(Documento Documento, Tramo Tramo)
         {
-            // Datos is null here and is not assigned before use, so reading its Length below
-            // throws.
-            string[][] Datos = null;
+            // Every row has the four cells that the loops below read.
+            string[][] Datos = new[] { new[] { "Id", "Método", "Tipo", "Gasto (lps)" } }.Concat(Tramo.GastosPuntualesPluviales.Select(GPP => new[] { GPP.Id, MotorParaMetodosDeGastoPico.NombreDeMetodos[GPP.IndiceDeMetodoDeGastoPico], GPP.Concurrente ? "Concurrente" : "Consecutivo", (GPP.GastoAhora * 1000).ToString("N") })).ToArray();
 
             double AreaPorTramo = 0;
-            double GastoPorTramo = Tramo.GastosPuntualesPluviales.Sum(GPP => GPP.GastoAhora);
+            double GastoPorTramo = Tramo.GastosPuntualesPluviales.Sum(GPP => GPP.GastoAhora) * 1000;
             Point3d InsertionPoint = Point3d.Origin;
 
             BlockTableRecord btr = new BlockTableRecord();

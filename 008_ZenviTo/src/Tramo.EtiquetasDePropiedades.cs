@@ -376,11 +376,12 @@ namespace ZenviTo
                             using (Transaction Transaccion = Caida.Documento.Database.TransactionManager.StartOpenCloseTransaction())
                             {
                                 // The underline is moved before the texts are repositioned because
-                                // both text locations are computed from its ends.
+                                // both text locations are computed from its ends; its length is the
+                                // invert text's width, so that text is opened first.
                                 Line = Transaccion.GetObject(Line.ObjectId, OpenMode.ForWrite) as Line;
+                                MTextArrastre = Transaccion.GetObject(MTextArrastre.ObjectId, OpenMode.ForWrite) as MText;
                                 Line.EndPoint = MLeader.GetLastVertex(Indice);
                                 Line.StartPoint = Ajuste(Line.EndPoint, Caida.Tramo.Angulo, MTextArrastre.ActualWidth);
-                                MTextArrastre = Transaccion.GetObject(MTextArrastre.ObjectId, OpenMode.ForWrite) as MText;
                                 MTextProfundidad = Transaccion.GetObject(MTextProfundidad.ObjectId, OpenMode.ForWrite) as MText;
                                 MTextArrastre.Rotation = MTextProfundidad.Rotation = Caida.Tramo.Angulo;
                                 if ((RadianesAGrados(MTextArrastre.Rotation) >= 0 && RadianesAGrados(MTextArrastre.Rotation) <= 90) || (RadianesAGrados(MTextArrastre.Rotation) > 270 && RadianesAGrados(MTextArrastre.Rotation) < 360))

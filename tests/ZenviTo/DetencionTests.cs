@@ -42,6 +42,20 @@ namespace Tests.ZenviTo
             Sistema = Cuenca.GastoPuntualPluvial.SistemaDeRegulacion;
             Assert.Equal(new[] { 25, 25, 24, 24, 24 }, Sistema.Hileras.Values.Select(H => H.NoDeCamaras));
             Assert.True(Sistema.VolumenAlmacenado >= Sistema.VolumenNecesario, Sistema.VolumenAlmacenado.ToString());
+
+            // A row whose top cap the drawing lost is reopened and updated: its bottom cap still follows the row.
+            var Hilera = Sistema.Hileras.Values.First();
+            global::ZenviTo.Aplicacion.EraseProtection.Disable();
+            using (var tr = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                tr.GetObject(Hilera.TapaSuperior.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite).Erase();
+                tr.Commit();
+            }
+            global::ZenviTo.Aplicacion.EraseProtection.Enable();
+            var Reabierta = new SistemaDeRegulacion.Hilera(Sistema, Hilera.ObjectId);
+            Reabierta.Actualizar();
+            Reabierta.ActualizarCamaras(0, 10, 7);
+            Assert.Equal(7, ZenviToTests.Modelo().OfType<Autodesk.AutoCAD.DatabaseServices.BlockReference>().Single(B => B.ObjectId == Reabierta.TapaInferior.ObjectId).Position.X);
         }
     }
 }

@@ -72,6 +72,25 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void ElNTecleadoEnElTiempoDeViajeDeUnTramoGuardaTresDecimales()
+        {
+            Autodesk.AutoCAD.ApplicationServices.CommandLine.NewDrawing();
+            ZenviToTests.Ejecutar("HTPDU_REDES_TRAZO\n0,0\n100,0\n\nHTPDU_REDES_RECONOCER\nall\n", ("TextBoxSufijoDeCapa", "A"));
+            var Tramo = global::ZenviTo.Aplicacion.Documentos.Single().Tramos.Values.Single();
+            var Superficie = new global::ZenviTo.GastoPuntualPluvialEnTramo.Superficie(new global::ZenviTo.GastoPuntualPluvialEnTramo(Tramo, "GPP1"), "S-1");
+            // The reach's Tv3: a channel of 1500 m, y 0.5, n 0.015 and ΔH 15 typed in, then Aceptar.
+            using (var Formulario = new global::ZenviTo.FormularioParaGastoPuntualPluvialTiempoDeViajeTresEnTramo(Superficie))
+            {
+                Formulario.Show();
+                ((Button)Usuario.Campo(Formulario, "ButtonAgregar")).PerformClick();
+                foreach (var (Columna, Texto) in new[] { (0, "1500"), (2, "0.5"), (3, "0.015"), (4, "15") }) Escribir((DataGridView)Usuario.Campo(Formulario, "DataGridView"), Columna, Texto);
+                ((Button)Usuario.Campo(Formulario, "ButtonAceptar")).PerformClick();
+            }
+            Assert.Equal(0.015, Superficie.CaucesEnCanal.Single().NumeroDeRugosidad);
+            Assert.Equal(5.95, Superficie.CaucesEnCanal.Single().TiempoDeViaje, 2);
+        }
+
+        [Fact]
         public void ElTipoElegidoEnLaListaDeGastosDeUnTramoSeGuarda()
         {
             ZenviToTests.CuencaConThiessen();
@@ -103,6 +122,18 @@ namespace Tests.ZenviTo
             ZenviToTests.Ejecutar("HTPDU_PLUVIAL_GASTO_PUNTUAL\n" + ZenviToTests.Modelo().First(E => Tramo.Contiene(E.ObjectId)).Handle + "\nAñadir\n\n", Timer);
             // What the list shows when the reach is picked again.
             Assert.False(Tramo.GastosPuntualesPluviales.Single().Concurrente);
+
+            // The reach's table of point flows, built from its own data: a row per flow and the total, in l/s.
+            var Bloque = (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)typeof(global::ZenviTo.Tramo).GetMethod("DibujarGastoPuntualesPluviales", BindingFlags.Static | BindingFlags.NonPublic,
+                null, new[] { typeof(global::ZenviTo.Documento), typeof(global::ZenviTo.Tramo) }, null).Invoke(null, new object[] { Documento, Tramo });
+            var Lps = (Tramo.GastosPuntualesPluviales.Single().GastoAhora * 1000).ToString("N");
+            using (var tr = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                var Textos = Bloque.Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(Id => tr.GetObject(Id, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                    .OfType<Autodesk.AutoCAD.DatabaseServices.MText>().Select(T => T.Contents).ToList();
+                Assert.Equal(new[] { "GPP1", "Racional", "Consecutivo", Lps }, Textos.SkipWhile(T => T != "GPP1").Take(4));
+                Assert.Contains("Gasto Total: " + Lps + " (lps)", Textos);
+            }
         }
     }
 }

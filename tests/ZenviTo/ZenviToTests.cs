@@ -216,6 +216,29 @@ namespace Tests.ZenviTo
         }
 
         [Fact]
+        public void CadaTipoDeTormentaDelTR55TomaSuPropiaTabla()
+        {
+            // 1 km², CN 80, Tc 1 h, 5 mm/h over the day: each storm type's constant gives the flow of the type of that name.
+            var Tipos = global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.NombresTiposDeTormenta.ToList();
+            Func<int, double> Gasto = Indice => { double Exceso = 0; return global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.Gasto(1000000, 80, 60, 5, 1, Indice, ref Exceso); };
+            Assert.Equal(Gasto(Tipos.IndexOf("I")), Gasto(global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.IndiceDeTipoDeTormentaI));
+            Assert.Equal(Gasto(Tipos.IndexOf("II")), Gasto(global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.IndiceDeTipoDeTormentaII));
+            Assert.Equal(Gasto(Tipos.IndexOf("III")), Gasto(global::ZenviTo.MotorParaMetodosDeGastoPico.TR55.IndiceDeTipoDeTormentaIII));
+        }
+
+        [Fact]
+        public void UnFactorDeCorreccionFraccionarioSeAplicaALasCurvasIDTr()
+        {
+            // Fifteen annual maxima, corrected at first by 1; then by 1.13, as a station's factor usually is.
+            var Registros = Enumerable.Range(0, 15).Select(A => new global::ZenviTo.MotorParaCurvasIDTr.Registro(2000 + A, 40 + A * 3.5)).ToList();
+            var Motor = new global::ZenviTo.MotorParaCurvasIDTr.MotorDeCalculo(new global::ZenviTo.MotorParaCurvasIDTr.Datos(false, Registros, 1500, 1, 0, false, 0, 0,
+                new List<int> { 2, 5, 10, 25, 50, 100 }, new List<int> { 5, 10, 15, 30, 60, 120 }, 0, 0));
+            typeof(global::ZenviTo.MotorParaCurvasIDTr.MotorDeCalculo).GetMethod("MOD_ModificarFactorDeCorreccion", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Motor, new object[] { 1.13 });
+            Assert.Equal(1.13, Motor.GET_FactorDeCorreccion);
+            Assert.Equal(40 * 1.13, Registros[0].Precipitacion, 9);
+        }
+
+        [Fact]
         public void BransbyWilliamsElevaElAreaAlCuadrado()
         {
             // 4 km², 1 km at 1 %: 1 km / (1.5 · 2.257 km) · (4² / 0.01)^0.2 h = 77.52 min.
